@@ -544,7 +544,7 @@ public class EnemyHealth : MonoBehaviour
 	/// Predicts whether the hit would kill without changing health. It fires at most once per
 	/// enemy, with m_hasTest latching it.
 	/// </summary>
-	public void TestCastBlood(float castNum, int hitType)
+	public void TestCastBlood(float castNum, int hitType = 0)
 	{
 		if (m_hasTest)
 		{

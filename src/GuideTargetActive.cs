@@ -7,7 +7,7 @@ public class GuideTargetActive : MonoBehaviour {
 	void Start () {
 		// Shows at most one target hint per id in the first region's shoot scene; any other case
 		// hides the object.
-		if(JFPlayerData.Instance.MapRegion == 1 && JFPlayerData.Instance.getStartGameType() == GameScene.GameShootScene){
+		if(JFPlayerData.Instance.MapRegion == 1 && JFPlayerData.Instance.m_playerInScene == GameScene.GameShootScene){
 			if(m_id == 0){
 
 			}

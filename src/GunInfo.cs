@@ -279,7 +279,7 @@ public class GunInfo : GunBasic
                     if (this._NowMagazinesTime <= Time.time)
                     {
                         this.isMagazinesTime = true;
-                        if (this.m_GunInfo_Type == GunInfo.enGunInfoType.Gun_Type_3)
+                        if (this.m_GunInfo_Type == enGunInfoType.Gun_Type_3)
                         {
                             this.m_animator.SetInteger("magazines_id", 0);
                         }
@@ -300,7 +300,7 @@ public class GunInfo : GunBasic
                     if (this._NowMagazinesTime <= Time.time)
                     {
                         this.isMagazinesTime = true;
-                        if (this.m_GunInfo_Type == GunInfo.enGunInfoType.Gun_Type_3)
+                        if (this.m_GunInfo_Type == enGunInfoType.Gun_Type_3)
                         {
                             this.m_animator.SetInteger("magazines_id", 0);
                         }
@@ -774,7 +774,7 @@ public class GunInfo : GunBasic
                 float time = Time.time;
                 _NowMagazinesTime = time + m_GunInfo_MagazinesTime;
                 UIInputControl.getInstance.setLoadTime(m_GunInfo_MagazinesTime);
-                if (m_GunInfo_Type == GunInfo.enGunInfoType.Gun_Type_3)
+                if (m_GunInfo_Type == enGunInfoType.Gun_Type_3)
                 {
                     if (m_GunInfo_MagazinesTime <= 3f)
                     {

@@ -32,7 +32,7 @@ public partial class JFPlayerData
         PlayerPrefs.SetString("LastOrder", strOrderId + "," + buyingID);
         if (Global.FreeBuy)
         {
-            buySuccess(id);
+            buySuccess(id, string.Empty);
             m_RMBBuying = false;
             return;
         }
@@ -883,7 +883,6 @@ public partial class JFPlayerData
         InvitelManage.getInstance.InvitelGetBtnCallBack(bFinished, strType, _nInviteAwardLevel);
         _nInviteAwardLevel = -1;
     }
-    public delegate void PayCallBack();
     public void getPurcharseId(int id, string strCardType, string strCardCode, string strCardPwd)
     {
         if (UISwitchInputControl.getInstance != null)

@@ -918,4 +918,884 @@ public partial class JFPlayerData {
 		account = TDGAAccount.SetAccount(m_newUserDevice);
 	}
 	
+	
+	#region 单例与数据
+	
+	private static JFPlayerData m_instance;
+	
+	public static JFPlayerData Instance {
+		
+		get {
+			
+			if(m_instance == null) {
+				
+				m_instance = new JFPlayerData();
+				
+			}
+			
+			return m_instance;
+			
+		}
+		
+	}
+	
+	public JFPlayerData()
+	{
+		for(int i = 0; i < m_playerGuns.Length; i++) {
+			m_playerGuns[i] = new Dictionary<int, PlayerGunStruct>();
+		}
+		EnergyMaxNum = 10;
+		Level = 1;
+		MapRegion = 1;
+		MapPrimary = 1;
+		MapBlackOps = 1;
+		MapDailyChallenge = 1;
+		MapZhongjiChallenge = 1;
+	}
+	
+	private System.Random m_rand = new System.Random();
+	private object m_valueObj = new object();
+	
+	private ulong m_money;
+	private long m_moneyOffset;
+	private ulong m_coin;
+	private long m_coinOffset;
+	private int m_level;
+	private int m_levelOffset;
+	private int m_experience;
+	private int m_experienceOffset;
+	private int m_mapRegion;
+	private int m_mapRegionOffset;
+	private int m_mapPrimary;
+	private int m_mapPrimaryOffset;
+	private int m_mapBlackOps;
+	private int m_mapBlackOpsOffset;
+	private int m_mapDaily;
+	private int m_mapDailyOffset;
+	private int m_mapZhongji;
+	private int m_mapZhongjiOffset;
+	
+	private int m_fightMapNum;
+	private int m_fightMapNumOffset;
+	private object m_fightMapNumObj = new object();
+	private long m_energyTime;
+	private int m_energyNum;
+	private int m_energyNumFake;
+	private int m_energyNumOffset;
+	private object m_energyNumObj = new object();
+	private int m_energyMaxNum;
+	private int m_energyMaxNumFake;
+	private int m_energyMaxNumOffset;
+	private object m_energyMaxNumObj = new object();
+	private int m_gunNum;
+	private int m_boolGuide;
+	
+	private string m_bombNum;
+	private string m_targetFind;
+	private string m_slowTime;
+	private string m_specialBullet;
+	private string m_energyMedic;
+	private string m_smallGuide;
+	private string m_guide;
+	private string m_Forbid;
+	private string m_Url;
+	private string m_BackData;
+	private string m_bShowAD;
+	private string m_ShowADURL;
+	private string m_Invitecode;
+	private string m_Invitelevel;
+	private string m_Invitenum;
+	private string m_Beinvited;
+	private string m_UID;
+	private string m_UserID;
+	private string m_UserDataUpdate;
+	private string m_RMB;
+	private string m_lockInfo;
+	private string m_eneryNumAddTime;
+	private string[] m_playerAchievement = new string[51];
+	private string[] m_playerTotal = new string[39];
+	private string[] m_MoneyMap = new string[5];
+	
+	private string m_sevenDay;
+	private string m_sevenDayState;
+	private string[] m_everyDayTask = new string[4];
+	private string[] m_everyDayGet = new string[4];
+	private string m_todayHead;
+	private string m_todaySnip;
+	private string m_todayKill;
+	private string m_worsip;
+	private string m_dailyGunId;
+	private string m_dailyGunType;
+	private string m_dailyRandNum;
+	private string m_dailyRandTime;
+	private string m_enterDailyNum;
+	private string m_killTaskTotal;
+	private string m_killAwardState;
+	private string m_lastLevelNum;
+	private string m_levelFinish;
+	
+	// 每日试枪的枪：行为轮换序号(1~3)，列为枪类型-1，值为枪id
+	private int[,] randGunID = new int[3, 3] { {1, 1, 1}, {2, 2, 2}, {3, 3, 3} };
+	// 体力恢复间隔(秒)
+	private int energyTimeAdd = 300;
+	private string m_timeFormat = "{0:00}:{1:00}";
+	
+	public long StartTime;
+	public long EndTime;
+	public int LiBaoOpen;
+	
+	private Dictionary<int, PlayerGunStruct>[] m_playerGuns = new Dictionary<int, PlayerGunStruct>[3];
+	private PlayerGunStruct[] m_playerEquipGun = new PlayerGunStruct[3];
+	
+	private MapType m_mapType;
+	private int m_mapReg;
+	private int m_mapLevel;
+	
+	public bool m_loadDataSuc;
+	private object m_lockThread = new object();
+	private System.Threading.Thread m_thread;
+	private int m_saveCount;
+	
+	private string m_userMac;
+	private string m_userPhoneNum;
+	private string m_appNum;
+	private string m_newUserDevice;
+	private TDGAAccount account;
+	
+	public GameScene m_playerInScene;
+	public int m_gameOverType;
+	public bool m_isLevelUp;
+	public bool m_updateGun;
+	public int m_updateGunType;
+	public int m_updateGunId;
+	public bool m_isTestAdd;
+	public int PhoneType;
+	public bool m_alertSevenDay;
+	public int m_lastDailyGunTypeForShow = 1;
+	public int m_lastDailyGunIdForShow = 1;
+	public bool HasNotEnough_Gun;
+	public bool HasNotEnough_Gun_SnipMap;
+	public bool HasNotEnoughSliver;
+	
+	public int m_liBaoId;
+	public bool m_showLibao;
+	public bool m_showDailyBuy;
+	public bool m_showNewMap;
+	public bool m_showNewTask;
+	public bool m_showUseGoodsAlert;
+	private int m_showAlertPlayNum;
+	private bool m_isBuyLiBao;
+	public int m_isBuyPropId;
+	public bool m_isBuyPropSuccess;
+	
+	public string VIPCard = "0";
+	public string VIPDay = "0";
+	public string m_orderId;
+	public int buyingID;
+	private bool m_RMBBuying;
+	public PayCallBack m_payCallBack;
+	public RMBCallBack m_rmbCallBack;
+	private int _nPayID = -1;
+	private int _tmpPayID = -1;
+	private string _strPayID;
+	private string _strCardType;
+	private string _strCardCode;
+	private string _strCardPwd;
+	private string _strXiaoMiOreder;
+	private string _strReceipt;
+	private int nChminiCardFNum;
+	private bool bGettingStatus;
+	private string lostGoodsId;
+	private bool m_isFirstEnterGame = true;
+	
+	private RankingTotalList m_RankingList;
+	private UserDataGet m_UserDataGet;
+	private int _nInviteAwardLevel = -1;
+	private ShareItem shareItem;
+	public Dictionary<string, NoticeItemInfo> NoticeItems = new Dictionary<string, NoticeItemInfo>();
+	private bool bNoticeFirst = true;
+	private string tmpNoticeKey;
+	private string tmpNoticeGetKey;
+	private int m_NoticeLeftID;
+	public bool FouceLogin;
+	public bool FouceServiceTime;
+	
+	#endregion
+	
+	#region 核心数值
+	
+	// Money and Coin are held as value plus a random offset, like FightMapNum. The ulong sum wraps
+	// and unwraps the same way.
+	public ulong Money {
+		
+		get {
+			
+			lock(m_valueObj){
+				
+				return unchecked(m_money - (ulong)m_moneyOffset);
+				
+			}
+			
+		}
+		
+		set {
+			
+			lock(m_valueObj){
+				
+				m_moneyOffset = m_rand.Next(-1000, 1000);
+				
+				m_money = unchecked(value + (ulong)m_moneyOffset);
+				
+			}
+			
+		}
+		
+	}
+	
+	public ulong Coin {
+		
+		get {
+			
+			lock(m_valueObj){
+				
+				return unchecked(m_coin - (ulong)m_coinOffset);
+				
+			}
+			
+		}
+		
+		set {
+			
+			lock(m_valueObj){
+				
+				m_coinOffset = m_rand.Next(-1000, 1000);
+				
+				m_coin = unchecked(value + (ulong)m_coinOffset);
+				
+			}
+			
+		}
+		
+	}
+	
+	// Negative values are ignored, as in FightMapNum.
+	private int getOffsetValue(ref int sum, ref int offset)
+	{
+		lock(m_valueObj){
+			return sum - offset;
+		}
+	}
+	
+	private void setOffsetValue(ref int sum, ref int offset, int value)
+	{
+		if(value < 0)
+			return;
+		
+		lock(m_valueObj){
+			offset = m_rand.Next(-1000, 1000);
+			sum = offset + value;
+		}
+	}
+	
+	public int Level {
+		get { return getOffsetValue(ref m_level, ref m_levelOffset); }
+		set { setOffsetValue(ref m_level, ref m_levelOffset, value); }
+	}
+	
+	public int Experience {
+		get { return getOffsetValue(ref m_experience, ref m_experienceOffset); }
+		set { setOffsetValue(ref m_experience, ref m_experienceOffset, value); }
+	}
+	
+	public int MapRegion {
+		get { return getOffsetValue(ref m_mapRegion, ref m_mapRegionOffset); }
+		set { setOffsetValue(ref m_mapRegion, ref m_mapRegionOffset, value); }
+	}
+	
+	public int MapPrimary {
+		get { return getOffsetValue(ref m_mapPrimary, ref m_mapPrimaryOffset); }
+		set { setOffsetValue(ref m_mapPrimary, ref m_mapPrimaryOffset, value); }
+	}
+	
+	public int MapBlackOps {
+		get { return getOffsetValue(ref m_mapBlackOps, ref m_mapBlackOpsOffset); }
+		set { setOffsetValue(ref m_mapBlackOps, ref m_mapBlackOpsOffset, value); }
+	}
+	
+	public int MapDailyChallenge {
+		get { return getOffsetValue(ref m_mapDaily, ref m_mapDailyOffset); }
+		set { setOffsetValue(ref m_mapDaily, ref m_mapDailyOffset, value); }
+	}
+	
+	public int MapZhongjiChallenge {
+		get { return getOffsetValue(ref m_mapZhongji, ref m_mapZhongjiOffset); }
+		set { setOffsetValue(ref m_mapZhongji, ref m_mapZhongjiOffset, value); }
+	}
+	
+	public string NewUserDevice {
+		get { return m_newUserDevice; }
+		set { m_newUserDevice = value; }
+	}
+	
+	/// <summary>
+	/// The level bar holds 100 points. Each full bar raises the level and pays the reward the
+	/// level-up screen shows for it.
+	/// </summary>
+	public void addExperience(int e)
+	{
+		if(e <= 0)
+			return;
+		
+		int exp = Experience + e;
+		int level = Level;
+		
+		while(exp >= 100) {
+			
+			exp -= 100;
+			level ++;
+			Level = level;
+			m_isLevelUp = true;
+			
+			if(level == 4)
+				addTargetFind(5);
+			else if(level == 5)
+				addSlowTime(2);
+			else if(level == 6)
+				addSpecilalBullet(2);
+			else if(level == 7)
+				addBombNum(1);
+			else
+				addCoin((level <= 3) ? 5 : 3);
+		}
+		
+		Experience = exp;
+		SaveDataThread();
+	}
+	
+	#endregion
+	
+	#region 物品发放
+	
+	/// <summary>
+	/// Goods ids: 1 bomb, 2 AP bullet, 3 slow time, 4 target find, 6 coin, 7 money, 8 energy medic,
+	/// 9 gift pack (num is its id), 10 gun (extra is "type,id").
+	/// </summary>
+	public void getGoods(int id, int num, string extra)
+	{
+		if(num <= 0)
+			return;
+		
+		switch(id) {
+		case 1:
+			addBombNum(num);
+			break;
+		case 2:
+			addSpecilalBullet(num);
+			break;
+		case 3:
+			addSlowTime(num);
+			break;
+		case 4:
+			addTargetFind(num);
+			break;
+		case 6:
+			addCoin(num);
+			break;
+		case 7:
+			addMoney(num);
+			break;
+		case 8:
+			addEnergyMedic(num);
+			break;
+		case 9:
+			LiBaoData[] libao = TSingleton<LiBaoDataManage>.Instance.m_liBaoData;
+			if(num <= libao.Length && libao[num-1] != null)
+				getLiBao(num);
+			break;
+		case 10:
+			if(string.IsNullOrEmpty(extra))
+				return;
+			string[] gun = extra.Split(',');
+			if(gun.Length < 2)
+				return;
+			giveGun((enGunInfoType)int.Parse(gun[0]), int.Parse(gun[1]));
+			SaveDataThread();
+			break;
+		}
+	}
+	
+	#endregion
+	
+	#region 七天登录
+	
+	public void setSevenDay(string s)
+	{
+		m_sevenDay = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getSevenDay()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_sevenDay);
+	}
+	
+	public void setSevenDayState(string s)
+	{
+		m_sevenDayState = DESC_.EncryptStaticData(s);
+	}
+	
+	public string getSevenDayState()
+	{
+		return DESC_.DecryptStaticData(m_sevenDayState);
+	}
+	
+	// Day 1 to 7 reads one digit of the state, '1' meaning claimed. Other days count as claimed.
+	public int getSevenDayStateById(int d)
+	{
+		string state = getSevenDayState();
+		
+		if(state == null || d < 1 || d > state.Length)
+			return 1;
+		
+		return (state[d-1] == '1') ? 1 : 0;
+	}
+	
+	public void setSevenDayStateById(int day)
+	{
+		char[] state = (getSevenDayState() ?? "0000000").PadRight(7, '0').ToCharArray();
+		
+		if(day < 1 || day > state.Length)
+			return;
+		
+		state[day-1] = '1';
+		setSevenDayState(new string(state));
+		SaveDataThread();
+	}
+	
+	#endregion
+	
+	#region 每日任务
+	
+	public void setEveryDay(string task, string get, int type)
+	{
+		if(type < 1 || type > m_everyDayTask.Length)
+			return;
+		
+		m_everyDayTask[type-1] = DESC_.EncryptStaticData(task);
+		m_everyDayGet[type-1] = DESC_.EncryptStaticData(get);
+	}
+	
+	public int getEveryDayTaskNum(int t)
+	{
+		if(t < 1 || t > m_everyDayTask.Length)
+			return 0;
+		
+		return Tools.getDecryptNumIntDefaultMin(m_everyDayTask[t-1]);
+	}
+	
+	public int getEveryDayGetNum(int t)
+	{
+		if(t < 1 || t > m_everyDayGet.Length)
+			return 0;
+		
+		return Tools.getDecryptNumIntDefaultMin(m_everyDayGet[t-1]);
+	}
+	
+	// The tier shown is the one after the claims already made.
+	public EveryDayTask getEveryDayTask(int t)
+	{
+		return TSingleton<EveryDayManage>.Instance.getEveryDayTask(t, getEveryDayGetNum(t));
+	}
+	
+	public int getEveryDayMoney(EveryDayTask t)
+	{
+		return (t == null) ? 0 : t.getTaskAward();
+	}
+	
+	public bool bEveryDayGetFinished(int t)
+	{
+		return getEveryDayGetNum(t) >= TSingleton<EveryDayManage>.Instance.m_TaskMax;
+	}
+	
+	public bool bEveryDayTaskFinished(int t)
+	{
+		EveryDayTask task = getEveryDayTask(t);
+		
+		return task != null && getEveryDayTaskNum(t) >= task.getTaskNum();
+	}
+	
+	/// <summary>
+	/// Claims the current tier. Returns the money paid, or 0 when the tier is not reached or
+	/// every tier is already claimed.
+	/// </summary>
+	public int castEveryDay(int t)
+	{
+		EveryDayTask task = getEveryDayTask(t);
+		
+		if(task == null || bEveryDayGetFinished(t) || !bEveryDayTaskFinished(t))
+			return 0;
+		
+		int money = getEveryDayMoney(task);
+		
+		setEveryDay(getEveryDayTaskNum(t) + string.Empty, (getEveryDayGetNum(t) + 1) + string.Empty, t);
+		addMoney(money);
+		SaveDataThread();
+		return money;
+	}
+	
+	#endregion
+	
+	#region 今日战绩
+	
+	public void setTodayHead(string s)
+	{
+		m_todayHead = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getTodayHead()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_todayHead);
+	}
+	
+	public void setTodaySnip(string s)
+	{
+		m_todaySnip = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getTodaySnip()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_todaySnip);
+	}
+	
+	public void setTodayKill(string s)
+	{
+		m_todayKill = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getTodayKill()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_todayKill);
+	}
+	
+	#endregion
+	
+	#region 膜拜
+	
+	public void setWorsip(string s)
+	{
+		m_worsip = DESC_.EncryptStaticData(s);
+	}
+	
+	public string getWorsip()
+	{
+		return DESC_.DecryptStaticData(m_worsip);
+	}
+	
+	// One digit per board type 1 to 3; '1' means today's worsip is still open.
+	public bool getWorsipEnable(int t)
+	{
+		string worsip = getWorsip();
+		
+		return worsip != null && t >= 1 && t <= worsip.Length && worsip[t-1] == '1';
+	}
+	
+	/// <summary>
+	/// Returns the money paid, or 0 when this board was already worsipped today.
+	/// </summary>
+	public int castWorsip(int t)
+	{
+		if(!getWorsipEnable(t))
+			return 0;
+		
+		char[] worsip = getWorsip().ToCharArray();
+		worsip[t-1] = '0';
+		setWorsip(new string(worsip));
+		
+		int money = 500;
+		addMoney(money);
+		return money;
+	}
+	
+	#endregion
+	
+	#region 每日试枪
+	
+	public void setDailyGunId(string s)
+	{
+		m_dailyGunId = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getDailyGunId()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_dailyGunId);
+	}
+	
+	public void setDailyGunType(string s)
+	{
+		m_dailyGunType = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getDailyGunType()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_dailyGunType);
+	}
+	
+	public void setDailyRandNum(string s)
+	{
+		m_dailyRandNum = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getDailyRandNum()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_dailyRandNum);
+	}
+	
+	public void setDailyRandTime(string s)
+	{
+		m_dailyRandTime = DESC_.EncryptStaticData(s);
+	}
+	
+	// An unreadable time gives MinValue, so the next load treats it as a new day.
+	public DateTime getDailyRandTime()
+	{
+		DateTime time;
+		
+		if(DateTime.TryParse(DESC_.DecryptStaticData(m_dailyRandTime), out time))
+			return time;
+		
+		return DateTime.MinValue;
+	}
+	
+	public void setEnterDailyNum(string s)
+	{
+		m_enterDailyNum = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getEnterDailyNum()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_enterDailyNum);
+	}
+	
+	/// <summary>
+	/// Uses one daily entry. The gun being tried is kept for the recommendation shown afterwards.
+	/// </summary>
+	public bool castEnterDailyNum()
+	{
+		int enter = getEnterDailyNum();
+		
+		if(enter <= 0)
+			return false;
+		
+		m_lastDailyGunTypeForShow = getDailyGunType();
+		m_lastDailyGunIdForShow = getDailyGunId();
+		setEnterDailyNum((enter - 1) + string.Empty);
+		SaveDataThread();
+		return true;
+	}
+	
+	public GunStruct getDailyGun()
+	{
+		return TSingleton<GunDataManage>.Instance.getGun(getDailyGunType() - 1, getDailyGunId() - 1);
+	}
+	
+	public GunStruct getLastDailyGun()
+	{
+		return TSingleton<GunDataManage>.Instance.getGun(m_lastDailyGunTypeForShow - 1, m_lastDailyGunIdForShow - 1);
+	}
+	
+	#endregion
+	
+	#region 悬赏任务
+	
+	// The stored level is 0-based; getMoneyMap returns it 1-based.
+	public void setMoneyMap(int reg, string level)
+	{
+		if(reg < 1 || reg > m_MoneyMap.Length)
+			return;
+		
+		m_MoneyMap[reg-1] = DESC_.EncryptStaticData(level);
+	}
+	
+	public int getMoneyMap(int reg)
+	{
+		if(reg < 1 || reg > m_MoneyMap.Length)
+			return 1;
+		
+		return Tools.getDecryptNumIntDefaultMin(m_MoneyMap[reg-1]) + 1;
+	}
+	
+	#endregion
+	
+	#region 狂暴任务
+	
+	public void setKillTaskTotal(string s)
+	{
+		m_killTaskTotal = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getKillTaskTotal()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_killTaskTotal);
+	}
+	
+	public void setKillAwardState(string s)
+	{
+		m_killAwardState = DESC_.EncryptStaticData(s);
+	}
+	
+	public string getKillAwardState()
+	{
+		return DESC_.DecryptStaticData(m_killAwardState) ?? string.Empty;
+	}
+	
+	/// <summary>
+	/// One digit per award: 0 locked, 1 claimable, 2 claimed. A locked award whose kill
+	/// threshold is reached reads as claimable.
+	/// </summary>
+	public int getKillAwardStateById(int i)
+	{
+		string state = getKillAwardState();
+		int ret = (i >= 0 && i < state.Length) ? (int)char.GetNumericValue(state[i]) : 0;
+		
+		KillTaskAwardStruct[] awards = TSingleton<KillTaskAwardManage>.Instance.m_killAward;
+		
+		if(ret <= 0 && awards != null && i >= 0 && i < awards.Length && awards[i] != null
+			&& awards[i].getLimitNum() <= getKillTaskTotal())
+			ret = 1;
+		
+		return (ret < 0) ? 0 : ret;
+	}
+	
+	public void setKillAwardStateById(int id, int state)
+	{
+		if(id < 0)
+			return;
+		
+		char[] states = getKillAwardState().PadRight(id + 1, '0').ToCharArray();
+		states[id] = (char)('0' + state);
+		setKillAwardState(new string(states));
+	}
+	
+	public int getKillAwardNotGetNum()
+	{
+		KillTaskAwardStruct[] awards = TSingleton<KillTaskAwardManage>.Instance.m_killAward;
+		int num = 0;
+		
+		for(int i = 0; awards != null && i < awards.Length; i++) {
+			if(getKillAwardStateById(i) == 1)
+				num ++;
+		}
+		
+		return num;
+	}
+	
+	public bool getKillTaskAward(int i)
+	{
+		if(getKillAwardStateById(i) != 1)
+			return false;
+		
+		KillTaskAwardStruct award = TSingleton<KillTaskAwardManage>.Instance.m_killAward[i];
+		
+		setKillAwardStateById(i, 2);
+		
+		for(int j = 0; j < award.getGoodsNum() && j < award.m_award.Length; j++) {
+			getGoods(award.m_award[j].getMapType(), award.m_award[j].getMapValue(), string.Empty);
+		}
+		
+		SaveDataThread();
+		return true;
+	}
+	
+	public void setLastLevelNum(string s)
+	{
+		m_lastLevelNum = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getLastLevelNum()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_lastLevelNum);
+	}
+	
+	public void setLevelFinish(string s)
+	{
+		m_levelFinish = DESC_.EncryptStaticData(s);
+	}
+	
+	public int getLevelFinish()
+	{
+		return Tools.getDecryptNumIntDefaultMin(m_levelFinish);
+	}
+	
+	// Mission l (0-based) is finished once the challenge has moved past it, or it is the current
+	// one and its finish flag is set.
+	public bool checkKillTaskFinish(int l)
+	{
+		int cur = MapZhongjiChallenge - 1;
+		
+		return l < cur || (l == cur && getLevelFinish() >= 1);
+	}
+	
+	public bool checkKillTaskTotal(int l)
+	{
+		SmallMapStruct[] jobs = TSingleton<MapManage>.Instance.m_killJob;
+		
+		if(jobs == null || l < 0 || l >= jobs.Length || jobs[l] == null)
+			return false;
+		
+		return getKillTaskTotal() >= jobs[l].getKillTaskShowNum();
+	}
+	
+	#endregion
+	
+	#region 礼包
+	
+	// The gift icon shows its badge until the gift panel is opened once today.
+	public bool isShowLiBaoStatus()
+	{
+		return LiBaoOpen == 0;
+	}
+	
+	public void openLiBao()
+	{
+		LiBaoOpen = 1;
+		SaveDataThread();
+	}
+	
+	#endregion
+	
+	#region 支付记录
+	
+	// The pending purchase list ("0" when empty) has its own file beside the save, with the same key.
+	public string getAndroidPayPurcharse()
+	{
+		string data = DESC_.DecryptWithCheck(m_newUserDevice, FileManage.ReadFileByWin(FileManage.GetUserPath(), StringManage.str_file_PayPurcharse));
+		
+		return string.IsNullOrEmpty(data) ? "0" : data;
+	}
+	
+	public void setAndroidPayPurcharse(string s)
+	{
+		FileManage.WriteEncryptFile(FileManage.GetUserPath(), StringManage.str_file_PayPurcharse, string.IsNullOrEmpty(s) ? "0" : s, m_newUserDevice);
+	}
+	
+	#endregion
+	
+	public string getSignatureValue()
+	{
+		try {
+			
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			
+			return jo.Call<string>("getSignature") ?? string.Empty;
+			
+		}
+		catch(Exception ex) {
+			
+			Debug.Log(ex.ToString());
+			
+			return string.Empty;
+		}
+	}
+	
 }

@@ -383,7 +383,7 @@ public class ShowGunControl : MonoBehaviour
                 gunInfo[0] = (m_gunType + 1);
                 gunInfo[1] = (m_midNum + 1);
 
-                UISwitchInputControl.getInstance.showGetGoods(null, gunInfo , UISwitchInputControl.showGetGoodsGun);
+                UISwitchInputControl.getInstance.showGetGoods(null, gunInfo , 2);
             }
         }
         else if (t_ret == -1)
@@ -421,7 +421,7 @@ public class ShowGunControl : MonoBehaviour
                 int [] gunInfo = new int[2];
                 gunInfo[0] = (m_gunType + 1);
                 gunInfo[1] = (m_midNum + 1);
-                UISwitchInputControl.getInstance.showGetGoods(null, gunInfo , UISwitchInputControl.showGetGoodsGun);
+                UISwitchInputControl.getInstance.showGetGoods(null, gunInfo , 2);
             }
         }
         else if (t_ret == -1)

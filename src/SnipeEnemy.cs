@@ -788,7 +788,7 @@ public class SnipeEnemy : Enemy {
         {
             m_navMove.Stop();
         }
-        m_enemyHealth.CastBlood(0, EnumDeath.DestoryDeath);
+        m_enemyHealth.CastBlood(0, EnumDeath.DestoryDeath, 0);
     }
 
     #endregion

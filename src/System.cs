@@ -424,6 +424,13 @@ public class Global
 {
 	public const string Channel = "SANWANG";//渠道提交的
 	public const string ChannelPlace = "SANWANG";//账号的前缀  和号码前缀不区分大小写
+	public static string money = Channel;//支付渠道
+	public static string GameType = channelName.SANWANG;//统计渠道
+	public static string CHANNEL = Channel;
+	public static string strChannelVersion = Channel;
+	public const string CHANNEL_ACTIVED_CHINATELECOM = "DIANXIN";//电信设置界面
+	public static string app_platform = Channel;
+	public static string SubAppChannel = Channel;
 	public static bool ShowBannerAds = false;//判断是否可以显示banner
 	public static bool isShowVideoAdsTips = false;//是否判断视频
 	public static bool ShowAds = true;//判断展示广告

@@ -705,7 +705,7 @@ public class TakeMotoEnemy : Enemy
         {
             m_navMove.Stop();
         }
-        m_enemyHealth.CastBlood(0, EnumDeath.DestoryDeath);
+        m_enemyHealth.CastBlood(0, EnumDeath.DestoryDeath, 0);
     }
 
     void doFallDown()//摔倒

@@ -5,6 +5,9 @@ using System;
 using System.Text;
 // control主场景点击操作控制
 public class UISwitchInputControl : MonoBehaviour {
+    // ShowMessage button layout (1 OK, 2 buy) and the shop its buy button opens (1 gold, 2 silver).
+    public enum UIMessageType { Alert = 1, TakeItem }
+    public enum TakeItem { Coin = 1, Money }
     private GameFunc _GameFuc;
 	public Transform m_UIRoot;
 

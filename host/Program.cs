@@ -1,0 +1,27 @@
+// Starts the game from its boot scene and reads typed commands from standard input, one a line:
+// wait SECONDS | click Type.method [args] | swipe DX DY | pinch D | show | quit
+// Arguments: [--data FOLDER] (the data files, default StreamingAssets beside the host) [--user FOLDER] (saves and settings)
+using System;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string data = null, user = null;
+		for (int i = 0; i + 1 < args.Length; i += 2)
+		{
+			if (args[i] == "--data") data = args[i + 1];
+			else if (args[i] == "--user") user = args[i + 1];
+		}
+		GameHost.Start(data, user);
+		EngineHost.Run(1f);
+		string line;
+		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string output = GameHost.Execute(line);
+			if (output.Length > 0) Console.Write(output.EndsWith("\n") ? output : output + "\n");
+		}
+		return 0;
+	}
+}

@@ -1,0 +1,5 @@
+// ShowMessage button modes.
+public enum AlertCodes
+{
+	confirm = 1
+}

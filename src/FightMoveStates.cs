@@ -1,0 +1,9 @@
+// How an enemy reacts once it has found the player.
+public enum FightMoveStates
+{
+	LookAroundToSit,
+	LookAroundToRun,
+	Sit,
+	Run,
+	Shoot
+}

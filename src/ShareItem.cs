@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// 分享按钮：先向服务器取分享内容，取到后交给设备分享
+/// </summary>
+public class ShareItem : MonoBehaviour
+{
+	public void ShareClick()
+	{
+		UISwitchInputControl.getInstance.showLoading();
+		JFPlayerData.Instance.GetShareInfo(this);
+	}
+
+	public void getShareFinished(bool bFinished, ShareData data)
+	{
+		UISwitchInputControl t_switch = UISwitchInputControl.getInstance;
+		t_switch.closeLoading();
+		if (!bFinished || data == null)
+		{
+			t_switch.ShowMessage(1, "网络链接错误,请稍后再次尝试！", 0);
+			return;
+		}
+		t_switch.ShowShareGiftUI();
+	}
+}
