@@ -1035,7 +1035,7 @@ public partial class JFPlayerData {
 	private string m_levelFinish;
 	
 	// 每日试枪的枪：行为轮换序号(1~3)，列为枪类型-1，值为枪id
-	private int[,] randGunID = new int[3, 3] { {1, 1, 1}, {2, 2, 2}, {3, 3, 3} };
+	private int[,] randGunID = new int[3, 3] { {2, 1, 1}, {3, 2, 2}, {4, 3, 3} };
 	// 体力恢复间隔(秒)
 	private int energyTimeAdd = 300;
 	private string m_timeFormat = "{0:00}:{1:00}";
@@ -1051,7 +1051,7 @@ public partial class JFPlayerData {
 	private int m_mapReg;
 	private int m_mapLevel;
 	
-	public bool m_loadDataSuc;
+	public bool m_loadDataSuc = true;
 	private object m_lockThread = new object();
 	private System.Threading.Thread m_thread;
 	private int m_saveCount;
