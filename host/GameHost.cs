@@ -14,14 +14,129 @@ public static class GameHost
 	public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 	{
 		{ "loadscene", new[] { "loadscene" } },
-		{ "StartScene", new[] { "GameStart", "LogoAnima" } },
+		{ "StartScene", new[] { "GameStart", "LogoAnima", "Setting" } },
 		{ "LoadingScene", new[] { "Loading" } },
-		{ "SwitchUIScene", new[] { "UISwitchInputControl", "GuideManage", "ShowGunControl", "GoodsList", "UISceneMapSwitch", "KillTaskManage", "BossItemManage", "LibaoListOpenIco", "UICameraReSet" } },
+		{ "SwitchUIScene", new[] { "UISwitchInputControl", "GuideManage", "ShowGunControl", "GoodsList", "UISceneMapSwitch", "KillTaskManage", "LibaoListOpenIco", "UICameraReSet", "levelInfo", "SettingSet", "LibaoMainUILibao",
+			"LibaoMainUIVIP", "LibaoMainUILibao01", "LibaoMainUILibao02", "LibaoMainUILibao03", "Libaoxianshi", "LibaoRongyu", "LibaoShenMiStates", "LibaoTime2", "UISceneMapTouch", "MapWillOpen" } },
 		{ "Scene_1", Battle }, { "Scene_2", Battle }, { "Scene_3", Battle }, { "Scene_4", Battle },
 		{ "Scene_KillMap", Battle }, { "Scene_KillMap_2", Battle }, { "Scene_Daily", Battle },
 	};
 
-	static string[] Battle => new[] { "GameControl", "UIInputControl", "GameDataControl", "Player", "Gun", "GunInit", "EnemyController", "OilBombSet", "GameTime", "GameStartShowTalk", "GuideManage" };
+	// "A+B": one object holding both scripts.
+	static string[] Battle => new[] { "GameControl", "Player+SnooperEffect", "Gun", "UIInputControl", "GameDataControl", "EnemyController", "OilBombSet", "TimePanelSet", "GameStartShowTalk", "GuideManage", "GameAudioControl+AudioSource", "Wind+Rigidbody" };
+
+	// Battle wiring the code needs beyond root scripts: the clock scripts sit on the time panel's two displays (hidden
+	// until setTimeType shows one); GunInit holds a gun prefab per gun id of each type, and spawns the guns Gun takes.
+	static void WireBattle()
+	{
+		TimePanelSet time = UnityEngine.Object.FindObjectOfType<TimePanelSet>();
+		foreach (GameObject g in new[] { time.m_Time_1, time.m_Time_2 }) { g.AddComponent<GameTime>(); g.SetActive(false); }
+		var holder = new GameObject("GunInit");
+		holder.SetActive(false);
+		GunInit guns = holder.AddComponent<GunInit>();
+		List<GameObject>[] lists = { guns.Type1Guns, guns.Type2Guns, guns.Type3Guns };
+		for (int t = 0; t < 3; t++)
+			for (int id = 1; id <= TSingleton<GunDataManage>.Instance.m_guns[t].Keys.DefaultIfEmpty().Max(); id++)
+			{
+				var prefab = (GameObject)Resources.Load("Guns/Gun_" + (t + 1) + "_" + id);
+				prefab.GetComponent<GunInfo>().m_GunInfo_Type = (enGunInfoType)(t + 1);
+				lists[t].Add(prefab);
+			}
+		holder.SetActive(true);
+		Gun.getInstance.m_GunsTransform = guns.transform;
+		// The video-for-a-prop dialog, hidden until shown.
+		GameObject watch = UnityEngine.Object.FindObjectOfType<UIInputControl>().UIwatchreward;
+		watch.SetActive(false);
+		watch.AddComponent<WatchRewardCtr>();
+	}
+
+	// The hub's pop-up prefabs (UISwitchInputControl's fields) hold their root script; inactive, as prefabs are.
+	static readonly Dictionary<string, string> HubPrefabs = new Dictionary<string, string>
+	{
+		{ "m_NoticeObj", "NoticeManage" }, { "m_RankingObj", "RankingManage" }, { "m_InvitelObj", "InvitelManage" },
+		{ "m_EveryDayObj", "EveryDay" }, { "m_AchievementPanelObj", "UISceneTableAnima" }, { "m_BossShowObj", "BossItemManage" },
+	};
+
+	static void WireHub()
+	{
+		UISwitchInputControl ui = UnityEngine.Object.FindObjectOfType<UISwitchInputControl>();
+		foreach (var kv in HubPrefabs)
+		{
+			var prefab = (GameObject)typeof(UISwitchInputControl).GetField(kv.Key).GetValue(ui);
+			prefab.SetActive(false);
+			prefab.AddComponent(GameAssembly.GetType(kv.Value));
+		}
+		// The daily tasks' four rows, one per task type; the achievement list's rows, one per achievement; the free-gift pop-up.
+		ui.m_EveryDayObj.GetComponent<EveryDay>().m_Items = Enumerable.Range(1, 4).Select(t => { var row = new GameObject("EveryDayItem").AddComponent<EveryDayItem>(); row.m_nType = t; return row; }).ToArray();
+		UISceneTableAnima table = ui.m_AchievementPanelObj.GetComponent<UISceneTableAnima>();
+		table.m_TableCellsNum = table.m_AchievementNum = (int)EnumAchievement.Achievement_enMax;
+		ui.uiFreeGift.AddComponent<JFPopFreeGift>();
+		// The invite pop-up's four milestone buttons, named by their reward number, with their notes.
+		InvitelManage invitel = ui.m_InvitelObj.GetComponent<InvitelManage>();
+		invitel.GetBtns = Enumerable.Range(1, 4).Select(n => { var b = new GameObject(n.ToString()); b.transform.SetParent(ui.m_InvitelObj.transform); b.AddComponent<InvitelItem>(); return b; }).ToArray();
+		invitel.GetWrites = new GameObject[4];
+		invitel.GetWriteLabels = new UILabel[4];
+		// The notice pop-up's text line: a label whose [url=...] link ClickURL opens.
+		var noticeLine = new GameObject("NoticeRightWrite");
+		noticeLine.transform.SetParent(ui.m_NoticeObj.transform);
+		noticeLine.AddComponent<ClickURL>().label = noticeLine.AddComponent<UILabel>();
+		ui.m_NoticeObj.GetComponent<NoticeManage>().NoticeRightWriteObj = noticeLine;
+		// The ranking pop-up's table: a row for each of the board's hundred places, laid out downward.
+		var rankTable = new GameObject("RankTable");
+		rankTable.transform.SetParent(ui.m_RankingObj.transform);
+		ui.m_RankingObj.GetComponent<RankingManage>().m_RankingCenterOn = rankTable.AddComponent<RankingCenterOnItem>();
+		for (int i = 0; i < 100; i++)
+		{
+			var row = new GameObject((i + 1).ToString());
+			row.transform.SetParent(rankTable.transform);
+			row.transform.localPosition = new Vector3(0, -60 * i, 0);
+			row.AddComponent<RankingItem>();
+		}
+		// The gift icon column: its bar sits in the list that the close tween hides; the triangle is the open button.
+		LibaoListOpenIco icons = UnityEngine.Object.FindObjectOfType<LibaoListOpenIco>();
+		icons.m_listManage.m_tiao.transform.parent = icons.m_listManage.transform;
+		icons.m_listManage.m_sanjiao = icons.gameObject;
+		// The gun change panel holds the gun info that UnlockTask refreshes after a purchase (the panel is hidden on the first frame).
+		ui.m_GunChangePanelObj.AddComponent<ChangeGunInfo>();
+		// The gun screen: one model per gun id of each type; the upgrade panel UIS_GunUpdateItem opens is ShowGunControl's,
+		// its centring list sits in the star rows and its items are named "<name>_<attribute>" (ShowGunControl.Update reads it).
+		ShowGunControl shop = UnityEngine.Object.FindObjectOfType<ShowGunControl>();
+		int[] ids = TSingleton<GunDataManage>.Instance.m_guns.Select(d => d == null ? 0 : d.Count).ToArray();
+		shop.m_gunSnip = shop.m_gunSnip.Take(ids[0]).ToArray();
+		shop.m_gunChonfeng = shop.m_gunChonfeng.Take(ids[1]).ToArray();
+		shop.m_gunZhongji = shop.m_gunZhongji.Take(ids[2]).ToArray();
+		ui.m_GunUpdatePanelObj = shop.m_updateControl.gameObject;
+		shop.m_center_onChild.transform.parent = shop.m_updateControl.m_starMan.transform;
+		for (int i = 0; i < shop.m_TargetCenter.Length; i++) shop.m_TargetCenter[i].name = "Attr_" + i;
+		shop.m_updateControl.m_starMan.m_first = shop.m_TargetCenter[0].gameObject;
+		// The guide's text label sits in its message box.
+		GuideMaskLayer layer = UnityEngine.Object.FindObjectOfType<GuideMaskLayer>();
+		if (layer != null) layer.m_showInfo.transform.parent = layer.m_guideMessage.transform;
+	}
+
+	// The region map: a lock on each region card (MapSuo), and on each card a highlight per mission tab (TaskItemShow);
+	// each mission card holds the requirement list that the not-enough pop-up reads by mission type.
+	static void WireMap()
+	{
+		UISwitchInputControl ui = UnityEngine.Object.FindObjectOfType<UISwitchInputControl>();
+		EnterAttrItemManage[] lists = ui.m_attrNotEnoughManage;
+		(ui.m_mainJobStartObj.GetComponent<MainJobItem>().m_enterManage = lists[(int)MapType.MainMap]).transform.parent = ui.m_mainJobStartObj.transform;
+		(ui.m_moneyJobStartObj.GetComponent<MoneyJobItem>().m_enterManage = lists[(int)MapType.MoneyMap]).transform.parent = ui.m_moneyJobStartObj.transform;
+		(ui.m_snipJobStartObj.GetComponent<BossJobItem>().m_enterManage = lists[(int)MapType.SnipMap]).transform.parent = ui.m_snipJobStartObj.transform;
+		UISceneMapSwitch map = UnityEngine.Object.FindObjectOfType<UISceneMapSwitch>();
+		UnityEngine.Object.FindObjectOfType<UISceneMapTouch>().m_CenterOnChild = map.m_CenterOnChild;
+		for (int i = 0; i < TSingleton<MapManage>.Instance.m_map.Length; i++)
+		{
+			new GameObject("MapSuo").AddComponent<MapSuo>().m_mapid = i + 1;
+			foreach (MapType type in Enum.GetValues(typeof(MapType)))
+			{
+				TaskItemShow tab = new GameObject("TaskItemShow").AddComponent<TaskItemShow>();
+				tab.m_center = map.m_CenterOnChild;
+				tab.m_parent = map.CenterChilds[i].gameObject;
+				tab.m_type = type;
+			}
+		}
+	}
 
 	static readonly Assembly GameAssembly = Assembly.Load("Game");
 
@@ -32,9 +147,13 @@ public static class GameHost
 		if (streamingAssets != null) EngineHost.StreamingAssetsPath = streamingAssets;
 		if (userData != null) EngineHost.PersistentDataPath = userData;
 		EngineHost.SceneLoader = BuildScene;
-		BuildScene("loadscene");
+		// Placeholders in a scene never stand for another scene's root scripts.
+		EngineHost.Placeable = t => Scenes.TryGetValue(Application.loadedLevelName, out string[] own) && Holds(own, t) || !Scenes.Values.Any(r => Holds(r, t));
+		Application.LoadLevel("loadscene");
 		EngineHost.Frame();
 	}
+
+	static bool Holds(string[] roots, Type t) => roots.Any(n => n.Split('+').Contains(t.Name));
 
 	static void BuildScene(string scene)
 	{
@@ -42,11 +161,15 @@ public static class GameHost
 		if (!Scenes.TryGetValue(scene, out string[] roots)) return;
 		foreach (string name in roots)
 		{
-			Type type = GameAssembly.GetType(name);
+			Type type = GameAssembly.GetType(name.Split('+')[0]);
 			if (type == null) { Console.WriteLine("[host] no script " + name + " in the build"); continue; }
 			if (UnityEngine.Object.FindObjectOfType(type) != null) continue;
-			new GameObject(name).AddComponent(type);
+			var root = new GameObject(name);
+			foreach (string part in name.Split('+')) root.AddComponent(GameAssembly.GetType(part) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + part));
 		}
+		if (scene.StartsWith("Scene_")) WireBattle();
+		if (scene == "SwitchUIScene") WireHub();
+		if (scene == "SwitchUIScene") WireMap();
 	}
 
 	/// <summary>Runs one command; returns what it prints. "quit" and Application.Quit end the host.</summary>
@@ -69,6 +192,13 @@ public static class GameHost
 				EasyTouch.RaisePinch(Num(parts[1]));
 				EngineHost.Frame();
 				return "";
+			case "type":
+				return TypeText(parts[1], string.Join(" ", parts.Skip(2)));
+			case "key":
+				// A phone key (Escape is the back key) pressed for one frame.
+				Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]));
+				EngineHost.Frame();
+				return "";
 			case "show":
 				return Show();
 			case "quit":
@@ -87,7 +217,7 @@ public static class GameHost
 		Type type = dot > 0 ? GameAssembly.GetType(target.Substring(0, dot)) : null;
 		if (type == null) return "no such script: " + target;
 		string methodName = target.Substring(dot + 1);
-		var live = UnityEngine.Object.FindObjectsOfType(type).Cast<Component>()
+		var live = EngineHost.FindAll(type).Cast<Component>()
 			.OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
 		if (live == null) return "no live " + type.Name;
 		MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
@@ -112,6 +242,17 @@ public static class GameHost
 			Console.WriteLine("[host] " + target + " threw " + e.InnerException);
 		}
 		EngineHost.Frame();
+		return "";
+	}
+
+	// Text typed into the input whose label is the live component's field Type.field.
+	static string TypeText(string target, string text)
+	{
+		int dot = target.LastIndexOf('.');
+		Type type = dot > 0 ? GameAssembly.GetType(target.Substring(0, dot)) : null;
+		Component live = type == null ? null : UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
+		if (!(live != null && type.GetField(target.Substring(dot + 1))?.GetValue(live) is UILabel label)) return "no label " + target;
+		label.text = text;
 		return "";
 	}
 

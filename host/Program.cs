@@ -1,5 +1,5 @@
 // Starts the game from its boot scene and reads typed commands from standard input, one a line:
-// wait SECONDS | click Type.method [args] | swipe DX DY | pinch D | show | quit
+// wait SECONDS | click Type.method [args] | type Type.field TEXT | swipe DX DY | pinch D | show | quit
 // Arguments: [--data FOLDER] (the data files, default StreamingAssets beside the host) [--user FOLDER] (saves and settings)
 using System;
 using UnityEngine;
@@ -15,7 +15,8 @@ public static class Program
 			else if (args[i] == "--user") user = args[i + 1];
 		}
 		GameHost.Start(data, user);
-		EngineHost.Run(1f);
+		// The boot scene holds StartScene back for a second; commands begin once it is loaded.
+		for (int i = 0; i < 300 && Application.loadedLevelName == "loadscene"; i++) EngineHost.Frame();
 		string line;
 		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
 		{

@@ -37,6 +37,7 @@ public class GameOverControl : MonoBehaviour
 			pd.mapSuc(money, experience);
 		else
 			pd.mapFail(money, experience);
+		pd.addTodayData(GameDataControl.getInstance.KillNumber, GameDataControl.getInstance.KillHeadNumber, 0);
 		pd.SaveDataThread();
 
 		m_sucObj.SetActive(suc);

@@ -797,8 +797,8 @@ public partial class JFPlayerData
     }
 
     /// <summary>
-    /// Ad-reward upgrade. It skips cooldown and cost, and always applies at once with the
-    /// clip-style update.
+    /// Ad-reward upgrade. It skips cooldown and cost and applies at once: the level's own row, or
+    /// past the cap (heavy guns' clip) the clip-style update, as the paid upgrade does.
     /// </summary>
     public int updateGunByVideo(enGunInfoType gunType,int gunId,EnumUpdateAttribute gunAttribute)
     {
@@ -813,7 +813,7 @@ public partial class JFPlayerData
         param.Add("updateGunByMoney_" + (int)gunType +"_"+gunId, "升级枪 " + gs.m_gunName);
         TalkingDataGA.OnEvent("Gun", param);
         pgs.setAttrButeLevel(gunAttribute,nCurLevel + 1);
-        pgs.UpdateGunClip(gunAttribute);
+        if (nCurLevel >= GunDataManage.GunMaxLevel) pgs.UpdateGunClip(gunAttribute); else pgs.UpdateGun(gunAttribute);
         SaveDataThread();
         return 2;
     }

@@ -264,11 +264,14 @@ public partial class JFPlayerData {
 			{
 				continue;
 			}
-			// The attribute is set to the cap before checkGunA. checkGunA counts an attribute only
-			// when it has reached the cap.
-			playerGun.setAttrButeLevel((EnumUpdateAttribute)i,GunDataManage.GunMaxLevel);
+			// Every level still to reach adds its own row, a cooling-down level's too, as single upgrades
+			// (and UpdateGunAttrLevel) do. checkGunA counts an attribute only when it has reached the cap.
+			for (int lv = playerGun.getAttrButeLevel((EnumUpdateAttribute)i) - (playerGun.getAttrButeTime((EnumUpdateAttribute)i) > 0 ? 1 : 0); lv < GunDataManage.GunMaxLevel; lv++)
+			{
+				playerGun.setAttrButeLevel((EnumUpdateAttribute)i,lv + 1);
+				playerGun.UpdateGun((EnumUpdateAttribute)i);
+			}
 			checkGunA(gunType, gunId, (EnumUpdateAttribute)i);
-			playerGun.UpdateGun((EnumUpdateAttribute)i);
 		}
 		SaveDataThread();
 		return 1;

@@ -1109,11 +1109,11 @@ public partial class JFPlayerData {
 	private bool m_isFirstEnterGame = true;
 	
 	private RankingTotalList m_RankingList;
-	private UserDataGet m_UserDataGet;
+	public UserDataGet m_UserDataGet = new UserDataGet();
 	private int _nInviteAwardLevel = -1;
 	private ShareItem shareItem;
 	public Dictionary<string, NoticeItemInfo> NoticeItems = new Dictionary<string, NoticeItemInfo>();
-	private bool bNoticeFirst = true;
+	private bool bNoticeFirst;
 	private string tmpNoticeKey;
 	private string tmpNoticeGetKey;
 	private int m_NoticeLeftID;
@@ -1474,6 +1474,15 @@ public partial class JFPlayerData {
 	public int getTodayKill()
 	{
 		return Tools.getDecryptNumIntDefaultMin(m_todayKill);
+	}
+	
+	// 一局结束：本局狙杀、爆头、杀戮人数计入今日战绩并上传排行榜
+	public void addTodayData(int snip, int head, int kill)
+	{
+		setTodaySnip((getTodaySnip() + snip).ToString());
+		setTodayHead((getTodayHead() + head).ToString());
+		setTodayKill((getTodayKill() + kill).ToString());
+		UpdateTodayData();
 	}
 	
 	#endregion

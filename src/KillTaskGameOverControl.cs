@@ -40,6 +40,7 @@ public class KillTaskGameOverControl : MonoBehaviour
 		pd.m_gameOverType = gameType;
 		pd.setLastLevelNum(kill.ToString());
 		pd.setKillTaskTotal((pd.getKillTaskTotal() + kill).ToString());
+		pd.addTodayData(0, GameDataControl.getInstance.KillHeadNumber, kill);
 		if (suc)
 			pd.mapSuc(money, experience);
 		else

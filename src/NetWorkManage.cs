@@ -79,19 +79,6 @@ public class NetWorkManage : MonoBehaviour
 		return value != null ? value.ToString() : null;
 	}
 
-	//the notice list comes with the user data and mail replies; it is only taken while the list is empty
-	private static void AddNoticeList(JsonData data)
-	{
-		JsonData list = Find(data, "notices");
-		if (list == null || !list.IsArray || JFPlayerData.Instance.NoticeItems.Count > 0)
-		{
-			return;
-		}
-		foreach (JsonData item in list)
-		{
-			JFPlayerData.Instance.addNoticeLeftInfo(Get(item, "id"), Get(item, "title"), Get(item, "type"), Get(item, "status"));
-		}
-	}
 	#endregion
 
 	#region 用户
@@ -121,22 +108,45 @@ public class NetWorkManage : MonoBehaviour
 				{
 					jfpd.setCardInfo(Get(data, "cardType"), Get(data, "leftDay"), Get(data, "getCard"));
 				}
-				AddNoticeList(data);
 			}
 			jfpd.UpdateUserDataFinished(data != null);
 		}, "data", JsonMapper.ToJson(updatedata));
 	}
 
+	//the mail: the notice list (taken while the list is empty) and the awards not yet claimed
 	public void getMailData()
 	{
 		Send("getMailData", data =>
 		{
+			JFPlayerData jfpd = JFPlayerData.Instance;
+			JsonData list = Find(data, "notices"), awards = Find(data, "awards");
+			bool bNoList = jfpd.NoticeItems.Count == 0;
+			for (int i = 0; bNoList && list != null && list.IsArray && i < list.Count; i++)
+			{
+				jfpd.addNoticeLeftInfo(Get(list[i], "id"), Get(list[i], "title"), Get(list[i], "type"), Get(list[i], "status"));
+			}
+			if (awards != null && awards.IsArray)
+			{
+				jfpd.m_UserDataGet.m_UserAward.Clear();
+				foreach (JsonData award in awards)
+				{
+					jfpd.m_UserDataGet.m_UserAward.Add(JsonMapper.ToObject<UserDataGet.UserAward>(award.ToJson()));
+				}
+			}
+			jfpd.MailDataFinished(data != null);
+		});
+	}
+
+	//claims the first mail award: type 1 it may be taken, 0 not
+	public void getAward()
+	{
+		Send("getAward", data =>
+		{
 			if (data != null)
 			{
-				JFPlayerData.Instance.setAwardDataGet(Get(data, "uid"), Get(data, "userid"), null, Get(data, "award") ?? "0");
-				AddNoticeList(data);
+				JFPlayerData.Instance.setAwardDataGet(Get(data, "uid"), Get(data, "userid"), null, Get(data, "type") ?? "0");
 			}
-			JFPlayerData.Instance.MailDataFinished(data != null);
+			JFPlayerData.Instance.AwardDataFinished(data != null);
 		});
 	}
 

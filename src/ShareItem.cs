@@ -1,16 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// 分享按钮：先向服务器取分享内容，取到后交给设备分享
+/// 分享按钮：服务器的分享内容取到后交给设备分享
 /// </summary>
 public class ShareItem : MonoBehaviour
 {
-	public void ShareClick()
-	{
-		UISwitchInputControl.getInstance.showLoading();
-		JFPlayerData.Instance.GetShareInfo(this);
-	}
-
 	public void getShareFinished(bool bFinished, ShareData data)
 	{
 		UISwitchInputControl t_switch = UISwitchInputControl.getInstance;

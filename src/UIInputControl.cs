@@ -1743,6 +1743,7 @@ public class UIInputControl : MonoBehaviour
         }
 
         g_LoadName._LoadName = "SwitchUIScene";
+        UISwitchInputControl.bFromBattle = true;
         Application.LoadLevel("LoadingScene");
     }
 
@@ -1758,6 +1759,7 @@ public class UIInputControl : MonoBehaviour
         // load and stops this Update through _isCleanAll.
         cleanAll();
         g_LoadName._LoadName = "SwitchUIScene";
+        UISwitchInputControl.bFromBattle = true;
         Application.LoadLevel("LoadingScene");
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: keeps what clients send in memory and a JSON file, answers from it and server-data.json.
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
@@ -12,7 +13,8 @@ using System.Threading;
 using System.Web;
 
 // Every request is a GET or form POST to /NAME (the NetWorkManage call name) with uid and udid; every reply is a JSON
-// object of string values. Purchases, card checks and orders are always answered unpaid; only the test-only request
+// object of string values (mail awards keep UserAward's field types). Purchases, card checks and orders are always
+// answered unpaid; only the test-only request
 // admin/setPaid?id=ORDER marks one paid. No forbid value is ever sent.
 public class GameServer
 {
@@ -181,6 +183,12 @@ public class GameServer
 		return new JsonArray(m_data["notices"].AsArray().Select(n => (JsonNode)R("id", S(n, "id"), "title", S(n, "title"), "type", S(n, "type"), "status", Claimed(u, S(n, "id")))).ToArray());
 	}
 
+	// the mail awards this user has not claimed yet
+	IEnumerable<JsonNode> Awards(JsonObject u)
+	{
+		return m_data["awards"].AsArray().Where(a => u["awards"]?.AsArray().Any(x => x?.ToString() == S(a, "m_awardId")) != true);
+	}
+
 	static string Claimed(JsonObject u, string id)
 	{
 		return u["notices"].AsArray().Any(x => x.ToString() == id) ? "1" : "0";
@@ -213,20 +221,26 @@ public class GameServer
 					"invitelevel", S(u, "invitelevel"), "beinvited", S(u, "beinvited"), "fouceServiceTime", "1");
 			case "UpdateUserData":
 				u["data"] = JsonNode.Parse(f["data"] ?? "{}");
-				reply = R("uid", S(u, "uid"), "userid", S(u, "userid"), "version", S(m_data, "version"), "backdata", S(u, "backdata"),
+				return R("uid", S(u, "uid"), "userid", S(u, "userid"), "version", S(m_data, "version"), "backdata", S(u, "backdata"),
 					"showad", S(m_data, "showad"), "adurl", S(m_data, "adurl"), "pays", "0");
-				reply["notices"] = NoticeList(u);
-				return reply;
 			case "getMailData":
-				reply = R("uid", S(u, "uid"), "userid", S(u, "userid"), "award", m_data["awards"].AsArray().Count > 0 ? "1" : "0");
-				reply["awards"] = m_data["awards"].DeepClone();
+				reply = R("uid", S(u, "uid"), "userid", S(u, "userid"));
 				reply["notices"] = NoticeList(u);
+				reply["awards"] = new JsonArray(Awards(u).Select(a => a.DeepClone()).ToArray());
 				return reply;
-			case "getBackUserData":
-				reply = new JsonObject();
-				if (u["data"] != null)
+			case "getAward":
+				JsonNode award = Awards(u).FirstOrDefault();
+				if (award != null)
 				{
-					reply["data"] = u["data"].DeepClone();
+					(u["awards"] ??= new JsonArray()).AsArray().Add(S(award, "m_awardId"));
+				}
+				return R("uid", S(u, "uid"), "userid", S(u, "userid"), "type", award != null ? "1" : "0");
+			case "getBackUserData":
+				// "back" is the record an operator set to restore (with backdata "1")
+				reply = new JsonObject();
+				if (S(u, "backdata") != "0" && u["back"] != null)
+				{
+					reply["data"] = u["back"].DeepClone();
 					u["backdata"] = "0";
 				}
 				return reply;
@@ -256,10 +270,12 @@ public class GameServer
 				reply["status"] = Claimed(u, f["id"]);
 				return reply;
 			case "getNoticeGoods":
-				JsonNode goods = m_data["notices"].AsArray().FirstOrDefault(n => S(n, "id") == f["id"] && S(n, "getGoods") == "1");
-				if (goods == null || Claimed(u, f["id"]) == "1")
+				// -1 no such notice, -2 already claimed, -3 no goods in it
+				JsonNode goods = m_data["notices"].AsArray().FirstOrDefault(n => S(n, "id") == f["id"]);
+				string refused = goods == null ? "-1" : Claimed(u, f["id"]) == "1" ? "-2" : S(goods, "getGoods") != "1" ? "-3" : null;
+				if (refused != null)
 				{
-					return R("userid", S(u, "userid"), "type", "-1");
+					return R("userid", S(u, "userid"), "type", refused);
 				}
 				u["notices"].AsArray().Add(f["id"]);
 				return R("userid", S(u, "userid"), "type", "1");

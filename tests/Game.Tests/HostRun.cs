@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 
@@ -12,7 +13,21 @@ public static class HostRun
 		return dir;
 	}
 
-	public static string Run(string userFolder, params string[] commands)
+	// Starts the game in this test process as a new player: what an earlier run left in the game's statics (the
+	// player's data, the save folder FileManage keeps, the first-entry flags) is cleared, as a new process has it.
+	public static void StartInProcess(string userFolder = null)
+	{
+		const System.Reflection.BindingFlags Static = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+		typeof(JFPlayerData).GetField("m_instance", Static).SetValue(null, null);
+		typeof(FileManage).GetField("persistentDataPath", Static).SetValue(null, null);
+		Global.bAlertNum = Global.bAlertNum2 = true;
+		GameHost.Start(null, userFolder ?? NewUserFolder());
+	}
+
+	public static string Run(string userFolder, params string[] commands) => Run((IDictionary<string, string>)null, userFolder, commands);
+
+	// env: variables for the host process (e.g. GAME_SERVER_URL, GAME_DEVICE_ID)
+	public static string Run(IDictionary<string, string> env, string userFolder, params string[] commands)
 	{
 		string host = Path.Combine(AppContext.BaseDirectory, "Host.dll");
 		var info = new ProcessStartInfo("dotnet", $"\"{host}\" --user \"{userFolder}\"")
@@ -22,10 +37,16 @@ public static class HostRun
 			RedirectStandardError = true,
 			UseShellExecute = false,
 		};
+		foreach (var kv in env ?? new Dictionary<string, string>()) info.Environment[kv.Key] = kv.Value;
 		using var process = Process.Start(info);
 		process.ErrorDataReceived += (s, e) => { };
 		process.BeginErrorReadLine();
-		foreach (string command in commands) process.StandardInput.WriteLine(command);
+		// "sleep MS" holds the next command back for that real time (the host idles; server replies arrive meanwhile)
+		foreach (string command in commands)
+		{
+			if (command.StartsWith("sleep ")) System.Threading.Thread.Sleep(int.Parse(command.Substring(6)));
+			else process.StandardInput.WriteLine(command);
+		}
 		process.StandardInput.WriteLine("quit");
 		string output = process.StandardOutput.ReadToEnd();
 		process.WaitForExit(120000);

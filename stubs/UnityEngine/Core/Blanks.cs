@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	internal static class Blanks
 	{
-		const int Count = 4, MaxDepth = 3;
+		const int Count = 16, MaxDepth = 3;
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly Stubs = typeof(Object).Assembly;
 		static readonly MethodInfo s_memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -19,7 +19,8 @@ namespace UnityEngine
 		static bool Serialized(FieldInfo f) => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly;
 		static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 
-		// The fields of the game's own classes that Unity would fill from the scene: public or [SerializeField].
+		// The fields of the game's own classes that Unity would fill from the scene: public or [SerializeField] (the scene's
+		// content replaces a field initializer's empty list).
 		static FieldInfo[] SerializedFields(Type t)
 		{
 			if (!s_serialized.TryGetValue(t, out FieldInfo[] r))
@@ -31,34 +32,37 @@ namespace UnityEngine
 			return r;
 		}
 
+		// Nesting counts only through arrays and lists (single fields reuse the scene's one object, so they end).
 		internal static void Fill(Behaviour b)
 		{
-			if (s_depth >= MaxDepth) return;
-			s_depth++;
-			try
+			foreach (FieldInfo f in SerializedFields(b.GetType()))
 			{
-				foreach (FieldInfo f in SerializedFields(b.GetType()))
+				Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : IsList(ft) ? ft.GetGenericArguments()[0] : null;
+				object v = f.GetValue(b);
+				if (typeof(Object).IsAssignableFrom(ft))
 				{
-					Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : IsList(ft) ? ft.GetGenericArguments()[0] : null;
-					object v = f.GetValue(b);
-					if (typeof(Object).IsAssignableFrom(ft))
+					if (v is null) f.SetValue(b, Make(ft, f.Name, b, true));
+				}
+				else if (ft == typeof(string)) { if (v is null) f.SetValue(b, ""); }
+				else if (et != null && (v is null || typeof(Object).IsAssignableFrom(et) && (ft.IsArray || ((IList)v).Count == 0)) && s_depth < MaxDepth)
+				{
+					bool obj = typeof(Object).IsAssignableFrom(et);
+					if (!obj && !(et.IsValueType || et == typeof(string))) continue;
+					IList a = (IList)v ?? (ft.IsArray ? Array.CreateInstance(et, Count) : (IList)Activator.CreateInstance(ft));
+					s_depth++;
+					try
 					{
-						if (v is null) f.SetValue(b, Make(ft, f.Name, b, true));
-					}
-					else if (et != null && typeof(Object).IsAssignableFrom(et) && (v is null || ft.IsArray))
-					{
-						IList a = (IList)v ?? (ft.IsArray ? Array.CreateInstance(et, Count) : (IList)Activator.CreateInstance(ft));
 						// Elements are named by their 1-based number ("00000001"), as scene lists often carry one in the name.
 						for (int i = 0; i < (ft.IsArray ? a.Count : Count); i++)
 						{
-							if (!ft.IsArray) a.Add(Make(et, (i + 1).ToString("D8"), b, false));
-							else if (a[i] is null) a[i] = Make(et, (i + 1).ToString("D8"), b, false);
+							object e = !obj ? (et == typeof(string) ? "" : Activator.CreateInstance(et)) : ft.IsArray && a[i] != null ? a[i] : Make(et, (i + 1).ToString("D8"), b, false);
+							if (ft.IsArray) a[i] = e; else a.Add(e);
 						}
-						f.SetValue(b, a);
 					}
+					finally { s_depth--; }
+					f.SetValue(b, a);
 				}
 			}
-			finally { s_depth--; }
 		}
 
 		static bool Addable(Type t) => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters
@@ -80,7 +84,13 @@ namespace UnityEngine
 			if (t.Assembly == Stubs) return Child(name, owner).AddComponent(t);
 			// A game component stands for a scene object: the one already there, else a new blank object.
 			Object found = reuse ? Object.Live(t, true).FirstOrDefault() : null;
-			return found ?? new GameObject(reuse ? t.Name : name) { m_blank = true }.AddComponent(t);
+			if (found is null && EngineHost.Placeable?.Invoke(t) == false) return null;
+			if (found != null || !reuse) return found ?? new GameObject(name) { m_blank = true }.AddComponent(t);
+			// A new scene object is filled in full whatever the depth (only list elements can nest without end).
+			int depth = s_depth;
+			s_depth = 0;
+			try { return new GameObject(t.Name) { m_blank = true }.AddComponent(t); }
+			finally { s_depth = depth; }
 		}
 
 		// A blank asset (Material, Texture, AudioClip...) from its simplest constructor with default arguments.
@@ -110,7 +120,14 @@ namespace UnityEngine
 		internal static Component OnDemand(GameObject g, Type t)
 		{
 			if (!g.m_blank || g.m_dead || !Addable(t)) return null;
-			return g.m_comps.FirstOrDefault(c => !c.m_dead && t.IsInstanceOfType(c)) ?? g.AddComponent(t);
+			Component c = g.m_comps.FirstOrDefault(x => !x.m_dead && t.IsInstanceOfType(x));
+			if (c != null) return c;
+			c = g.AddComponent(t);
+			// Asked for outside any Awake, and not on a clone made this frame, it stands for a scene object that has started.
+			bool fresh = false;
+			for (Transform x = g.transform; x != null; x = x.m_parent) fresh |= x.gameObject.m_born == Time.frameCount;
+			if (c is Behaviour b && b.m_live && !b.m_started && Engine.Waking == 0 && !fresh) { b.m_started = true; Engine.Call(b, "Start"); }
+			return c;
 		}
 
 		#region Instantiate
@@ -137,7 +154,7 @@ namespace UnityEngine
 
 		static GameObject Copy(GameObject s, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, m_active = s.m_active, m_blank = s.m_blank };
+			var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, m_active = s.m_active, m_blank = s.m_blank, m_born = Time.frameCount };
 			Transform t = g.transform, st = s.transform;
 			map[s] = g;
 			map[st] = t;

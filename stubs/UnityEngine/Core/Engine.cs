@@ -54,14 +54,18 @@ namespace UnityEngine
 			return any;
 		}
 
+		// How many Awakes (with their placeholder filling) are under way.
+		internal static int Waking;
+
 		// Awake on the first activation (placeholders filled first), then OnEnable/OnDisable as the state asks.
 		internal static void Wake(Behaviour b)
 		{
 			if (!b.m_dead && !b.m_awake && b.gameObject.Live)
 			{
 				b.m_awake = true;
-				Blanks.Fill(b);
-				Call(b, "Awake");
+				Waking++;
+				try { Blanks.Fill(b); Call(b, "Awake"); }
+				finally { Waking--; }
 			}
 			Refresh(b);
 		}

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -9,6 +10,10 @@ namespace UnityEngine
 	{
 		/// <summary>Builds the named scene's root objects; called when a level load activates.</summary>
 		public static Action<string> SceneLoader;
+		/// <summary>Whether a placeholder may stand for a scene object with this game component (the host leaves out other scenes' roots).</summary>
+		public static Func<Type, bool> Placeable;
+		/// <summary>The loaded scenes' objects of a type, inactive ones included (not prefabs).</summary>
+		public static Object[] FindAll(Type type) => Object.Live(type, true).ToArray();
 		public static float FrameStep = 1f / 30f;
 		public static string PersistentDataPath = Path.Combine(AppContext.BaseDirectory, "UserData");
 		public static string StreamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");

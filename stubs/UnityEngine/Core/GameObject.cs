@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> m_comps = new List<Component>();
 		internal bool m_active = true, m_keep, m_blank, m_asset;
+		internal int m_born = -1; // the frame an Instantiate clone was made in
 		readonly Transform m_transform;
 
 		public GameObject() : this("New Game Object") { }
