@@ -38,6 +38,7 @@ public class GameOverControl : MonoBehaviour
 		else
 			pd.mapFail(money, experience);
 		pd.addTodayData(GameDataControl.getInstance.KillNumber, GameDataControl.getInstance.KillHeadNumber, 0);
+		addBattleTotals(suc);
 		pd.SaveDataThread();
 
 		m_sucObj.SetActive(suc);
@@ -49,5 +50,25 @@ public class GameOverControl : MonoBehaviour
 		m_experienceLabel.text = "+" + experience;
 		m_killLabel.text = GameDataControl.getInstance.KillNumber.ToString();
 		m_killHeadLabel.text = GameDataControl.getInstance.KillHeadNumber.ToString();
+	}
+
+	/// <summary>
+	/// Every settlement adds the battle's counters to the daily tasks 1..4 (missions played, kills, head
+	/// shots, missions won) and to the player totals 0..4 the achievements of type 1..5 read (kills, head
+	/// shots, missions won, explosion kills, armour-piercing kills), then lights the achievements reached.
+	/// </summary>
+	public static void addBattleTotals(bool suc)
+	{
+		JFPlayerData pd = JFPlayerData.Instance;
+		GameDataControl gd = GameDataControl.getInstance;
+		CollectItem c = TSingleton<CollectData>.Instance.m_collect;
+		int won = suc ? 1 : 0;
+		int[] day = { 1, gd.KillNumber, gd.KillHeadNumber, won };
+		for (int i = 1; i <= day.Length; i++)
+			pd.setEveryDay((pd.getEveryDayTaskNum(i) + day[i - 1]).ToString(), pd.getEveryDayGetNum(i).ToString(), i);
+		int[] total = { gd.KillNumber, gd.KillHeadNumber, won, gd.HasBomb, (c == null || c.m_isEnd) ? 0 : (int)c.getInfo()["special"] };
+		for (int i = 0; i < total.Length; i++)
+			pd.addPlayerTotal(i, total[i]);
+		pd.checkAchievement();
 	}
 }

@@ -41,6 +41,7 @@ public class KillTaskGameOverControl : MonoBehaviour
 		pd.setLastLevelNum(kill.ToString());
 		pd.setKillTaskTotal((pd.getKillTaskTotal() + kill).ToString());
 		pd.addTodayData(0, GameDataControl.getInstance.KillHeadNumber, kill);
+		GameOverControl.addBattleTotals(suc);
 		if (suc)
 			pd.mapSuc(money, experience);
 		else

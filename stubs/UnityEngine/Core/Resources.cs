@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources and AssetBundle: the art isn't shipped, so a load gives a blank asset named after the path.
+// Stand-in for UnityEngine.Resources and AssetBundle: a prefab load gives a blank placeholder named after the path; art (textures, lightmaps) is not shipped, so its load finds nothing.
 using System;
 using System.Collections.Generic;
 using System.IO;
