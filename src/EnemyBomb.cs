@@ -11,8 +11,7 @@ public class EnemyBomb : MonoBehaviour {
 
 	public enum BombType {
 		enOil,		//油桶、油箱
-		enEnemy,	//敌人自己的炸弹
-		enSky		//空袭
+		enEnemy	//敌人自己的炸弹
 	}
 
 	public BombType m_BombType = BombType.enOil;

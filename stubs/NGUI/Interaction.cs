@@ -1,10 +1,10 @@
-// Stand-in for NGUI's input side: UICamera (with Tap for the host), buttons, event listener, scroll view, centering, grid, progress bar/slider, sound, NGUITools, NGUIMath.
+// Stand-in for NGUI's input side: UICamera, buttons, event listener, scroll view, centering, grid, progress bar/slider, sound, NGUITools, NGUIMath.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public enum ControlScheme { Mouse, Touch, Controller }
+	public enum ControlScheme { Touch, Controller }
 	public class MouseOrTouch { public Vector2 totalDelta; }
 
 	public static Camera currentCamera;
@@ -14,17 +14,6 @@ public class UICamera : MonoBehaviour
 	public static Vector2 lastTouchPosition;
 
 	void Awake() { if (currentCamera == null) currentCamera = GetComponent<Camera>(); }
-
-	// The host's tap: press, release and click go to the object as NGUI sends them.
-	public static void Tap(GameObject go)
-	{
-		hoveredObject = go;
-		currentTouch = new MouseOrTouch();
-		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-		currentTouch = null;
-	}
 }
 
 public class UIButtonColor : MonoBehaviour
@@ -104,7 +93,7 @@ public class UISlider : UIProgressBar { }
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+	public enum Movement { Horizontal, Vertical, Unrestricted }
 	public delegate void OnDragNotification();
 
 	public Movement movement = Movement.Horizontal;

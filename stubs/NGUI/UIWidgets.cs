@@ -50,7 +50,7 @@ public class UIAtlas : MonoBehaviour { }
 
 public class UIDrawCall : MonoBehaviour
 {
-	public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip }
+	public enum Clipping { None }
 }
 
 public class UIPanel : UIRect

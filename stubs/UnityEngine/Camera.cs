@@ -12,19 +12,6 @@ namespace UnityEngine
 		public float depth { get; set; }
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 
-		// The first enabled camera tagged MainCamera.
-		public static Camera main
-		{
-			get
-			{
-				foreach (Object o in FindObjectsOfType(typeof(Camera)))
-				{
-					Camera c = (Camera)o;
-					if (c.enabled && c.gameObject.tag == "MainCamera") return c;
-				}
-				return null;
-			}
-		}
 		// Set only while a camera renders, and nothing renders here.
 		public static Camera current => null;
 

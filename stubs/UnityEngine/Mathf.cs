@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static float Exp(float p) => (float)Math.Exp(p);
 		public static float Log(float f, float p) => (float)Math.Log(f, p);
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Round(float f) => (float)Math.Round(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f);
 		public static float PingPong(float t, float length)
 		{

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2 }
+	public enum RigidbodyInterpolation { None, Interpolate }
 
 	public class Collider : Component
 	{

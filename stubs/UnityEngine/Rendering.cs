@@ -143,7 +143,7 @@ namespace UnityEngine
 
 	public class Terrain : Behaviour
 	{
-		public enum MaterialType { BuiltInStandard, BuiltInLegacyDiffuse, BuiltInLegacySpecular, Custom }
+		public enum MaterialType { BuiltInStandard, BuiltInLegacyDiffuse, Custom }
 
 		public Material materialTemplate { get; set; }
 		public MaterialType materialType { get; set; }

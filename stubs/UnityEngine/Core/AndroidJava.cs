@@ -10,8 +10,6 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) => AndroidDevice.Invoke(methodName, args);
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) => Convert<ReturnType>(AndroidDevice.Invoke(methodName, args));
-		public void CallStatic(string methodName, params object[] args) => Call(methodName, args);
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => Call<ReturnType>(methodName, args);
 		public FieldType GetStatic<FieldType>(string fieldName) =>
 			typeof(FieldType) == typeof(AndroidJavaObject) ? (FieldType)(object)new AndroidJavaObject() : default;
 		public void Dispose() { }

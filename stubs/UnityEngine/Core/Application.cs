@@ -55,11 +55,9 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.Error.WriteLine(message ?? "Null");
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Log("Warning: " + message);
 		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Log("Error: " + message);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) =>
 			Log(string.Join("\n", exception.ToString().Split('\n').Where(l => !l.Contains(" System.Reflection.")).Take(4)));
 	}

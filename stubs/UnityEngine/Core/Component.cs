@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour (Unity engine, not rebuilt).
 using System;
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -13,7 +12,6 @@ namespace UnityEngine
 		public Transform transform => m_go.transform;
 		public override string name { get { return m_go?.name; } set { m_go.name = value; } }
 		public string tag { get { return m_go.tag; } set { m_go.tag = value; } }
-		public bool CompareTag(string t) => m_go.tag == t;
 
 		public Component GetComponent(Type type) => m_go.GetComponent(type);
 		public T GetComponent<T>() => m_go.GetComponent<T>();
@@ -23,7 +21,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() => m_go.GetComponentInParent<T>();
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_go.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_go.BroadcastMessage(methodName, value, options);
 	}
 
 	public class Behaviour : Component
@@ -57,26 +54,5 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName, object value = null)
-		{
-			MethodInfo m = Engine.Method(GetType(), methodName, value == null ? 0 : 1) ?? Engine.Method(GetType(), methodName, 1);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
-			if (c != null) c.m_name = methodName;
-			return c;
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_done = true; }
-		public void StopCoroutine(IEnumerator routine) => Engine.Routines.ForEach(c => { if (ReferenceEquals(c.m_owner, this) && c.m_root == routine) c.m_done = true; });
-		public void StopCoroutine(string methodName) => Engine.Routines.ForEach(c => { if (ReferenceEquals(c.m_owner, this) && c.m_name == methodName) c.m_done = true; });
-		public void StopAllCoroutines() => Engine.Routines.ForEach(c => { if (ReferenceEquals(c.m_owner, this)) c.m_done = true; });
-
-		public void Invoke(string methodName, float time) => Engine.Timers.Add(new Engine.Timer { owner = this, method = methodName, at = Time.time + time, rate = -1 });
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Timers.Add(new Engine.Timer { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
-		public void CancelInvoke() => Engine.Timers.RemoveAll(t => ReferenceEquals(t.owner, this));
-		public void CancelInvoke(string methodName) => Engine.Timers.RemoveAll(t => ReferenceEquals(t.owner, this) && t.method == methodName);
-		public bool IsInvoking() => Engine.Timers.Exists(t => ReferenceEquals(t.owner, this));
-		public bool IsInvoking(string methodName) => Engine.Timers.Exists(t => ReferenceEquals(t.owner, this) && t.method == methodName);
-
-		public static void print(object message) => Debug.Log(message);
 	}
 }

@@ -28,8 +28,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour m_owner;
-		internal readonly IEnumerator m_root;
-		internal string m_name;
 		internal bool m_done;
 		readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		object m_wait;
@@ -39,7 +37,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			m_owner = owner;
-			m_root = routine;
 			m_stack.Push(routine);
 		}
 

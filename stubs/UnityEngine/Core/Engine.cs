@@ -9,12 +9,9 @@ namespace UnityEngine
 {
 	internal static class Engine
 	{
-		internal sealed class Timer { public MonoBehaviour owner; public string method; public float at, rate; }
-
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
 		internal static readonly List<Behaviour> Behaviours = new List<Behaviour>();
 		internal static readonly List<Coroutine> Routines = new List<Coroutine>();
-		internal static readonly List<Timer> Timers = new List<Timer>();
 		internal static readonly List<(Object obj, float at)> Destroys = new List<(Object, float)>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> s_methods = new Dictionary<(Type, string, int), MethodInfo>();
 
@@ -124,17 +121,6 @@ namespace UnityEngine
 			Time.s_levelTime = Time.time;
 			try { EngineHost.SceneLoader?.Invoke(level); }
 			catch (Exception e) { Debug.LogException(e); }
-		}
-
-		internal static void RunTimers()
-		{
-			foreach (Timer t in Timers.ToArray())
-			{
-				if (t.owner == null) { Timers.Remove(t); continue; }
-				if (Time.time < t.at) continue;
-				if (t.rate > 0) t.at += t.rate; else Timers.Remove(t);
-				Call(t.owner, t.method);
-			}
 		}
 
 		internal static void Steps(bool endOfFrame)

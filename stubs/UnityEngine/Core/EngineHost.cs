@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static void UnitySendMessage(string objectName, string method, string arg) =>
 			Post(() => GameObject.Find(objectName)?.SendMessage(method, arg));
 
-		/// <summary>One frame: scene activation, posted actions, Start, Update, coroutines, Invoke timers, LateUpdate,
+		/// <summary>One frame: scene activation, posted actions, Start, Update, coroutines, LateUpdate,
 		/// end-of-frame coroutines, deferred destroys; then the clock advances by FrameStep times Time.timeScale.</summary>
 		public static void Frame()
 		{
@@ -56,7 +56,6 @@ namespace UnityEngine
 			foreach (Behaviour b in all)
 				if (b.m_live && b.m_started) Engine.Call(b, "Update");
 			Engine.Steps(false);
-			Engine.RunTimers();
 			foreach (Behaviour b in all)
 				if (b.m_live && b.m_started) Engine.Call(b, "LateUpdate");
 			Engine.Steps(true);
@@ -70,7 +69,6 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += FrameStep;
 			Time.frameCount++;
 			Input.keysDown.Clear();
-			Input.keysUp.Clear();
 		}
 
 		/// <summary>Runs seconds / FrameStep frames (unscaled, so it ends at timeScale 0 too); stops early on Application.Quit.</summary>
@@ -87,7 +85,6 @@ namespace UnityEngine
 			Engine.Objects.Clear();
 			Engine.Behaviours.Clear();
 			Engine.Routines.Clear();
-			Engine.Timers.Clear();
 			Engine.Destroys.Clear();
 			lock (s_posts) s_posts.Clear();
 			Application.s_load = null;

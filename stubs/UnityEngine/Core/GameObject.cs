@@ -28,7 +28,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool CompareTag(string t) => tag == t;
 
 		public bool activeSelf => m_active;
 		public bool activeInHierarchy => m_active && (m_transform.m_parent is null || m_transform.m_parent.gameObject.activeInHierarchy);
@@ -111,22 +110,12 @@ namespace UnityEngine
 		// Scene content isn't shipped: when no object has the tag, a blank one with that tag stands for it.
 		public static GameObject FindGameObjectWithTag(string tag) =>
 			FindGameObjectsWithTag(tag).FirstOrDefault() ?? new GameObject(tag) { tag = tag, m_blank = true };
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			foreach (GameObject g in Tree(false).ToArray()) any |= Engine.Send(g, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 	}
 }

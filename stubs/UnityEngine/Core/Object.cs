@@ -14,7 +14,6 @@ namespace UnityEngine
 		string m_name = "";
 
 		public virtual string name { get { return m_name; } set { m_name = value; } }
-		public int GetInstanceID() => m_id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && m_dead;
 		public override int GetHashCode() => m_id;
@@ -33,7 +32,6 @@ namespace UnityEngine
 		{
 			if (!(obj is null)) Engine.Destroys.Add((obj, Time.time + t));
 		}
-		public static void DestroyImmediate(Object obj) => Engine.Kill(obj, true);
 
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -10,7 +10,6 @@ namespace UnityEngine
 		static readonly Dictionary<(string, Type), Object> s_loaded = new Dictionary<(string, Type), Object>();
 
 		public static Object Load(string path) => Load(path, typeof(GameObject));
-		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			// Art (textures, lightmaps) isn't shipped: a load of it finds nothing, as Unity's for a missing file.
