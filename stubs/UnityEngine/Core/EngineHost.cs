@@ -36,6 +36,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.unscaledDeltaTime = FrameStep;
+			WWW.Settle();
 			AsyncOperation load = Application.s_load;
 			if (load != null && load.allowSceneActivation)
 			{

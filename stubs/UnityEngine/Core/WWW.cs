@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.WWW: a plain path or file:// is read from disk at once, http(s):// goes through HttpClient in the background.
+// Stand-in for UnityEngine.WWW: a plain path or file:// is read from disk at once, http(s):// goes through HttpClient;
+// on the virtual clock a reply lands by the next frame (the frame waits for it), so runs repeat.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -11,6 +12,7 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient s_http = new HttpClient();
+		static readonly System.Collections.Generic.List<Task> s_pending = new System.Collections.Generic.List<Task>();
 		volatile bool m_done;
 
 		public string url { get; }
@@ -35,7 +37,7 @@ namespace UnityEngine
 			this.url = url;
 			if (url.StartsWith("http://") || url.StartsWith("https://"))
 			{
-				Task.Run(() => Fetch(postData));
+				lock (s_pending) s_pending.Add(Task.Run(() => Fetch(postData)));
 				return;
 			}
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
@@ -62,6 +64,14 @@ namespace UnityEngine
 			}
 			catch (Exception e) { error = e.Message; }
 			m_done = true;
+		}
+
+		// Called at the start of each frame: the requests sent so far are answered (or fail) before it goes on.
+		internal static void Settle()
+		{
+			Task[] pending;
+			lock (s_pending) { pending = s_pending.ToArray(); s_pending.Clear(); }
+			if (pending.Length > 0) Task.WaitAll(pending, 10000);
 		}
 
 		public void Dispose() { }
