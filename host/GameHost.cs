@@ -256,13 +256,13 @@ public static class GameHost
 		return "";
 	}
 
-	// The screen: the loaded scene and the text of every active label.
+	// The screen: the loaded scene and the text of every shown label.
 	public static string Show()
 	{
 		var sb = new StringBuilder("scene: " + Application.loadedLevelName + "\n");
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
 		{
-			if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
+			if (label.enabled && label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
 				sb.Append(label.gameObject.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
 		}
 		return sb.ToString();
