@@ -41,12 +41,7 @@ public static class HostRun
 		using var process = Process.Start(info);
 		process.ErrorDataReceived += (s, e) => { };
 		process.BeginErrorReadLine();
-		// "sleep MS" holds the next command back for that real time (the host idles; server replies arrive meanwhile)
-		foreach (string command in commands)
-		{
-			if (command.StartsWith("sleep ")) System.Threading.Thread.Sleep(int.Parse(command.Substring(6)));
-			else process.StandardInput.WriteLine(command);
-		}
+		foreach (string command in commands) process.StandardInput.WriteLine(command);
 		process.StandardInput.WriteLine("quit");
 		string output = process.StandardOutput.ReadToEnd();
 		process.WaitForExit(120000);

@@ -9,8 +9,7 @@ using UnityEngine;
 using Xunit;
 
 // Issue 13: the jobs against the game's server stand-in (started in this process on a free loopback port, the host
-// pointed at it through GAME_SERVER_URL). Replies come in real time while the host runs a virtual clock, so after each
-// request (W) the host is left idle a while before it runs the frames that take the reply.
+// pointed at it through GAME_SERVER_URL). A reply lands by the frame after its request; W runs the frames that take it.
 public class ServerTests : IDisposable
 {
 	const string W = "wait 20";
@@ -50,7 +49,7 @@ public class ServerTests : IDisposable
 	string Host(string dev, string[] commands)
 	{
 		var env = new Dictionary<string, string> { ["GAME_SERVER_URL"] = "http://127.0.0.1:" + m_port + "/", ["GAME_DEVICE_ID"] = dev };
-		return HostRun.Run(env, HostRun.NewUserFolder(), ToHub.Concat(commands).SelectMany(c => c == W ? new[] { "sleep 400", "wait 5" } : new[] { c }).ToArray());
+		return HostRun.Run(env, HostRun.NewUserFolder(), ToHub.Concat(commands).ToArray());
 	}
 
 	// The screens the output shows, one per "show".
@@ -220,7 +219,6 @@ public class ServerTests : IDisposable
 		for (int i = 0; i < 200 && !(done?.Invoke() ?? Label(GameHost.Show(), "m_label") != before); i++)
 		{
 			EngineHost.Run(0.1f);
-			System.Threading.Thread.Sleep(10);
 		}
 		EngineHost.Run(6f);
 		return Label(GameHost.Show(), label);
