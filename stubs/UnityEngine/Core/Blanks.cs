@@ -108,10 +108,11 @@ namespace UnityEngine
 			catch (Exception) { return null; }
 		}
 
-		// Resources.Load and asset bundles: a placeholder asset (not part of the scene) named after the path.
+		// Resources.Load and asset bundles: a placeholder prefab (not part of the scene) named after the path. Art (textures,
+		// lightmaps) isn't shipped: a load of it finds nothing, as Unity's for a missing file.
 		internal static Object Loaded(string path, Type t)
 		{
-			if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Asset(t, path);
+			if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return null;
 			var g = new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { m_blank = true, m_asset = true };
 			return t == typeof(GameObject) ? g : (Object)g.GetComponent(t);
 		}

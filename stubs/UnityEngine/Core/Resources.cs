@@ -12,8 +12,6 @@ namespace UnityEngine
 		public static Object Load(string path) => Load(path, typeof(GameObject));
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			// Art (textures, lightmaps) isn't shipped: a load of it finds nothing, as Unity's for a missing file.
-			if (systemTypeInstance != typeof(GameObject) && !typeof(Component).IsAssignableFrom(systemTypeInstance)) return null;
 			if (!s_loaded.TryGetValue((path, systemTypeInstance), out Object o) || o == null)
 				s_loaded[(path, systemTypeInstance)] = o = Blanks.Loaded(path, systemTypeInstance);
 			return o;
