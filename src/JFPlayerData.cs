@@ -1287,16 +1287,10 @@ public partial class JFPlayerData {
 		
 		switch(id) {
 		case 1:
-			addBombNum(num);
-			break;
 		case 2:
-			addSpecilalBullet(num);
-			break;
 		case 3:
-			addSlowTime(num);
-			break;
 		case 4:
-			addTargetFind(num);
+			addBuyGoods(id, num);
 			break;
 		case 6:
 			addCoin(num);
