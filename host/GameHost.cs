@@ -16,7 +16,7 @@ public static class GameHost
 		{ "loadscene", new[] { "loadscene" } },
 		{ "StartScene", new[] { "GameStart", "LogoAnima", "Setting" } },
 		{ "LoadingScene", new[] { "Loading" } },
-		{ "SwitchUIScene", new[] { "UISwitchInputControl", "GuideManage", "ShowGunControl", "GoodsList", "UISceneMapSwitch", "KillTaskManage", "LibaoListOpenIco", "UICameraReSet", "levelInfo", "SettingSet", "LibaoMainUILibao",
+		{ "SwitchUIScene", new[] { "UISwitchInputControl", "GuideManage", "ShowGunControl", "GoodsList", "UISceneMapSwitch", "KillTaskManage", "LibaoListOpenIco", "UICameraReSet", "LibaoMainUILibao",
 			"LibaoMainUIVIP", "LibaoMainUILibao01", "LibaoMainUILibao02", "LibaoMainUILibao03", "Libaoxianshi", "LibaoRongyu", "LibaoShenMiStates", "LibaoTime2", "UISceneMapTouch", "MapWillOpen" } },
 		{ "Scene_1", Battle }, { "Scene_2", Battle }, { "Scene_3", Battle }, { "Scene_4", Battle },
 		{ "Scene_KillMap", Battle }, { "Scene_KillMap_2", Battle }, { "Scene_Daily", Battle },
@@ -48,6 +48,18 @@ public static class GameHost
 		GameObject watch = UnityEngine.Object.FindObjectOfType<UIInputControl>().UIwatchreward;
 		watch.SetActive(false);
 		watch.AddComponent<WatchRewardCtr>();
+		// The restart's energy prompt and the message box: prefabs, as in the hub.
+		UIInputControl input = UnityEngine.Object.FindObjectOfType<UIInputControl>();
+		input.m_EnergyTishi.SetActive(false);
+		input.m_EnergyTishi.AddComponent<EnergyTishiManage>().m_EnergyPanel = input.m_EnergyTishi;
+		MessageBox(input.m_ShowMessageObj);
+	}
+
+	// The message box hides the pop-up it sits on.
+	static void MessageBox(GameObject prefab)
+	{
+		prefab.SetActive(false);
+		prefab.GetComponent<ShowMessage>().m_parent = prefab;
 	}
 
 	// The hub's pop-up prefabs (UISwitchInputControl's fields) hold their root script; inactive, as prefabs are.
@@ -55,6 +67,7 @@ public static class GameHost
 	{
 		{ "m_NoticeObj", "NoticeManage" }, { "m_RankingObj", "RankingManage" }, { "m_InvitelObj", "InvitelManage" },
 		{ "m_EveryDayObj", "EveryDay" }, { "m_AchievementPanelObj", "UISceneTableAnima" }, { "m_BossShowObj", "BossItemManage" },
+		{ "m_LevelInfoObj", "levelInfo" },
 	};
 
 	static void WireHub()
@@ -66,6 +79,28 @@ public static class GameHost
 			prefab.SetActive(false);
 			prefab.AddComponent(GameAssembly.GetType(kv.Value));
 		}
+		// The settings hide the pop-up they sit on, and its sensitivity slider reports each move to them. The settings
+		// button is hidden by its SettingSet before main mission 1-6.
+		MessageBox(ui.m_ShowMessage);
+		ui.m_setting.SetActive(false);
+		SettingManage settings = ui.m_setting.GetComponent<SettingManage>();
+		settings.m_parent = ui.m_setting;
+		EventDelegate.Add(settings.m_slider.onChange, settings.clickTouchRatio);
+		var settingButton = new GameObject("SettingButton");
+		settingButton.transform.SetParent(ui.transform);
+		EventDelegate.Add(settingButton.AddComponent<UIButton>().onClick, ui.UIS_Setting);
+		settingButton.AddComponent<SettingSet>();
+		// The shop and the buy pop-up's gold and silver boxes hold the currency packs; the shop holds the monthly card.
+		ui.m_ShopPanelObj.SetActive(false);
+		Packs(ui.m_ShopPanelObj, 1, null);
+		Packs(ui.m_ShopPanelObj, 2, null);
+		var card = new GameObject("ShopCard");
+		card.transform.SetParent(ui.m_ShopPanelObj.transform);
+		card.AddComponent<ShopCard>();
+		ui.m_JFPopBuyPanelObj.SetActive(false);
+		JFPopPay pop = ui.m_JFPopBuyPanelObj.GetComponent<JFPopPay>();
+		Packs(pop.jinObj, 2, pop);
+		Packs(pop.yinObj, 1, pop);
 		// The daily tasks' four rows, one per task type; the achievement list's rows, one per achievement; the free-gift pop-up.
 		ui.m_EveryDayObj.GetComponent<EveryDay>().m_Items = Enumerable.Range(1, 4).Select(t => { var row = new GameObject("EveryDayItem").AddComponent<EveryDayItem>(); row.m_nType = t; return row; }).ToArray();
 		UISceneTableAnima table = ui.m_AchievementPanelObj.GetComponent<UISceneTableAnima>();
@@ -112,6 +147,19 @@ public static class GameHost
 		// The guide's text label sits in its message box.
 		GuideMaskLayer layer = UnityEngine.Object.FindObjectOfType<GuideMaskLayer>();
 		if (layer != null) layer.m_showInfo.transform.parent = layer.m_guideMessage.transform;
+	}
+
+	// The six currency pack cells of one type (1 silver, 2 gold), named "xxN" for pack 5 - N.
+	static void Packs(GameObject box, int type, JFPopPay pop)
+	{
+		for (int n = 0; n <= 5; n++)
+		{
+			var cell = new GameObject("xx" + n);
+			cell.transform.SetParent(box.transform);
+			UISShopCellInit shop = cell.AddComponent<UISShopCellInit>();
+			shop.m_nType = type;
+			shop.jf_pop = pop;
+		}
 	}
 
 	// The region map: a lock on each region card (MapSuo), and on each card a highlight per mission tab (TaskItemShow);
@@ -220,6 +268,9 @@ public static class GameHost
 		var live = EngineHost.FindAll(type).Cast<Component>()
 			.OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
 		if (live == null) return "no live " + type.Name;
+		// A handler wired to a button is tapped through it: a hidden button takes no tap.
+		UIButton[] wired = EngineHost.FindAll(typeof(UIButton)).Cast<UIButton>().Where(b => b.onClick.Any(d => d.methodName == methodName && type.IsInstanceOfType(d.target))).ToArray();
+		if (wired.Length > 0 && !wired.Any(b => b.gameObject.activeInHierarchy)) return "no live button for " + target;
 		MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 			.Where(m => m.Name == methodName).OrderBy(m => Math.Abs(m.GetParameters().Length - args.Length)).FirstOrDefault();
 		if (method == null) return "no method " + target;
@@ -245,14 +296,16 @@ public static class GameHost
 		return "";
 	}
 
-	// Text typed into the input whose label is the live component's field Type.field.
+	// Text typed into the input whose label is the live component's field Type.field, or a slider held there moved to a value.
 	static string TypeText(string target, string text)
 	{
 		int dot = target.LastIndexOf('.');
 		Type type = dot > 0 ? GameAssembly.GetType(target.Substring(0, dot)) : null;
 		Component live = type == null ? null : UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
-		if (!(live != null && type.GetField(target.Substring(dot + 1))?.GetValue(live) is UILabel label)) return "no label " + target;
-		label.text = text;
+		object field = live == null ? null : type.GetField(target.Substring(dot + 1))?.GetValue(live);
+		if (field is UIProgressBar slider) slider.value = Num(text);
+		else if (field is UILabel label) label.text = text;
+		else return "no label or slider " + target;
 		return "";
 	}
 

@@ -82,10 +82,18 @@ public class UIProgressBar : MonoBehaviour
 			value = Mathf.Clamp01(value);
 			if (mValue == value) return;
 			mValue = value;
-			if (current != null) return;
-			current = this;
-			try { EventDelegate.Execute(onChange); } finally { current = null; }
+			Changed();
 		}
+	}
+
+	// At its start the bar reports its value once, as NGUI's does.
+	void Start() { Changed(); }
+
+	void Changed()
+	{
+		if (current != null) return;
+		current = this;
+		try { EventDelegate.Execute(onChange); } finally { current = null; }
 	}
 }
 

@@ -9,6 +9,12 @@ public class EventDelegate
 
 	public EventDelegate(Callback call) { mCallback = call; }
 
+	public MonoBehaviour target => mCallback?.Target as MonoBehaviour;
+	public string methodName => mCallback?.Method.Name;
+
+	// A prefab's delegate in an Instantiate clone calls the same method on the clone of its target.
+	internal EventDelegate For(object clone) => new EventDelegate((Callback)System.Delegate.CreateDelegate(typeof(Callback), clone, mCallback.Method));
+
 	public void Execute() { if (mCallback != null) mCallback(); }
 
 	public override bool Equals(object obj) { return obj is EventDelegate d && Equals(d.mCallback, mCallback); }

@@ -26,7 +26,7 @@ public class DailyTests
 	}
 
 	// Sets attributes (or the text, for an empty name) of one element of the save.
-	static void Edit(string dir, string path, params string[] nameValues)
+	internal static void Edit(string dir, string path, params string[] nameValues)
 	{
 		XmlElement e = Save(dir, path);
 		for (int i = 0; i < nameValues.Length; i += 2)
@@ -101,6 +101,26 @@ public class DailyTests
 		Assert.Equal("5", Save(dir, "energy").GetAttribute("num"));
 	}
 
+	// In battle, a restart with no energy left opens the energy prompt; a potion adds one energy, the prompt closes, and the
+	// restart then goes through and spends it.
+	[Fact]
+	public void BattleRestartWithoutEnergyOpensTheEnergyPrompt()
+	{
+		string dir = HostRun.NewUserFolder();
+		Run(dir);
+		Edit(dir, "energy", "num", "1", "time", Tools.currentTimeMillis().ToString());
+		Edit(dir, "energyMedic", "", "1");
+		string[] s = Run(dir, "click UISwitchInputControl.UIS_StartItem", "wait 1", "click UISwitchInputControl.UIS_MainTaskItem", "wait 1",
+			"click UISwitchInputControl.UIS_ShowAttrNotEnough", "wait 6", "click UIInputControl.Start_Item", "wait 1", "click UIInputControl.restart_Item", "wait 1", "show",
+			"click EnergyTishiManage.useEnergyMedic", "wait 1", "show", "click EnergyTishiManage.close_Item", "show", "click UIInputControl.restart_Item", "wait 5", "show");
+		Assert.StartsWith("Scene_KillMap", s[0]);
+		Assert.Contains("m_num: 剩余：1个", s[0]);
+		Assert.Matches("m_time: \\d\\d:\\d\\d", s[0]);
+		Assert.Contains("m_num: 剩余：0个", s[1]);
+		Assert.DoesNotContain("m_num:", s[2]);
+		Assert.Equal("0", Save(dir, "energy").GetAttribute("num"));
+	}
+
 	[Fact]
 	public void DailyGunTrialBattleThenRecommendedGunAndBoughtEntries()
 	{
@@ -116,12 +136,15 @@ public class DailyTests
 		Assert.Equal("2", Save(dir, "map/dailyJob").GetAttribute("enterNum"));
 		Edit(dir, "map/dailyJob", "enterNum", "0");
 		Edit(dir, "coin", "", "5");
-		s = Run(dir, "click UISwitchInputControl.UIS_DailyTaskItem", "wait 1", "click UISwitchInputControl.UIS_ShowAttrNotEnough", "wait 1", "show",
-			"click ShowMessage.toBuyDaily", "wait 1", "click ShowMessage.toBuyDaily", "wait 1", "show");
+		string[] buy = { "click UISwitchInputControl.UIS_DailyTaskItem", "wait 1", "click UISwitchInputControl.UIS_ShowAttrNotEnough", "wait 1", "show", "click ShowMessage.toBuyDaily", "wait 1", "show" };
+		s = Run(dir, buy);
 		Assert.Contains("今日试枪次数已经用完", s[0]);
-		Assert.Contains("m_label: 金条不足", s[1]);
 		Assert.Equal("3", Save(dir, "map/dailyJob").GetAttribute("enterNum"));
 		Assert.Equal("0", Save(dir, "coin").InnerText);
+		// Short of gold, the game's message closes at once on the gold pop-up.
+		Edit(dir, "map/dailyJob", "enterNum", "0");
+		Assert.Contains("m_ShowLabel: 500\n", Run(dir, buy)[1]);
+		Assert.Equal("0", Save(dir, "map/dailyJob").GetAttribute("enterNum"));
 	}
 
 	[Fact]

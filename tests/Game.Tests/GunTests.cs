@@ -54,8 +54,9 @@ public class GunTests
 		Assert.Contains(StringManage.str_alert_hasBuyGun, s[1]);
 		Assert.Contains("m_TopGoldLabel: 40\n", s[2]);
 		Assert.Contains("m_label: UMP-40冲锋枪\n", s[2]);
-		Assert.Contains(StringManage.str_alert_moneyNotEnoughToBuy, s[3]);
-		Assert.Contains(StringManage.str_alert_moneyNotEnoughToBuy2, s[4]);
+		// Short of gold or silver, the game's message closes at once on the gold or the silver pop-up.
+		Assert.Contains("m_ShowLabel: 500\n", s[3]);
+		Assert.Contains("m_ShowLabel: 50000\n", s[4]);
 		Assert.Contains("m_TopGoldLabel: 40\n", s[4]);
 		Assert.Contains("m_TopMoneyLabel: 10000\n", s[4]);
 		string again = Screens(user, ToGuns, new[] { "click ShowGunControl.doRight", "click ShowGunControl.buyGunUseMoney", "wait 1", "show" })[0];
@@ -78,7 +79,7 @@ public class GunTests
 		Assert.Contains("m_leftTime: 剩余时间：01:00", s[1]);
 		Assert.Contains("m_damageValue: 120.0\n", s[2]);
 		Assert.Contains("m_TopGoldLabel: 198\n", s[2]);
-		Assert.Contains(StringManage.str_alert_moneyNotEnoughToUpdate, s[3]);
+		Assert.Contains("m_ShowLabel: 50000\n", s[3]);   // short of silver: the silver pop-up
 		Assert.Contains("m_TopMoneyLabel: 500\n", s[3]);
 		Assert.Contains("m_damageValue: 150.0\n", s[4]);   // the gun's maxaDamage
 		Assert.Contains("m_TopGoldLabel: 98\n", s[4]);

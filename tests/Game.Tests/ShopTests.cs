@@ -42,26 +42,21 @@ public class ShopTests
 		Assert.Contains("m_TopMoneyLabel: 0\n", screens[1]);
 	}
 
+	// A silver pack and the card in the shop, a gold pack in the buy pop-up: each reaches billing and ends unpaid with the
+	// game's message, which leaves the screen when closed.
 	[Fact]
-	public void ShopCellsAndShopCardEndUnpaid()
+	public void ShopPacksAndCardEndUnpaid()
 	{
-		InProcessHub("click UISwitchInputControl.UIS_ShopItem");
-		ulong coin = P.Coin, money = P.Money;
-		// The shop prefab's cells: the pack index is 5 minus the name's number, m_nType 1 silver, 2 gold.
-		foreach (int type in new[] { 1, 2 })
-		{
-			var cell = new GameObject("id5").AddComponent<UISShopCellInit>();
-			cell.m_nType = type;
-			EngineHost.Frame();
-			cell.buy();
-			EngineHost.Run(1f);
-			Assert.Contains(Unpaid, GameHost.Show());
-			GameHost.Execute("click ShowMessage.exitPanel");
-		}
-		new GameObject("card").AddComponent<ShopCard>().Card_Item();
-		EngineHost.Run(1f);
-		Assert.Contains(Unpaid, GameHost.Show());
-		Assert.Equal((coin, money), (P.Coin, P.Money));
+		string user = HostRun.NewUserFolder();
+		string output = HostRun.Run(user, ToHub.Concat(new[] {
+			"click UISwitchInputControl.UIS_ShopItem", "wait 1", "click UISShopCellInit.buy", "wait 2", "show", "click ShowMessage.exitPanel", "wait 1", "show",
+			"click ShopCard.Card_Item", "wait 2", "show", "click ShowMessage.exitPanel", "click UISwitchInputControl.UIS_StartItem",
+			"click UISwitchInputControl.JF_UIS_PopBuy_Jin", "wait 1", "click UISShopCellInit.buy", "wait 2", "show" }).ToArray());
+		string[] s = output.Split("scene: ").Skip(1).ToArray();
+		Assert.Equal(new[] { true, false, true, true }, s.Select(x => x.Contains(Unpaid)));
+		Assert.Contains("m_TopGoldLabel: 0\n", s[3]);
+		Assert.Contains("m_TopMoneyLabel: 0\n", s[3]);
+		Assert.Contains(File.ReadAllLines(Path.Combine(user, "PlayerPrefs.txt")), l => l.StartsWith("LastOrder\t") && l.EndsWith(",5"));   // gold pack 0
 	}
 
 	[Fact]
@@ -204,6 +199,34 @@ public class ShopTests
 		hub.idLabel.text = "110105199003071239";
 		GameHost.Execute("click UISwitchInputControl.checkCertification");
 		Assert.Equal(1, PlayerPrefs.GetInt("checkid"));
+	}
+
+	// With the server's close switch on, a cancelled unlock runs its callback: the gun panel it refreshes is a hidden prefab,
+	// and the unlock panel closes.
+	[Fact]
+	public void CancelledUnlockClosesItsPanelWhenTheServerSaysSo()
+	{
+		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		var server = new GameServer();
+		server.Start(port, Path.Combine(HostRun.NewUserFolder(), "store.json"));
+		string url = NetWorkManage.ServerURL;
+		try
+		{
+			NetWorkManage.ServerURL = $"http://127.0.0.1:{port}/";
+			InProcessHub("wait 20", "click UISwitchInputControl.showBuyUnlock", "click UnlockTask.buy", "wait 5");
+			Assert.True(Global.bCloseBtnCntrol);
+			Assert.Contains(Unpaid, GameHost.Show());
+			Assert.Null(UnityEngine.Object.FindObjectOfType<UnlockTask>());
+			Assert.Equal((0UL, -1), (P.Money, P.getPlayerGunIdByType(1)));
+		}
+		finally
+		{
+			NetWorkManage.ServerURL = url;
+			server.Stop();
+		}
 	}
 
 	[Fact]

@@ -20,7 +20,18 @@ public class StartTests
 		Assert.Contains("m_TopLevelLabel: 等级：1\n", output);
 		Assert.Contains("m_TopGoldLabel: 0\n", output);
 		Assert.Contains("m_TopMoneyLabel: 0\n", output);
-		Assert.Contains("m_LevelLabel: 列兵\n", output);
+	}
+
+	// The rank pop-up shows the player's rank, closes and opens again; a higher level shows a higher rank.
+	[Fact]
+	public void RankPanelReopensAndFollowsTheLevel()
+	{
+		string user = HostRun.NewUserFolder();
+		string[] rank = { "click GameStart.Start_Item", "wait 5", "click UISwitchInputControl.UIS_LevelInfoItem", "wait 1", "show" };
+		string[] s = Screens(HostRun.Run(user, rank.Concat(new[] { "click levelInfo.closeItem", "show", "click UISwitchInputControl.UIS_LevelInfoItem", "show" }).ToArray()));
+		Assert.Equal(new[] { true, false, true }, s.Select(x => x.Contains("m_LevelLabel: 列兵\n")));
+		DailyTests.Edit(user, "level", "value", "5");
+		Assert.Contains("m_LevelLabel: 下士\n", HostRun.Run(user, rank));
 	}
 
 	// The hub's scripts run without a fault, with the server down (its replies fail at once).
@@ -61,31 +72,36 @@ public class StartTests
 		try
 		{
 			first = Screens(HostRun.Run(new Dictionary<string, string> { { "GAME_SERVER_URL", $"http://127.0.0.1:{port}/" } }, user,
-				new[] { "wait 75", "show", "wait 40", "show" }.Concat(toSettings).ToArray()));
+				"wait 75", "show", "wait 40", "show"));
 		}
 		finally { server.Stop(); }
+		DailyTests.Edit(user, "map/mainJob", "level", "6");   // the hub's settings show from main mission 1-6
 		string[] second = Screens(HostRun.Run(user, new[] { "wait 75", "show" }.Concat(toSettings).ToArray()));
 		Assert.Contains("m_zi: 1937", first[0]);
 		Assert.DoesNotContain("m_zi:", first[1]);
 		Assert.DoesNotContain("m_zi:", second[0]);
-		Assert.Contains("m_UserIDLabel: 100001\n", first[2]);
 		Assert.Contains("m_UserIDLabel: 100001\n", second[1]);
 	}
 
-	// Each settings tap flips the value read back at the start: the second run's taps turn them back.
+	// The hub's settings button shows from main mission 1-6. Each settings tap flips the value read back at the start (the
+	// second run's taps turn them back); the sensitivity slider's value is stored and shown at the next start.
 	[Fact]
 	public void SettingsSurviveARestart()
 	{
 		string user = HostRun.NewUserFolder(), prefs = Path.Combine(user, "PlayerPrefs.txt");
-		string[] taps = { "click GameStart.Start_Item", "wait 5", "click UISwitchInputControl.UIS_Setting", "wait 1",
-			"click SettingManage.clickBGMusic", "click SettingManage.clickYXMusic", "click SettingManage.clickEffect", "click SettingManage.clickAutoAim" };
-		HostRun.Run(user, taps);
+		string[] open = { "click GameStart.Start_Item", "wait 5", "click UISwitchInputControl.UIS_Setting", "wait 1" };
+		Assert.Contains("no live button for UISwitchInputControl.UIS_Setting", HostRun.Run(user, open));
+		DailyTests.Edit(user, "map/mainJob", "level", "6");
+		string[] taps = open.Concat(new[] { "show", "click SettingManage.clickBGMusic", "click SettingManage.clickYXMusic", "click SettingManage.clickEffect",
+			"click SettingManage.clickAutoAim", "type SettingManage.m_slider 0.8" }).ToArray();
+		Assert.Contains("m_RatioLabel: 5\n", HostRun.Run(user, taps));
 		string[] once = File.ReadAllLines(prefs);
 		Assert.Contains("bgMusic\ti\t1", once);
 		Assert.Contains("audioMusic\ti\t1", once);
 		Assert.Contains("effect\ti\t0", once);
 		Assert.Contains("autoAim\ti\t0", once);
-		HostRun.Run(user, taps);
+		Assert.Contains("RatioValue\ti\t8", once);
+		Assert.Contains("m_RatioLabel: 8\n", HostRun.Run(user, taps));
 		string[] twice = File.ReadAllLines(prefs);
 		Assert.Contains("bgMusic\ti\t0", twice);
 		Assert.Contains("audioMusic\ti\t0", twice);

@@ -124,6 +124,8 @@ namespace UnityEngine
 			Component c = g.m_comps.FirstOrDefault(x => !x.m_dead && t.IsInstanceOfType(x));
 			if (c != null) return c;
 			c = g.AddComponent(t);
+			// A prefab's fields are set whether or not its object is active.
+			if (c is Behaviour w && !w.m_awake) Fill(w);
 			// Asked for outside any Awake, and not on a clone made this frame, it stands for a scene object that has started.
 			bool fresh = false;
 			for (Transform x = g.transform; x != null; x = x.m_parent) fresh |= x.gameObject.m_born == Time.frameCount;
@@ -216,6 +218,7 @@ namespace UnityEngine
 			{
 				case null: return null;
 				case Object o: return map.TryGetValue(o, out Object r) ? r : o;
+				case EventDelegate d when d.target != null && map.TryGetValue(d.target, out Object clone): return d.For(clone);
 				case Array a when a.Rank == 1:
 					var na = (Array)a.Clone();
 					for (int i = 0; i < na.Length; i++) na.SetValue(Remap(a.GetValue(i), map), i);
