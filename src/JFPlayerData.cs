@@ -1058,7 +1058,7 @@ public partial class JFPlayerData {
 	
 	private string m_userMac;
 	private string m_userPhoneNum;
-	private string m_appNum;
+	public string m_appNum;
 	private string m_newUserDevice;
 	private TDGAAccount account;
 	

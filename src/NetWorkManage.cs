@@ -93,7 +93,7 @@ public class NetWorkManage : MonoBehaviour
 			}
 			JFPlayerData.Instance.LoginFinished(true, true, Get(data, "uid"), Get(data, "url"), Get(data, "invitecode"), Get(data, "invitenum"),
 				Get(data, "invitelevel"), Get(data, "beinvited"), Get(data, "fouceServiceTime"));
-		});
+		}, "sign", JFPlayerData.Instance.m_appNum);
 	}
 
 	public void UpdateUserData(UserData updatedata)
@@ -103,14 +103,14 @@ public class NetWorkManage : MonoBehaviour
 			JFPlayerData jfpd = JFPlayerData.Instance;
 			if (data != null)
 			{
-				jfpd.setUserSelfDataGet(Get(data, "uid"), Get(data, "userid"), null, Get(data, "version"), Get(data, "backdata"), Get(data, "showad"), Get(data, "adurl"), Get(data, "pays"));
+				jfpd.setUserSelfDataGet(Get(data, "uid"), Get(data, "userid"), Get(data, "forbid"), Get(data, "version"), Get(data, "backdata"), Get(data, "showad"), Get(data, "adurl"), Get(data, "pays"));
 				if (Get(data, "cardType") != null)
 				{
 					jfpd.setCardInfo(Get(data, "cardType"), Get(data, "leftDay"), Get(data, "getCard"));
 				}
 			}
 			jfpd.UpdateUserDataFinished(data != null);
-		}, "data", JsonMapper.ToJson(updatedata));
+		}, "data", JsonMapper.ToJson(updatedata), "sign", JFPlayerData.Instance.m_appNum);
 	}
 
 	//the mail: the notice list (taken while the list is empty) and the awards not yet claimed
@@ -144,7 +144,7 @@ public class NetWorkManage : MonoBehaviour
 		{
 			if (data != null)
 			{
-				JFPlayerData.Instance.setAwardDataGet(Get(data, "uid"), Get(data, "userid"), null, Get(data, "type") ?? "0");
+				JFPlayerData.Instance.setAwardDataGet(Get(data, "uid"), Get(data, "userid"), Get(data, "forbid"), Get(data, "type") ?? "0");
 			}
 			JFPlayerData.Instance.AwardDataFinished(data != null);
 		});
@@ -170,7 +170,7 @@ public class NetWorkManage : MonoBehaviour
 		{
 			if (data != null)
 			{
-				JFPlayerData.Instance.setTodayData(Get(data, "uid"), Get(data, "userid"), null);
+				JFPlayerData.Instance.setTodayData(Get(data, "uid"), Get(data, "userid"), Get(data, "forbid"));
 			}
 			JFPlayerData.Instance.TodayDataFinished(data != null);
 		}, "head", strHead, "snip", strSnip, "kill", strKill, "headGun", strHeadGun, "headValue", strHeadValue, "snipGun", strSnipGun, "snipValue", strSnipValue);
@@ -204,7 +204,7 @@ public class NetWorkManage : MonoBehaviour
 				{
 					jfpd.addRankData(Get(rows[i], "num"), Get(rows[i], "province"), Get(rows[i], "name"), Get(rows[i], "score"), Get(rows[i], "gunId"), Get(rows[i], "gunValue"));
 				}
-				jfpd.addSelfRankData(Get(data, "uid"), Get(data, "userid"), null, Get(data, "myself"), Get(data, "score"), Get(data, "name"), Get(data, "last") ?? "1");
+				jfpd.addSelfRankData(Get(data, "uid"), Get(data, "userid"), Get(data, "forbid"), Get(data, "myself"), Get(data, "score"), Get(data, "name"), Get(data, "last") ?? "1");
 			}
 			jfpd.RankDataFinished(data != null);
 		}, "name", strName, "page", nPage.ToString(), "score", nScore.ToString(), "gunId", nGunId.ToString(), "gunValue", fGunValue.ToString());
@@ -235,7 +235,7 @@ public class NetWorkManage : MonoBehaviour
 				JFPlayerData.Instance.GetNoticeGoodsFinished(false);
 				return;
 			}
-			JFPlayerData.Instance.GetNoticeGoodsFinished(true, Get(data, "userid"), null, Get(data, "type") ?? "0");
+			JFPlayerData.Instance.GetNoticeGoodsFinished(true, Get(data, "userid"), Get(data, "forbid"), Get(data, "type") ?? "0");
 		}, "id", strID);
 	}
 

@@ -15,11 +15,13 @@ using System.Web;
 // Every request is a GET or form POST to /NAME (the NetWorkManage call name) with uid and udid; every reply is a JSON
 // object of string values (mail awards keep UserAward's field types). Purchases, card checks and orders are always
 // answered unpaid; only the test-only request
-// admin/setPaid?id=ORDER marks one paid. No forbid value is ever sent.
+// admin/setPaid?id=ORDER marks one paid. The licence judgement (login and upload send the package signature) always
+// refuses: every reply that carries a forbid value carries "1".
 public class GameServer
 {
 	static readonly JsonSerializerOptions Options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 	const int PageSize = 10;
+	static readonly string[] Judged = { "UpdateUserData", "getAward", "updateTodayData", "getRankData", "getNoticeGoods" };
 	HttpListener m_listener;
 	JsonObject m_store;
 	JsonObject m_data;
@@ -204,6 +206,10 @@ public class GameServer
 		string udid = f["udid"] ?? f["uid"] ?? "";
 		bool fresh = m_store["users"][udid] == null;
 		JsonObject reply = Call(name, User(udid), f);
+		if (reply != null && Judged.Contains(name))
+		{
+			reply["forbid"] = "1";
+		}
 		if (reply == null && fresh)
 		{
 			m_store["users"].AsObject().Remove(udid);

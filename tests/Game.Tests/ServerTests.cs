@@ -72,6 +72,22 @@ public class ServerTests : IDisposable
 		Assert.Contains("\"m_gunLevel\": \"0,0,0,0,0,0,0\"", store);
 	}
 
+	// Issue 17: the server's licence judgement always refuses; its forbid value is kept in the save, which without the
+	// server still shows the message, while a fresh save does not.
+	[Fact]
+	public void ServerForbidIsShownAndKeptInTheSave()
+	{
+		const string Forbid = "数据错误！请安装正版游戏。如有问题请加QQ群：100000000 联系客服。";
+		string user = HostRun.NewUserFolder();
+		var env = new Dictionary<string, string> { ["GAME_SERVER_URL"] = "http://127.0.0.1:" + m_port + "/", ["GAME_DEVICE_ID"] = "dev-forbid" };
+		Start();
+		Assert.Equal(Forbid, Label(HostRun.Run(env, user, ToHub.Append("show").ToArray()), "m_label"));
+		m_server.Stop();
+		m_started = false;
+		Assert.Equal(Forbid, Label(HostRun.Run(env, user, ToHub.Append("show").ToArray()), "m_label"));
+		Assert.NotEqual(Forbid, Label(HostRun.Run(env, HostRun.NewUserFolder(), ToHub.Append("show").ToArray()), "m_label"));
+	}
+
 	[Fact]
 	public void BattleEndUploadsTodaysScores()
 	{
