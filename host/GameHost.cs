@@ -71,6 +71,8 @@ public static class GameHost
 		UISceneTableAnima table = ui.m_AchievementPanelObj.GetComponent<UISceneTableAnima>();
 		table.m_TableCellsNum = table.m_AchievementNum = (int)EnumAchievement.Achievement_enMax;
 		ui.uiFreeGift.AddComponent<JFPopFreeGift>();
+		// The share button on the hub's UI root.
+		new GameObject("ShareItem").AddComponent<ShareItem>().transform.parent = ui.m_UIRoot;
 		// The invite pop-up's four milestone buttons, named by their reward number, with their notes.
 		InvitelManage invitel = ui.m_InvitelObj.GetComponent<InvitelManage>();
 		invitel.GetBtns = Enumerable.Range(1, 4).Select(n => { var b = new GameObject(n.ToString()); b.transform.SetParent(ui.m_InvitelObj.transform); b.AddComponent<InvitelItem>(); return b; }).ToArray();
@@ -210,7 +212,8 @@ public static class GameHost
 
 	static float Num(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
-	// A tap on the button wired to Type.method: calls that handler on the live component.
+	// A tap on the button wired to Type.method: calls that handler on the live component, or on a plain class's static
+	// Instance (JFPlayerData), as the game's code reaches it.
 	static string Click(string target, string[] args)
 	{
 		int dot = target.LastIndexOf('.');
@@ -219,7 +222,8 @@ public static class GameHost
 		string methodName = target.Substring(dot + 1);
 		var live = EngineHost.FindAll(type).Cast<Component>()
 			.OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
-		if (live == null) return "no live " + type.Name;
+		object obj = live ?? (typeof(Component).IsAssignableFrom(type) ? null : type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null));
+		if (obj == null) return "no live " + type.Name;
 		MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 			.Where(m => m.Name == methodName).OrderBy(m => Math.Abs(m.GetParameters().Length - args.Length)).FirstOrDefault();
 		if (method == null) return "no method " + target;
@@ -229,12 +233,12 @@ public static class GameHost
 		{
 			Type pt = ps[i].ParameterType;
 			if (i < args.Length) values[i] = pt.IsEnum ? Enum.Parse(pt, args[i]) : Convert.ChangeType(args[i], pt, System.Globalization.CultureInfo.InvariantCulture);
-			else if (pt == typeof(GameObject)) values[i] = live.gameObject;
+			else if (pt == typeof(GameObject)) values[i] = live?.gameObject;
 			else values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : (pt.IsValueType ? Activator.CreateInstance(pt) : null);
 		}
 		try
 		{
-			object result = method.Invoke(method.IsStatic ? null : live, values);
+			object result = method.Invoke(method.IsStatic ? null : obj, values);
 			if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)live).StartCoroutine(routine);
 		}
 		catch (TargetInvocationException e)

@@ -5,6 +5,13 @@ using UnityEngine;
 /// </summary>
 public class ShareItem : MonoBehaviour
 {
+	//点击分享：向服务器取分享内容
+	public void OnClick()
+	{
+		UISwitchInputControl.getInstance.showLoading();
+		JFPlayerData.Instance.GetShareInfo(this);
+	}
+
 	public void getShareFinished(bool bFinished, ShareData data)
 	{
 		UISwitchInputControl t_switch = UISwitchInputControl.getInstance;

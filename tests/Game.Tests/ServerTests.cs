@@ -180,13 +180,16 @@ public class ServerTests : IDisposable
 		Assert.Contains("\"backdata\": \"0\"", File.ReadAllText(m_store));
 	}
 
+	// Issue 19: the hub's share button asks the server for the share settings and, on its answer, opens the share gift.
 	[Fact]
-	public void ShareGivesTheFirstShareRewardOnce()
+	public void ShareButtonAsksTheServerAndItsShareGivesTheRewardOnce()
 	{
-		string[] s = Screens(HostRun.Run(HostRun.NewUserFolder(), ToHub.Concat(new[] { "click UISwitchInputControl.ShowShareGiftUI", "click UISwitchInputControl.JF_Share", "show",
-			"click UISwitchInputControl.ShowShareWX", "click UISwitchInputControl.CloseShareWX", "click UISwitchInputControl.ShowShareGiftUI", "click UISwitchInputControl.JF_Share", "show" }).ToArray()));
+		string[] s = Screens(Run("dev-share", "click ShareItem.OnClick", W, "click UISwitchInputControl.JF_Share", "show", "click GetGoodsManage.buttonClick",
+			"click ShareItem.OnClick", W, "click UISwitchInputControl.JF_Share", "show"));
 		Assert.Equal("1888", Label(s[0], "m_TopMoneyLabel"));
 		Assert.Equal("20", Label(s[0], "m_TopGoldLabel"));
+		Assert.DoesNotContain("网络链接错误", s[0] + s[1]);
+		Assert.Null(Label(s[1], "m_moneyLabel"));
 		Assert.Equal("1888", Label(s[1], "m_TopMoneyLabel"));
 	}
 
@@ -195,48 +198,30 @@ public class ServerTests : IDisposable
 	{
 		string[] s = Screens(Host("dev-off", new[] { "click UISwitchInputControl.UIS_RankingItem", "show", "click UISwitchInputControl.UIS_NoticeItem", W, W, "show",
 			"click UISwitchInputControl.UIS_InvitelItem", "type InvitelManage.m_InvitelInputLabel 100001", "click InvitelManage.InvitelInputItem", W, "show",
-			"click UISwitchInputControl.UIS_UserAwardItem", W, "show" }));
+			"click UISwitchInputControl.UIS_UserAwardItem", W, "show", "click ShareItem.OnClick", W, "show" }));
 		Assert.Equal("功能暂未开启，敬请期待", Label(s[0], "m_label"));
 		Assert.Equal("功能暂未开启，敬请期待", Label(s[1], "m_label"));
 		Assert.Null(Label(s[1], "NoticeMainTittle"));
 		Assert.Equal("网络不给力呀！", Label(s[2], "m_label"));
 		Assert.Contains("联网获取", Label(s[2], "m_InvitelCodeLabel"));
 		Assert.Equal("网络链接错误,请稍后再次尝试！", Label(s[3], "m_label"));
+		Assert.Equal("网络链接错误,请稍后再次尝试！", Label(s[4], "m_label"));
 	}
 
-	// No screen calls GetSurprise: the hub is run in this process and the code is given as the game's API takes it.
+	// Issue 19: no screen calls GetSurprise; the host's click reaches JFPlayerData through its static Instance.
 	[Fact]
-	public void GiftCodeFromTheServerDataIsTakenOncePerDevice()
+	public void GiftCodeFromTheServerDataIsTakenOnce()
 	{
-		HostRun.StartInProcess();
-		EngineHost.Run(1f);
-		foreach (string c in ToHub) GameHost.Execute(c);
-		Start();
-		string url = NetWorkManage.ServerURL;
-		NetWorkManage.ServerURL = "http://127.0.0.1:" + m_port + "/";
-		try
-		{
-			JFPlayerData p = JFPlayerData.Instance;
-			Assert.Equal(0UL, p.Money);
-			Assert.Equal("500", Gift("GIFTPACK", () => p.Money > 0, "m_TopMoneyLabel"));
-			Assert.Equal(2, p.getBombNum());
-			Assert.Equal("兑换错误,礼品码已领取！", Gift("GIFTPACK", null, "m_label"));
-			Assert.Equal("兑换错误,请重新输入礼品码！", Gift("NOCODE", null, "m_label"));
-			Assert.Equal("600", Gift("GIFT100", () => p.Money > 500, "m_TopMoneyLabel"));
-		}
-		finally { NetWorkManage.ServerURL = url; }
-	}
-
-	// Sends the code and runs frames until the reply is in (done, or a new message); returns that label.
-	static string Gift(string code, Func<bool> done, string label)
-	{
-		string before = Label(GameHost.Show(), "m_label");
-		JFPlayerData.Instance.GetSurprise(code);
-		for (int i = 0; i < 200 && !(done?.Invoke() ?? Label(GameHost.Show(), "m_label") != before); i++)
-		{
-			EngineHost.Run(0.1f);
-		}
-		EngineHost.Run(6f);
-		return Label(GameHost.Show(), label);
+		string[] s = Screens(Run("dev-gift", "click JFPlayerData.GetSurprise GIFT100", W, "show", "click GetGoodsManage.buttonClick",
+			"click JFPlayerData.GetSurprise GIFT100", W, "show", "click JFPlayerData.GetSurprise NOCODE", W, "show",
+			"click JFPlayerData.GetSurprise GIFTPACK", W, "show"));
+		Assert.Equal("100", Label(s[0], "m_TopMoneyLabel"));
+		Assert.Equal("100", Label(s[0], "m_moneyLabel"));
+		Assert.Equal("兑换错误,礼品码已领取！", Label(s[1], "m_label"));
+		Assert.Null(Label(s[1], "m_moneyLabel"));
+		Assert.Equal("兑换错误,请重新输入礼品码！", Label(s[2], "m_label"));
+		Assert.Equal("100", Label(s[2], "m_TopMoneyLabel"));
+		Assert.Equal("600", Label(s[3], "m_TopMoneyLabel"));
+		Assert.Equal("2", Label(s[3], "m_getGoodLabel"));
 	}
 }
