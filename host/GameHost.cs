@@ -48,6 +48,59 @@ public static class GameHost
 		GameObject watch = UnityEngine.Object.FindObjectOfType<UIInputControl>().UIwatchreward;
 		watch.SetActive(false);
 		watch.AddComponent<WatchRewardCtr>();
+		WireLayout();
+	}
+
+	// The level layout EnemyController loads by the level's names (its PlacePoints, WayPoints and SpawnPoints prefabs): one
+	// spawn point born_1 with its move and patrol points (p_1, x_1) and its paths (patrolWay1, fightWay1, one point each), all
+	// on the gun camera's first line of sight 20 m ahead; its enemy a placeholder with the colliders the hit rules read by tag,
+	// head on that line, body, arm and leg below it. The level scene's hit layers take every layer.
+	static void WireLayout()
+	{
+		int type = PlayerPrefs.GetInt("_type");
+		string level = PlayerPrefs.GetString("_level");
+		string name = type == 4 ? "Kill_" + level : type == 3 ? "Daily_" + level : PlayerPrefs.GetInt("_unit") + "_" + type + "_" + level;
+		Gun.getInstance.m_maskLayer = ~0;
+		var spawns = (GameObject)Resources.Load("SpawnPoints_" + name);
+		if (spawns.transform.childCount > 0) return;
+		Transform cam = Gun.getInstance.m_MainCameraObj.transform;
+		Vector3 sight = cam.position + cam.forward * 20;
+		GameObject born = Part(spawns, "born_1", "bornPoint", sight), enemy = (GameObject)Resources.Load("Enemies/Soldier");
+		born.AddComponent<BornEnemy>().m_enemy = enemy;
+		born.AddComponent<LevelGoal>();
+		GameObject places = (GameObject)Resources.Load("PlacePoints_" + name), ways = (GameObject)Resources.Load("WayPoints_" + name);
+		Part(places, "p_1", "enemyp1", sight);
+		Part(places, "x_1", "enemyx1", sight);
+		foreach (string way in new[] { "patrolWay1", "fightWay1" })
+		{
+			GameObject path = Part(ways, way, "Untagged", sight);
+			Part(path, "1", "Untagged", sight);
+			path.AddComponent<SWS.PathManager>();
+		}
+		if (enemy.transform.childCount > 0) return;
+		string[] tags = { "Enemy_head", "Enemy_head2", "Enemy_arm", "Enemy_leg" };
+		for (int i = 0; i < tags.Length; i++) Part(enemy, tags[i], tags[i], new Vector3(0, -i, 0)).AddComponent<BoxCollider>();
+	}
+
+	static GameObject Part(GameObject prefab, string name, string tag, Vector3 at)
+	{
+		var g = new GameObject(name) { tag = tag };
+		g.transform.parent = prefab.transform;
+		g.transform.position = at;
+		return g;
+	}
+
+	// On the level's spawn point: made by EnemyController after GameDataControl's Start set up the mission, it takes the enemy
+	// type and number that the mission's goal counts (no enemies for a hold-out).
+	class LevelGoal : MonoBehaviour
+	{
+		void Awake()
+		{
+			GameDataControl goal = GameDataControl.getInstance;
+			BornEnemy born = GetComponent<BornEnemy>();
+			born.m_enemyType = goal.m_killHeadType != EnemyTypeEnum.None ? goal.m_killHeadType : goal.m_sucKillType != EnemyTypeEnum.None ? goal.m_sucKillType : EnemyTypeEnum.NormalEnemy;
+			born.m_enemyNum = Math.Max(0, Math.Max(goal.m_sucNormKillNum, Math.Max(goal.m_killTypeNum, goal.m_KillHeadTypeNum)));
+		}
 	}
 
 	// The hub's pop-up prefabs (UISwitchInputControl's fields) hold their root script; inactive, as prefabs are.

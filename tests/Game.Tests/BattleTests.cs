@@ -4,9 +4,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: pick and start a mission, play a level to its end, pause/restart/quit, props in battle. No level layout
-// ships, so a level ends by its time limit; where a test needs an enemy it is made through the game's own spawner
-// (BornEnemy) from what a level prefab gives it (a tagged collider, a path), with the guide marked done.
+// Issue 10: pick and start a mission, play a level to its end, pause/restart/quit, props in battle. Issue 18: each level's
+// layout (the host's) puts the enemies its goal counts, one at a time, on the gun camera's first line of sight.
 public class BattleTests
 {
 	static readonly string[] ToHub = { "wait 12", "click GameStart.Start_Item", "wait 5", "click UISwitchInputControl.UIS_StartItem", "wait 1" };
@@ -29,36 +28,6 @@ public class BattleTests
 	static void Run(params string[] commands)
 	{
 		foreach (string c in commands) GameHost.Execute(c);
-	}
-
-	static int s_spawns;
-	// A level's spawn point: BornEnemy with a soldier prefab holding a collider tagged `part`, on a one-point path
-	// `distance` ahead of the gun camera (whose hit layers the level scene sets).
-	static EnemyHealth Spawn(string part, float distance)
-	{
-		int id = ++s_spawns;
-		Transform cam = Gun.getInstance.m_MainCameraObj.transform;
-		Gun.getInstance.m_maskLayer = ~0;
-		var prefab = (GameObject)Resources.Load("Enemies/Soldier" + id);
-		var collider = new GameObject(part) { tag = part };
-		collider.AddComponent<BoxCollider>();
-		collider.transform.parent = prefab.transform;
-		var born = new GameObject("born_" + id).AddComponent<BornEnemy>();
-		born.m_enemy = prefab;
-		born.m_enemyNum = 1;
-		born.m_bornId = id;
-		born.m_enemyType = EnemyTypeEnum.NormalEnemy;
-		born.m_enemyController = EnemyController.getInstance;
-		born.patrolWayPoints[0].position = born.moveWayPoints[0].position = cam.position + cam.forward * distance;
-		foreach (string way in new[] { born.m_patrolWayName = "patrolWay" + id, born.m_fightWayName = "fightWay" + id })
-		{
-			var path = new GameObject(way);
-			new GameObject("1").transform.parent = path.transform;
-			path.transform.GetChild(0).position = born.patrolWayPoints[0].position;
-			path.AddComponent<SWS.PathManager>();
-		}
-		EngineHost.Run(0.5f);
-		return EnemyController.getInstance.Enemies.Values.Single(e => e.m_bornId == id).m_enemyHealth;
 	}
 
 	static void Shoot(float wait)
@@ -144,32 +113,31 @@ public class BattleTests
 	public void LevelRunsToItsTimeLimitAndTheSettlementPaysIntoTheHub()
 	{
 		string[] s = Screens(HostRun.Run(HostRun.NewUserFolder(), ToHub.Concat(StartMain).Concat(new[] {
-			"click UIInputControl.Start_Item", "wait 1", "swipe 30 10", "pinch 20", "click UIInputControl.aimSlider 1", "wait 1",
-			"click UIInputControl.shoot_Item", "click UIInputControl.shoot_over_Item", "wait 1", "show",
-			"click UIInputControl.cartridge_Item", "wait 3", "show",
+			"click UIInputControl.Start_Item", "wait 1", "swipe 30 10", "pinch 20", "click UIInputControl.aimSlider 1", "wait 1", "show",
 			"wait 600", "show", "click UIInputControl.quit_1_Item", "wait 6", "show" }).ToArray()));
 		Assert.Contains("m_SelectLabel: 4.0x", s[0]);
-		Assert.Contains("m_CartridgeLabel: 4/5", s[0]);
-		Assert.Contains("m_CartridgeLabel: 5/5", s[1]);
-		Assert.Contains("m_infoLabel: 任务失败", s[2]);
-		Assert.Contains("m_moneyLabel: +22", s[2]);
-		Assert.StartsWith("SwitchUIScene", s[3]);
-		Assert.Contains("m_TopMoneyLabel: 22\n", s[3]);
+		Assert.Contains("m_infoLabel: 任务失败", s[1]);
+		Assert.Contains("m_moneyLabel: +22", s[1]);
+		Assert.StartsWith("SwitchUIScene", s[2]);
+		Assert.Contains("m_TopMoneyLabel: 22\n", s[2]);
 	}
 
+	// A new player's run: the tutorial leads into main 1-1, a head shot kills the enemy in front of the gun, the mission is
+	// won and its settlement paid; back in the hub the tutorial goes on (guide 5) and 1-2 is offered.
 	[Fact]
-	public void HeadShotKillWinsTheMissionAndMapSucPaysAndAdvances()
+	public void NewPlayerWinsMain1_1AndTheHubOffers1_2()
 	{
-		InProcess(null, StartMain.Concat(new[] { "click UIInputControl.Start_Item", "click UIInputControl.aimSlider 1", "wait 1" }).ToArray());
-		ulong money = P.Money + (ulong)P.MapSucBaseMoney();
-		int experience = P.Experience + P.MapSucExperces();
-		EnemyHealth enemy = Spawn("Enemy_head", 20);
-		Shoot(20f);
-		GameDataControl data = GameDataControl.getInstance;
-		Assert.Equal((1, 1, 1), (data.KillNumber, data.KillHeadNumber, data.m_gameType));
-		Assert.True(enemy == null || enemy.Blood <= 0);
-		Assert.Equal((2, money, experience), (P.MapPrimary, P.Money, P.Experience));
-		Assert.Contains("m_infoLabel: 任务完成", GameHost.Show());
+		string[] s = Screens(HostRun.Run(HostRun.NewUserFolder(), "wait 12", "click GameStart.Start_Item", "wait 5", "click GuideMaskLayer.exit", "wait 1",
+			"click GuideGetGun.close", "wait 1", "click GuideMaskLayer.exit", "wait 1", "click GuideMaskLayer.exit", "wait 1", "click GuideMaskLayer.exit", "wait 1",
+			"click GuideMaskLayer.exit", "click UISwitchInputControl.UIS_ShowAttrNotEnough", "wait 8", "click UIInputControl.Start_Item", "wait 3",
+			"click UIInputControl.aimSlider 1", "wait 1", "click UIInputControl.shoot_Item", "click UIInputControl.shoot_over_Item", "wait 20", "show",
+			"click UIInputControl.quit_1_Item", "wait 10", "show"));
+		Assert.Contains("m_infoLabel: 任务完成", s[0]);
+		Assert.Contains("m_moneyLabel: +110", s[0]);
+		Assert.Contains("m_killHeadLabel: 1\n", s[0]);
+		Assert.Contains("果然是我三哥", s[1]);
+		Assert.Contains("m_TittleLabel: 主线任务 1-2", s[1]);
+		Assert.Contains("m_TopMoneyLabel: 110\n", s[1]);
 	}
 
 	[Fact]
@@ -177,20 +145,32 @@ public class BattleTests
 	{
 		InProcess(null, StartMain.Concat(new[] { "click UIInputControl.Start_Item", "click UIInputControl.aimSlider 1", "wait 1" }).ToArray());
 		float damage = P.getMainGun().Damage;
-		// An arm takes half the gun's damage and the enemy lives; out of the bullet's range nothing is hit.
-		EnemyHealth arm = Spawn("Enemy_arm", 10), far = Spawn("Enemy_head", 40);
-		float blood = arm.Blood;
+		EnemyHealth enemy = EnemyController.getInstance.Enemies.Values.Single().m_enemyHealth;
+		float blood = enemy.Blood;
+		// Aimed 2 m lower, at the arm: half the gun's damage, the enemy lives; 20 m further back, out of the bullet's range, no hit.
+		Transform cam = Gun.getInstance.m_MainCameraObj.transform;
+		cam.position += new Vector3(0, -2, 0);
 		Shoot(3f);
-		Assert.Equal(blood - damage * 0.5f, arm.Blood);
-		Assert.Equal(blood, far.Blood);
+		Assert.Equal(blood - damage * 0.5f, enemy.Blood);
+		Assert.Contains("m_CartridgeLabel: 4/5", GameHost.Show());
+		cam.position += cam.forward * -20;
+		Shoot(3f);
+		Assert.Equal(blood - damage * 0.5f, enemy.Blood);
 		Assert.Equal(0, GameDataControl.getInstance.KillNumber);
+		Run("click UIInputControl.cartridge_Item", "wait 3");
+		Assert.Contains("m_CartridgeLabel: 5/5", GameHost.Show());
 		// A barrel kills the living enemies within its radius as bomb deaths, and only them.
-		var bomb = new GameObject("barrel").AddComponent<EnemyBomb>();
-		bomb.transform.position = arm.transform.position + new Vector3(bomb.m_distance - 1, 0, 0);
-		bomb.Explode(null, true);
-		EngineHost.Run(0.5f);
+		void Barrel(float beyond)
+		{
+			var bomb = new GameObject("barrel").AddComponent<EnemyBomb>();
+			bomb.transform.position = enemy.transform.position + new Vector3(bomb.m_distance + beyond, 0, 0);
+			bomb.Explode(null, true);
+			EngineHost.Run(0.5f);
+		}
+		Barrel(1);
+		Assert.Equal(blood - damage * 0.5f, enemy.Blood);
+		Barrel(-1);
 		Assert.Equal((1, 1), (GameDataControl.getInstance.KillNumber, GameDataControl.getInstance.HasBomb));
-		Assert.Equal(blood, far.Blood);
 	}
 
 	// Mission 1-12 (80 s, with a gun that meets it): pause holds the clock; after a loss there, restart pays again and

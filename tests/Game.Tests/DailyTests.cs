@@ -151,7 +151,7 @@ public class DailyTests
 		Assert.Equal("2", Save(dir, "ach").GetAttribute("achType_1"));
 	}
 
-	// A won battle with one head-shot kill (recorded as EnemyHealth does): the settlement raises the daily tasks (played,
+	// A won battle with one head-shot kill (the enemy in front of the gun): the settlement raises the daily tasks (played,
 	// kills, head shots, won) and the totals the achievements read, so task 4's first tier and "1 mission" are claimable.
 	[Fact]
 	public void WonBattleRaisesDailyTasksAndAchievementTotals()
@@ -160,8 +160,8 @@ public class DailyTests
 		GameHost.Execute("wait 12");
 		P.setGuide(int.MaxValue.ToString());
 		foreach (string c in ToHub.Skip(1).Concat(new[] { "click UISwitchInputControl.UIS_StartItem", "wait 1", "click UISwitchInputControl.UIS_MainTaskItem", "wait 1",
-			"click UISwitchInputControl.UIS_ShowAttrNotEnough", "wait 6", "click UIInputControl.Start_Item", "wait 1" })) GameHost.Execute(c);
-		GameDataControl.getInstance.addData(EnemyTypeEnum.NormalEnemy, (int)BaseEnemy.KillType.HEAD);
+			"click UISwitchInputControl.UIS_ShowAttrNotEnough", "wait 6", "click UIInputControl.Start_Item", "click UIInputControl.aimSlider 1", "wait 1",
+			"click UIInputControl.shoot_Item", "click UIInputControl.shoot_over_Item" })) GameHost.Execute(c);
 		EngineHost.Run(20f);
 		Assert.Contains("m_infoLabel: 任务完成", GameHost.Show());
 		Assert.Equal(new[] { 1, 1, 1, 1 }, Enumerable.Range(1, 4).Select(P.getEveryDayTaskNum));

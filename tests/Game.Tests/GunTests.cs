@@ -9,7 +9,7 @@ using Xunit;
 // written by the game itself after its own JFPlayerData.addMoney/addCoin (never a payment).
 public class GunTests
 {
-	const string Guide1 = "三哥，我是娴淑", Guide2 = "先弄死一个敌人", Guide3 = "这里是任务说明", Guide5 = "果然是我三哥";
+	const string Guide1 = "三哥，我是娴淑", Guide2 = "先弄死一个敌人", Guide3 = "这里是任务说明";
 	static readonly string[] ToHub = { "wait 12", "click GameStart.Start_Item", "wait 5" };
 	static readonly string[] ToGuns = ToHub.Concat(new[] { "click UISwitchInputControl.UIS_Init", "wait 1" }).ToArray();
 	static readonly string[] ToUpgrade = ToGuns.Concat(new[] { "click UISwitchInputControl.UIS_GunUpdateItem", "click ShowGunControl.changeToUpdate", "wait 1" }).ToArray();
@@ -134,23 +134,6 @@ public class GunTests
 		Assert.Equal((1, 2), (P.getMainGun().GunType, P.getOhterGun().GunType));
 		row.toOther();
 		Assert.Equal((2, 1), (P.getMainGun().GunType, P.getOhterGun().GunType));
-	}
-
-	// The first battle's win (GameDataControl's verdict; the host spawns no enemies to shoot) sets guide 4 through the
-	// settlement's mapSuc, saved; back in the hub the next guide follows.
-	[Fact]
-	public void WinningTheFirstBattleEndsItsGuideAndTheHubGoesOn()
-	{
-		InProcessHub(HostRun.NewUserFolder(), "click GuideMaskLayer.exit", "click GuideGetGun.close", "wait 1", "click GuideMaskLayer.exit", "wait 1",
-			"click GuideMaskLayer.exit", "wait 1", "click GuideMaskLayer.exit", "wait 1", "click GuideMaskLayer.exit",
-			"click UISwitchInputControl.UIS_ShowAttrNotEnough", "wait 8", "click UIInputControl.Start_Item", "wait 2");
-		Assert.Equal(7, P.getGuide());
-		GameDataControl.getInstance.m_gameType = 1;
-		EngineHost.Run(10f);
-		Assert.Equal(1, P.getGuideByIndex(4));
-		GameHost.Execute("click UIInputControl.quit_1_Item");
-		EngineHost.Run(10f);
-		Assert.Contains(Guide5, GameHost.Show());
 	}
 
 	// A cool-down ends by itself (GameDataManage.Update → shouldInUpdate, every 2 s) and, off the gun screen, the
