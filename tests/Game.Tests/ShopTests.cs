@@ -22,6 +22,19 @@ public class ShopTests
 
 	static JFPlayerData P => JFPlayerData.Instance;
 
+	// The server stand-in on a free loopback port, with a store of its own.
+	static GameServer StartServer(out string url)
+	{
+		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		var server = new GameServer();
+		server.Start(port, Path.Combine(HostRun.NewUserFolder(), "store.json"));
+		url = $"http://127.0.0.1:{port}/";
+		return server;
+	}
+
 	[Theory]
 	[InlineData("click UISwitchInputControl.VIPBuy_MainUI_Item", "click LibaoManage.buyGoods")]
 	[InlineData("click UISwitchInputControl.JF_UIS_PopBuy_YueKa", "click JFPopPay.Card_Item")]
@@ -206,16 +219,11 @@ public class ShopTests
 	[Fact]
 	public void CancelledUnlockClosesItsPanelWhenTheServerSaysSo()
 	{
-		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		var server = new GameServer();
-		server.Start(port, Path.Combine(HostRun.NewUserFolder(), "store.json"));
-		string url = NetWorkManage.ServerURL;
+		GameServer server = StartServer(out string url);
+		string offline = NetWorkManage.ServerURL;
 		try
 		{
-			NetWorkManage.ServerURL = $"http://127.0.0.1:{port}/";
+			NetWorkManage.ServerURL = url;
 			InProcessHub("wait 20", "click UISwitchInputControl.showBuyUnlock", "click UnlockTask.buy", "wait 5");
 			Assert.True(Global.bCloseBtnCntrol);
 			Assert.Contains(Unpaid, GameHost.Show());
@@ -224,7 +232,7 @@ public class ShopTests
 		}
 		finally
 		{
-			NetWorkManage.ServerURL = url;
+			NetWorkManage.ServerURL = offline;
 			server.Stop();
 		}
 	}
@@ -232,13 +240,8 @@ public class ShopTests
 	[Fact]
 	public void LostOrderIsGivenOnlyOnceTheServerHoldsItPaid()
 	{
-		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		var server = new GameServer();
-		server.Start(port, Path.Combine(HostRun.NewUserFolder(), "store.json"));
-		string url = $"http://127.0.0.1:{port}/", user = HostRun.NewUserFolder();
+		GameServer server = StartServer(out string url);
+		string user = HostRun.NewUserFolder();
 		var env = new System.Collections.Generic.Dictionary<string, string> { { "GAME_SERVER_URL", url } };
 		string[] again = { "wait 12", "click GameStart.Start_Item", "wait 20", "show" };
 		try
