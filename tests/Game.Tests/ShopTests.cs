@@ -122,7 +122,8 @@ public class ShopTests
 		Assert.Equal(coin + 20, P.Coin);
 		Assert.Equal("27", P.VIPDay);
 		// A card still running is not sold again.
-		new GameObject("card").AddComponent<ShopCard>().Card_Item();
+		GameHost.Execute("click UISwitchInputControl.UIS_ShopItem");
+		GameHost.Execute("click ShopCard.Card_Item");
 		Assert.Equal("", PlayerPrefs.GetString("LastOrder"));
 		Assert.Contains("您已拥有月卡！", GameHost.Show());
 	}
