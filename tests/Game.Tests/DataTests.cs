@@ -13,7 +13,7 @@ public class DataTests
 	// Starts the game in process on this user folder and runs it to StartScene, which gets the device id and loads all.
 	static void Start(string user)
 	{
-		Thread.Sleep(500);   // the saves an earlier run started on their thread are written first
+		HostRun.SavesWritten();   // the saves an earlier run started on their thread are written first
 		HostRun.StartInProcess(user);
 		EngineHost.Run(2f);
 	}
@@ -29,7 +29,7 @@ public class DataTests
 		P.giveGun(enGunInfoType.Gun_Type_2, 2);
 		P.EnergyTime = Tools.currentTimeMillis();
 		P.EnergyNum = 7;
-		Thread.Sleep(500);
+		HostRun.SavesWritten();
 		foreach (string f in Directory.GetFiles(user, "User_*")) File.Delete(f);
 		GameDataManage.Instance.saveInfo();
 		return user;
@@ -73,7 +73,7 @@ public class DataTests
 	public void SaveUnderAnotherDeviceIdIsNotTaken()
 	{
 		string user = Saved(HostRun.NewUserFolder());
-		Thread.Sleep(500);
+		HostRun.SavesWritten();
 		string other = HostRun.Run(new Dictionary<string, string> { { "GAME_DEVICE_ID", "868000000000002" } }, user,
 			"click GameStart.Start_Item", "wait 5", "show");
 		Assert.Contains("m_TopMoneyLabel: 0\n", other);
@@ -88,11 +88,11 @@ public class DataTests
 	public void DamagedSaveFallsBackToBackupThenDefault()
 	{
 		string user = Saved(HostRun.NewUserFolder());
-		Thread.Sleep(500);
+		HostRun.SavesWritten();
 		Damage(Path.Combine(user, "User.bytes"));
 		Start(user);
 		Assert.Equal((12345UL, 3), (P.Money, P.Level));
-		Thread.Sleep(500);
+		HostRun.SavesWritten();
 		foreach (string f in Directory.GetFiles(user, "User*")) Damage(f);
 		Start(user);
 		Assert.Equal((0UL, 0UL, 1, 1), (P.Money, P.Coin, P.Level, P.MapPrimary));

@@ -19,7 +19,7 @@ public class GunTests
 
 	static void InProcessHub(string user, params string[] more)
 	{
-		Thread.Sleep(500);   // the saves an earlier run started on their thread are written first
+		HostRun.SavesWritten();   // the saves an earlier run started on their thread are written first
 		HostRun.StartInProcess(user);
 		EngineHost.Run(1f);
 		foreach (string c in ToHub.Concat(more)) GameHost.Execute(c);
@@ -31,7 +31,7 @@ public class GunTests
 		InProcessHub(user);
 		P.addMoney(money);
 		P.addCoin(coin);
-		Thread.Sleep(500);   // the saves the grants started on their thread are written; this one is the last
+		HostRun.SavesWritten();   // the saves the grants started on their thread are written; this one is the last
 		GameDataManage.Instance.saveInfo();
 		return user;
 	}

@@ -24,6 +24,17 @@ public static class HostRun
 		GameHost.Start(null, userFolder ?? NewUserFolder());
 	}
 
+	// Waits until the save the game's own thread is writing (JFPlayerData.SaveDataThread, and the one it folds the requests
+	// made meanwhile into) is on disk.
+	public static void SavesWritten()
+	{
+		const System.Reflection.BindingFlags Own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+		object player = typeof(JFPlayerData).GetField("m_instance", Own).GetValue(null);
+		var thread = typeof(JFPlayerData).GetField("m_thread", Own);
+		var clock = Stopwatch.StartNew();
+		while (player != null && thread.GetValue(player) != null && clock.ElapsedMilliseconds < 10000) System.Threading.Thread.Sleep(10);
+	}
+
 	public static string Run(string userFolder, params string[] commands) => Run((IDictionary<string, string>)null, userFolder, commands);
 
 	// env: variables for the host process (e.g. GAME_SERVER_URL, GAME_DEVICE_ID)
