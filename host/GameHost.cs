@@ -131,8 +131,8 @@ public static class GameHost
 			prefab.SetActive(false);
 			prefab.AddComponent(GameAssembly.GetType(kv.Value));
 		}
-		// The settings hide the pop-up they sit on, and its sensitivity slider reports each move to them. The settings
-		// button is hidden by its SettingSet before main mission 1-6.
+		// The message box and the settings hide the pop-up they sit on; the settings' sensitivity slider reports each move
+		// to them. The settings button is hidden by its SettingSet before main mission 1-6.
 		MessageBox(ui.m_ShowMessage);
 		ui.m_setting.SetActive(false);
 		SettingManage settings = ui.m_setting.GetComponent<SettingManage>();
