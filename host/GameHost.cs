@@ -49,10 +49,20 @@ public static class GameHost
 		input.UIwatchreward.SetActive(false);
 		input.UIwatchreward.AddComponent<WatchRewardCtr>();
 		// The restart's energy prompt and the message box: prefabs, as in the hub.
-		input.m_EnergyTishi.SetActive(false);
-		input.m_EnergyTishi.AddComponent<EnergyTishiManage>().m_EnergyPanel = input.m_EnergyTishi;
+		EnergyPrompt(input.m_EnergyTishi);
 		MessageBox(input.m_ShowMessageObj);
+		// The gun camera sits under the Player, which a swipe turns within the level's yaw limits.
+		Gun.getInstance.m_MainCameraObj.transform.parent = Player.getInstance.transform;
+		input.m_Left_Max = -60;
+		input.m_Right_Max = 60;
 		WireLayout();
+	}
+
+	// The energy prompt hides itself once energy is bought, a potion fills it or the free energy is taken.
+	static void EnergyPrompt(GameObject prefab)
+	{
+		prefab.SetActive(false);
+		prefab.AddComponent<EnergyTishiManage>().m_EnergyPanel = prefab;
 	}
 
 	// The message box hides the pop-up it sits on.
@@ -134,6 +144,7 @@ public static class GameHost
 		// The message box and the settings hide the pop-up they sit on; the settings' sensitivity slider reports each move
 		// to them. The settings button is hidden by its SettingSet before main mission 1-6.
 		MessageBox(ui.m_ShowMessage);
+		EnergyPrompt(ui.m_EnergyTishiObj);
 		ui.m_setting.SetActive(false);
 		SettingManage settings = ui.m_setting.GetComponent<SettingManage>();
 		settings.m_parent = ui.m_setting;
@@ -313,14 +324,17 @@ public static class GameHost
 	static float Num(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
 	// A tap on the button wired to Type.method: calls that handler on the live component, or on a plain class's static
-	// Instance (JFPlayerData), as the game's code reaches it.
+	// Instance (JFPlayerData), as the game's code reaches it. "Row/Type.method" taps the component on the object named Row
+	// or under it (a list's row).
 	static string Click(string target, string[] args)
 	{
+		string row = target.Contains('/') ? target.Substring(0, target.IndexOf('/')) : null;
+		target = target.Substring(target.IndexOf('/') + 1);
 		int dot = target.LastIndexOf('.');
 		Type type = dot > 0 ? GameAssembly.GetType(target.Substring(0, dot)) : null;
 		if (type == null) return "no such script: " + target;
 		string methodName = target.Substring(dot + 1);
-		var live = EngineHost.FindAll(type).Cast<Component>()
+		var live = EngineHost.FindAll(type).Cast<Component>().Where(c => row == null || InRow(c.transform, row))
 			.OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
 		object obj = live ?? (typeof(Component).IsAssignableFrom(type) ? null : type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null));
 		if (obj == null) return "no live " + type.Name;
@@ -351,6 +365,8 @@ public static class GameHost
 		EngineHost.Frame();
 		return "";
 	}
+
+	static bool InRow(Transform t, string row) => t != null && (t.name == row || InRow(t.parent, row));
 
 	// Text typed into the input whose label is the live component's field Type.field, or a slider held there moved to a value.
 	static string TypeText(string target, string text)

@@ -1,5 +1,5 @@
 // Starts the game from its boot scene and reads typed commands from standard input, one a line:
-// wait SECONDS | click Type.method [args] | type Type.field TEXT | swipe DX DY | pinch D | show | quit
+// wait SECONDS | click [ROW/]Type.method [args] | type Type.field TEXT | swipe DX DY | pinch D | show | quit
 // Arguments: [--data FOLDER] (the data files, default StreamingAssets beside the host) [--user FOLDER] (saves and settings)
 using System;
 using UnityEngine;

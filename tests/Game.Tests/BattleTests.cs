@@ -140,6 +140,18 @@ public class BattleTests
 		Assert.Contains("m_TopMoneyLabel: 110\n", s[1]);
 	}
 
+	// A swipe turns the Player and the gun camera under it: a shot after a swipe away misses, one after the swipe back kills.
+	[Fact]
+	public void SwipeTurnsTheLineTheGunFiresAlong()
+	{
+		InProcess(null, StartMain.Concat(new[] { "click UIInputControl.Start_Item", "wait 1", "swipe 100 0", "wait 1", "click UIInputControl.aimSlider 1", "wait 1" }).ToArray());
+		Shoot(20f);
+		Assert.Equal(0, GameDataControl.getInstance.KillNumber);
+		Run("swipe -100 0", "wait 1");
+		Shoot(20f);
+		Assert.Equal(1, GameDataControl.getInstance.KillNumber);
+	}
+
 	[Fact]
 	public void HitsFollowColliderTagRangeAndBombRadius()
 	{

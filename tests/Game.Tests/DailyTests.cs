@@ -96,9 +96,10 @@ public class DailyTests
 		Assert.Contains("m_TopGoldLabel: 10\n", s[1]);
 		Assert.Equal("10", Save(dir, "energy").GetAttribute("num"));
 		Edit(dir, "energy", "num", "3", "time", (Tools.currentTimeMillis() - 700000).ToString());   // 700 s away
-		s = Run(dir, "click UISwitchInputControl.UIS_EnergyTishi", "wait 1", "show");
+		s = Run(dir, "click UISwitchInputControl.UIS_EnergyTishi", "wait 1", "show", "click EnergyTishiManage.FreeEnergy", "wait 1", "show");
 		Assert.Matches("m_time: 03:(20|1\\d)", s[0]);
-		Assert.Equal("5", Save(dir, "energy").GetAttribute("num"));
+		Assert.DoesNotContain("m_num:", s[1]);   // the free energy closes the prompt
+		Assert.Equal("6", Save(dir, "energy").GetAttribute("num"));
 	}
 
 	// In battle, a restart with no energy left opens the energy prompt; a potion adds one energy, the prompt closes, and the
@@ -164,14 +165,16 @@ public class DailyTests
 	{
 		string dir = HostRun.NewUserFolder();
 		Run(dir);
-		Edit(dir, "totalNum", "total_1", "10");
-		Edit(dir, "ach", "achType_1", "1");
+		Edit(dir, "totalNum", "total_1", "10", "total_3", "1");
+		Edit(dir, "ach", "achType_1", "1", "achType_18", "1");
 		string[] s = Run(dir, "click UISwitchInputControl.UIS_AchievementItem", "wait 1", "show", "click UISceneTableCellAnimation.Achievement_Item", "wait 1",
-			"click UISceneTableCellAnimation.Achievement_Item", "wait 1", "show");
+			"click UISceneTableCellAnimation.Achievement_Item", "wait 1", "show", "click T_17/UISceneTableCellAnimation.Achievement_Item", "wait 1",
+			"click T_17/UISceneTableCellAnimation.Achievement_Item", "wait 1", "show");
 		Assert.Contains("m_PressLabel: 10/10", s[0]);
 		Assert.Contains("m_TopMoneyLabel: 500\n", s[1]);
 		Assert.Contains("m_TopGoldLabel: 5\n", s[1]);
-		Assert.Equal("2", Save(dir, "ach").GetAttribute("achType_1"));
+		Assert.Equal(("2", "2"), (Save(dir, "ach").GetAttribute("achType_1"), Save(dir, "ach").GetAttribute("achType_18")));
+		Assert.Contains("m_TopMoneyLabel: 1000\n", s[2]);
 	}
 
 	// A won battle with one head-shot kill (the enemy in front of the gun): the settlement raises the daily tasks (played,
