@@ -328,8 +328,9 @@ public static class GameHost
 	// or under it (a list's row).
 	static string Click(string target, string[] args)
 	{
-		string row = target.Contains('/') ? target.Substring(0, target.IndexOf('/')) : null;
-		target = target.Substring(target.IndexOf('/') + 1);
+		int slash = target.IndexOf('/');
+		string row = slash >= 0 ? target.Substring(0, slash) : null;
+		target = target.Substring(slash + 1);
 		int dot = target.LastIndexOf('.');
 		Type type = dot > 0 ? GameAssembly.GetType(target.Substring(0, dot)) : null;
 		if (type == null) return "no such script: " + target;
