@@ -144,9 +144,9 @@ public class BossItemManage : MonoBehaviour {
 
     public void moveToChallange() {
         if (JFPlayerData.Instance.MapBlackOps > 1) {
-            // The drag amount is MapBlackOps over (count - 1). It divides by zero with only one
+            // The drag amount is (MapBlackOps - 1) over (count - 1). It divides by zero with only one
             // card, and the 77 unit offset then shifts the clip.
-            m_view.SetDragAmount(JFPlayerData.Instance.MapBlackOps / (float)(m_gameObjs.Length - 1), 1, false);
+            m_view.SetDragAmount((JFPlayerData.Instance.MapBlackOps - 1) / (float)(m_gameObjs.Length - 1), 1, false);
             m_panel.clipOffset += new Vector2(77f, 0f);
         }
     }
