@@ -77,6 +77,8 @@ public class BulletCamera : MonoBehaviour
         {
 
             _isBulletCameraRun = true;
+            _scale = 0.001f;
+            _enemyDeathShow = true;
 
             GetComponent<AudioListener>().enabled = true;
 			m_selfCamera.enabled = true;
@@ -538,6 +540,8 @@ public class BulletCamera : MonoBehaviour
         else
         {
             m_isShootStop = false;
+            m_OverTime = 4;
+            _isBulletCameraRun = false;
             m_showNum = 0;
             nInfoStartNum = 0;
 
@@ -565,6 +569,7 @@ public class BulletCamera : MonoBehaviour
             m_isShootStop = false;
             // Rearmed to a plain 4 seconds, because frame 0 of the next run adds the clock to it.
             m_OverTime = 4;
+            _isBulletCameraRun = false;
             
             m_showNum = 0;
             nInfoStartNum = 0;
