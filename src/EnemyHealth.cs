@@ -480,7 +480,7 @@ public class EnemyHealth : MonoBehaviour
 		default:
 			m_blood = 0f;
 			m_IsDeath = true;
-			if (TSingleton<CollectData>.Instance.m_collect != null || num == 1)
+			if (TSingleton<CollectData>.Instance.m_collect != null)
 			{
 				TSingleton<CollectData>.Instance.m_collect.addKillBody(1);
 			}
@@ -564,7 +564,7 @@ public class EnemyHealth : MonoBehaviour
 			}
 			else if (hitType != 4)
 			{
-				if (hitType == 2)
+				if (hitType == 2 || hitType == 3)
 				{
 					blood -= castNum;
 					if (blood <= 0f)
