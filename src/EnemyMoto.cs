@@ -223,7 +223,7 @@ public class EnemyMoto : MonoBehaviour
 				 }
 			}
 			// speedNow is already a per-frame distance, so it is not scaled by delta time here.
-			transform.Translate(transform.forward * speedNow*m_speed);
+			transform.Translate(transform.forward * speedNow*m_speed, Space.World);
 			
 			if(m_time < m_angleTime)
 			{

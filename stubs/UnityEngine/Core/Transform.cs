@@ -1,9 +1,11 @@
-// Stand-in for UnityEngine.Transform (Unity engine, not rebuilt): hierarchy and local/world position, rotation, scale.
+// Stand-in for UnityEngine.Transform and Space (Unity engine, not rebuilt): hierarchy and local/world position, rotation, scale.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	public enum Space { World, Self }
+
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform m_parent;
@@ -93,6 +95,7 @@ namespace UnityEngine
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 
 		public void Translate(Vector3 translation) => position += TransformDirection(translation);
+		public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : TransformDirection(translation);
 		public void Rotate(Vector3 eulerAngles) => m_lr = m_lr * Quaternion.Euler(eulerAngles);
 		public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
 		public void Rotate(Vector3 axis, float angle) => m_lr = m_lr * Quaternion.AngleAxis(angle, axis);
