@@ -171,6 +171,7 @@ public class EnemyShoot : MonoBehaviour
             if (m_snipInterrupt)
             {
                 m_snipInterrupt = false;
+                m_isbackTime = false;
                 lRenderer.enabled = false;
                 if (shootPoint)
                 {
@@ -210,8 +211,8 @@ public class EnemyShoot : MonoBehaviour
                 m_vector = m_randPoint;
             }
 
-            // m_culBackTime is latched once, at the first shooting frame, and is the time origin
-            // for the sweep in caculateLiner.
+            // m_culBackTime is latched at the first shooting frame of each sweep, and is the time
+            // origin for the sweep in caculateLiner.
             if (m_isShooting == true&&!m_isbackTime)
             {
                 m_culBackTime=Time.time;
@@ -381,5 +382,6 @@ public class EnemyShoot : MonoBehaviour
             shootPoint.GetComponent<Renderer>().enabled = false;
         }
         m_isShooting = false;
+        m_isbackTime = false;
     }
 }
