@@ -76,7 +76,7 @@ public class EnergyTishiManage : MonoBehaviour {
                     UmengManager.Event("erzhan_21");
                 });
             } else {
-                UISwitchInputControl.getInstance.ShowMessage(1, "今天免费领取次数已用完", 0);
+                showMessage(1, "今天免费领取次数已用完", 0);
             }
         } else {
             JFPlayerData.Instance.addEnergy(1);
