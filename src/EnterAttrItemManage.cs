@@ -202,7 +202,7 @@ public class EnterAttrItemManage : MonoBehaviour {
 			m_items[count].SetActive(true);
 			m_items[count].GetComponent<AttrItem>().m_shouldValue = map.getDam();
 			
-			if (m_judGun.Damage >= map.getDam() || Mathf.Abs(m_judGun.Damage - map.getDam()) <= 0.01f) {
+			if (m_judGun != null && (m_judGun.Damage >= map.getDam() || Mathf.Abs(m_judGun.Damage - map.getDam()) <= 0.01f)) {
 				m_items[count].GetComponent<AttrItem>().setInfo(  m_goodList.m_attrList[0], m_goodList.m_state[0]);
 				m_items[count].GetComponent<AttrItem>().m_id = 1;
 				m_items[count].GetComponent<AttrItem>().m_gunStateId = gun_judId;
@@ -227,7 +227,7 @@ public class EnterAttrItemManage : MonoBehaviour {
 		if (map.getAcc() > 0) {
 			m_items[count].SetActive(true);
 			m_items[count].GetComponent<AttrItem>().m_shouldValue = map.getAcc();
-			if (m_judGun.Accuracy >= map.getAcc() || Mathf.Abs(m_judGun.Accuracy - map.getAcc()) <= 0.01f) {
+			if (m_judGun != null && (m_judGun.Accuracy >= map.getAcc() || Mathf.Abs(m_judGun.Accuracy - map.getAcc()) <= 0.01f)) {
 				m_items[count].GetComponent<AttrItem>().setInfo(  m_goodList.m_attrList[1], m_goodList.m_state[0]);
 				m_items[count].GetComponent<AttrItem>().m_id = 2;
 				m_items[count].GetComponent<AttrItem>().m_gunStateId = gun_judId;
@@ -250,7 +250,7 @@ public class EnterAttrItemManage : MonoBehaviour {
 		if (map.getZoom() > 0) {
 			m_items[count].SetActive(true);
 			m_items[count].GetComponent<AttrItem>().m_shouldValue = map.getZoom();
-			if (m_judGun.Zoom >= map.getZoom() || Mathf.Abs(m_judGun.Zoom - map.getZoom()) <= 0.01f) {
+			if (m_judGun != null && (m_judGun.Zoom >= map.getZoom() || Mathf.Abs(m_judGun.Zoom - map.getZoom()) <= 0.01f)) {
 				m_items[count].GetComponent<AttrItem>().setInfo(  m_goodList.m_attrList[2], m_goodList.m_state[0]);
 				m_items[count].GetComponent<AttrItem>().m_id = 3;
 				m_items[count].GetComponent<AttrItem>().m_gunStateId = gun_judId;
@@ -275,7 +275,7 @@ public class EnterAttrItemManage : MonoBehaviour {
 		if (count < 4 && map.getClip() > 0) {
 			m_items[count].SetActive(true);
 			m_items[count].GetComponent<AttrItem>().m_shouldValue = map.getClip();
-			if (m_judGun.Clip >= map.getClip() || Mathf.Abs(m_judGun.Clip - map.getClip()) <= 0.01f) {
+			if (m_judGun != null && (m_judGun.Clip >= map.getClip() || Mathf.Abs(m_judGun.Clip - map.getClip()) <= 0.01f)) {
 				m_items[count].GetComponent<AttrItem>().setInfo(  m_goodList.m_attrList[3], m_goodList.m_state[0]);
 				m_items[count].GetComponent<AttrItem>().m_id = 4;
 				m_items[count].GetComponent<AttrItem>().m_gunStateId = gun_judId;
@@ -297,7 +297,7 @@ public class EnterAttrItemManage : MonoBehaviour {
 		if (count < 4 && map.getTherm() > 0) {
 			m_items[count].SetActive(true);
 			m_items[count].GetComponent<AttrItem>().m_shouldValue = map.getTherm();
-			if (m_judGun.Thermal >= map.getTherm() || Mathf.Abs(m_judGun.Thermal - map.getTherm()) <= 0.01f) {
+			if (m_judGun != null && (m_judGun.Thermal >= map.getTherm() || Mathf.Abs(m_judGun.Thermal - map.getTherm()) <= 0.01f)) {
 				m_items[count].GetComponent<AttrItem>().setInfo(   m_goodList.m_attrList[4], m_goodList.m_state[0]);
 				m_items[count].GetComponent<AttrItem>().m_id = 5;
 				m_items[count].GetComponent<AttrItem>().m_gunStateId = gun_judId;
