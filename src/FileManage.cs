@@ -218,12 +218,12 @@ public class FileManage
 		{
 			DirectoryInfo info = new DirectoryInfo(GetUserPath());
 			 FileInfo[] infoArray = info.GetFiles();  
-        	// Newest first, so the first readable backup wins and files beyond the 48 newest are
+        	// Newest first, so the first readable backup wins and backups beyond the 48 newest are
         	// deleted.
         	Array.Sort(infoArray,delegate(FileInfo x,FileInfo y){return y.CreationTime.CompareTo(x.CreationTime);});
 			foreach(FileInfo fileObj in infoArray)
 			{
-				count++;
+				if(fileObj.Name != fileName && fileObj.Name.StartsWith("User_")) count++;
 				 if(doc == null && DateTime.Compare(fileObj.CreationTime,time) <= 0)
 				 {
 				 	try
@@ -235,7 +235,7 @@ public class FileManage
 				 		doc = null;
 				 	}
 				 }
-				 // Decrementing keeps count at 48, so every later file in the list is also
+				 // Decrementing keeps count at 48, so every later backup in the list is also
 				 // deleted.
 				 if(count>48)
 				 {
@@ -254,7 +254,7 @@ public class FileManage
         	Array.Sort(infoArray,delegate(FileInfo x,FileInfo y){return y.CreationTime.CompareTo(x.CreationTime);});
 			foreach(FileInfo fileObj in infoArray)
 			{
-				count++;
+				if(fileObj.Name != fileName && fileObj.Name.StartsWith("User_")) count++;
 				 if(count>48)
 				 {
 				 	count--;
