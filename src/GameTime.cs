@@ -50,6 +50,7 @@ public class GameTime : MonoBehaviour {
 			}
 			_isTimeStart = false;
 			_isTimeUpdate = true;
+			m_backTime = Time.time;
 		}
 	
 		if (_isTimeUpdate)
