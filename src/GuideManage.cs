@@ -186,32 +186,32 @@ public class GuideManage : MonoBehaviour
                         t_unlock = true;
                     }
                 }
-            }
 
-            // The side guides 17 to 20 are keyed to the game mode or scene, not to m_id. Each one
-            // runs only while its flag in the saved guide table is still 0.
-            if (JFPlayerData.Instance.getStartGameType() == MapType.DailyMap && JFPlayerData.Instance.getGuideByIndex(17) == 0)
-            {
-                guideNewGun();
-            }
-
-            // t_islockBoss keeps guideBoss from reopening a prompt every frame. smallIdCallBack
-            // clears it when the player finishes the step.
-            if (t_unlock && JFPlayerData.Instance.getGuideByIndex(18) == 0 && !t_islockBoss && JFPlayerData.Instance.MapRegion == 1 && JFPlayerData.Instance.MapBlackOps == 1)
-            {
-                guideBoss();
-            }
-
-            if(JFPlayerData.Instance.getStartGameType() == MapType.MoneyMap && JFPlayerData.Instance.getGuideByIndex(19) == 0)
-            {
-                guideMoneyLevel();
-            }
-
-            if (JFPlayerData.Instance.m_playerInScene == GameScene.KillTaskScene || JFPlayerData.Instance.getStartGameType() == MapType.KillMap)
-            {
-                if (JFPlayerData.Instance.getGuideByIndex(20) == 0)
+                // The side guides 17 to 20 are keyed to the game mode or scene, not to m_id. Each one
+                // runs only while its flag in the saved guide table is still 0.
+                if (JFPlayerData.Instance.getStartGameType() == MapType.DailyMap && JFPlayerData.Instance.getGuideByIndex(17) == 0)
                 {
-                    guideKillTask();
+                    guideNewGun();
+                }
+
+                // t_islockBoss keeps guideBoss from reopening a prompt every frame. smallIdCallBack
+                // clears it when the player finishes the step.
+                if (t_unlock && JFPlayerData.Instance.getGuideByIndex(18) == 0 && !t_islockBoss && JFPlayerData.Instance.MapRegion == 1 && JFPlayerData.Instance.MapBlackOps == 1)
+                {
+                    guideBoss();
+                }
+
+                if(JFPlayerData.Instance.getStartGameType() == MapType.MoneyMap && JFPlayerData.Instance.getGuideByIndex(19) == 0)
+                {
+                    guideMoneyLevel();
+                }
+
+                if (JFPlayerData.Instance.m_playerInScene == GameScene.KillTaskScene || JFPlayerData.Instance.getStartGameType() == MapType.KillMap)
+                {
+                    if (JFPlayerData.Instance.getGuideByIndex(20) == 0)
+                    {
+                        guideKillTask();
+                    }
                 }
             }
         }
@@ -357,6 +357,10 @@ public class GuideManage : MonoBehaviour
                     m_id = 18;
 
                     IdCallBack();
+                }
+                else
+                {
+                    t_islockBoss = false;
                 }
                 break;
         }
