@@ -181,21 +181,22 @@ public class GuideMaskLayer : MonoBehaviour {
 		m_sphere.SetActive(true);
 		m_sphere.GetComponent<UISprite>().alpha = alpha;
 		m_bg.SetActive(false);
+		Vector3 clonePos = (cloneObj != null && m_cloneObj != null) ? m_cloneObj.transform.localPosition : Vector3.zero;
 		if(isUseSpherePoint){
 			// With isUseSpherePoint the spotlight is shifted only by point.x, while the hand takes
 			// the full offset.
-			m_sphere.GetComponent<GuideSprite>().setInfo(m_cloneObj.transform.localPosition + new Vector3(point.x,0,0),0,0);
+			m_sphere.GetComponent<GuideSprite>().setInfo(clonePos + new Vector3(point.x,0,0),0,0);
 		}
 		else{
-			m_sphere.GetComponent<GuideSprite>().setInfo(m_cloneObj.transform.localPosition,0,0);
+			m_sphere.GetComponent<GuideSprite>().setInfo(clonePos,0,0);
 		}
 		m_guideMessage.SetActive(false);
 		m_shou.SetActive(true);
 		if(isUseShouPoint){
-			m_shou.transform.localPosition = m_cloneObj.transform.localPosition + point;
+			m_shou.transform.localPosition = clonePos + point;
 		}
 		else{
-			m_shou.transform.localPosition = m_cloneObj.transform.localPosition + new Vector3(0,point.y,point.z);
+			m_shou.transform.localPosition = clonePos + new Vector3(0,point.y,point.z);
 		}
 		m_shou.transform.localEulerAngles = new Vector3(0,0,angle);
 		// When the hand position is deferred, the animation also waits until Update has placed it.
@@ -316,8 +317,9 @@ public class GuideMaskLayer : MonoBehaviour {
 	public void exit(){
 		if(hasShow){
 			if(m_endCallBack != null){
-				m_endCallBack();
+				endFunction callBack = m_endCallBack;
 				m_endCallBack = null;
+				callBack();
 			}
 			m_clickTime = false;
 			m_guideMessage.SetActive(false);
