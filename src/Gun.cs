@@ -1000,6 +1000,8 @@ public class Gun : MonoBehaviour
 	/// </summary>
 	private bool isFinalShoot( ref RaycastHit[] hits )
 	{
+		bool tmpHasCameraEnemy = false;
+		
 		if( hits != null && hits.Length > 0 )
 		{
 			List<RaycastHit> hitsList = new List<RaycastHit>( hits );
@@ -1078,14 +1080,28 @@ public class Gun : MonoBehaviour
 			// pass over the same hits.
 			EnemyNumList.Clear();
 			hits = hitsList.ToArray();
+			
+			// The bullet camera needs an enemy hit it can target; FD_2 is not a camera target for
+			// type 2 and 3 guns.
+			foreach( RaycastHit hit in hits )
+			{
+				string tmpTag = hit.collider.gameObject.tag;
+				
+				if( isCompareToEnemy( tmpTag ) &&
+					!( ( mainGunType == enGunInfoType.Gun_Type_2 || mainGunType == enGunInfoType.Gun_Type_3 ) && tmpTag.Equals( "Enemy_FD_2" ) ) )
+				{
+					tmpHasCameraEnemy = true;
+					break;
+				}
+			}
 		}
 		
 		//Test if kill success
 		GameDataControl.getInstance.TestKill();
 		
-		// The bullet camera runs only if this is the finishing shot and at least one hit survived
-		// the repeat filter.
-		return ( GameDataControl.getInstance.m_isFinalGun && hits.Length > 0 );
+		// The bullet camera runs only if this is the finishing shot and at least one enemy hit can
+		// be targeted by the camera.
+		return ( GameDataControl.getInstance.m_isFinalGun && tmpHasCameraEnemy );
 	}
 	
 	private void BulletCameraRun( Ray ray, RaycastHit[] hits )
