@@ -128,9 +128,9 @@ public class GunBasic : MonoBehaviour {
 				}
 				else if(this.m_GunInfo_MaxZoom >= 20 && this.m_GunInfo_MaxZoom < 40)
 				{
-					// This band multiplies by 0.01 over a width of 20, so it only reaches 0.2 of
-					// the way from 4.3 towards 2.1; zoom 39 gives 4.3 - 0.19 * 2.2 = about 3.88.
-					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.01f);
+					// This band multiplies by 0.05 over a width of 20, so it runs the whole way
+					// from 4.3 towards 2.1; zoom 39 gives 4.3 - 0.95 * 2.2 = about 2.21.
+					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.05f);
 				}
 				else if(this.m_GunInfo_MaxZoom >= 40 && this.m_GunInfo_MaxZoom < 50)
 				{
@@ -184,7 +184,7 @@ public class GunBasic : MonoBehaviour {
 				}
 				else if(this.m_GunInfo_MaxZoom >= 20 && this.m_GunInfo_MaxZoom < 40)
 				{
-					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.01f);
+					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.05f);
 				}
 				else if(this.m_GunInfo_MaxZoom >= 40 && this.m_GunInfo_MaxZoom < 50)
 				{
@@ -227,7 +227,7 @@ public class GunBasic : MonoBehaviour {
 				}
 				else if(this.m_GunInfo_MaxZoom >= 20 && this.m_GunInfo_MaxZoom < 40)
 				{
-					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.01f);
+					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.05f);
 				}
 				else if(this.m_GunInfo_MaxZoom >= 40 && this.m_GunInfo_MaxZoom < 50)
 				{
@@ -280,7 +280,7 @@ public class GunBasic : MonoBehaviour {
 				}
 				else if(this.m_GunInfo_MaxZoom >= 20 && this.m_GunInfo_MaxZoom < 40)
 				{
-					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.01f);
+					this.m_GunInfo_MaxZoomCamera = Mathf.Lerp(m_GunInfoZoom[4],m_GunInfoZoom[5],(this.m_GunInfo_MaxZoom - 20) * 0.05f);
 				}
 				else if(this.m_GunInfo_MaxZoom >= 40 && this.m_GunInfo_MaxZoom < 50)
 				{
