@@ -115,6 +115,10 @@ public class GunLoad : MonoBehaviour
     public void setLoad(float time)
     {
         // Restarting mid-reload keeps the icons already shown and nRotNum unchanged.
+        if (this._overLoad)
+        {
+            LoadOver();
+        }
         this.m_addLoadTime = time / 6f;
         this._addLoadTime = 0f;
         this._timeAtLastFrame = Time.realtimeSinceStartup;
