@@ -517,7 +517,7 @@ public class HeavyEnemy : Enemy
     }
     void runToEnd()
     {
-        if ((m_agent.velocity.magnitude <= 0.01f))
+        if ((m_agent == null || m_agent.velocity.magnitude <= 0.01f))
         {
             if ((m_navMove == null) || (m_navMove != null && !m_navMove.isPlaying))
             {
