@@ -75,6 +75,7 @@ public partial class JFPlayerData {
 		playerGun.Thermal = gun.getThermal ();
 		playerGun.UpdateAllCoin = gun.getAllUpdateCoin ();
 
+		lock (m_lockThread)
 		m_playerGuns [(int)gunType-1].Add (gunId-1, playerGun);
 		// Slot 2 is the second equip slot. A new gun fills it only when it is empty, so a gun
 		// already equipped is never replaced.
@@ -141,6 +142,7 @@ public partial class JFPlayerData {
 		playerGun.Thermal = gun.getThermal ();
 		playerGun.UpdateAllCoin = gun.getAllUpdateCoin ();
 
+		lock (m_lockThread)
 		m_playerGuns [(int)gunType-1].Add (gunId-1, playerGun);
 		if (m_playerEquipGun [2] == null)
 		{
@@ -216,6 +218,7 @@ public partial class JFPlayerData {
 		playerGun.Thermal = gun.getThermal ();
 		playerGun.UpdateAllCoin = gun.getAllUpdateCoin ();
 
+		lock (m_lockThread)
 		m_playerGuns [(int)gunType-1].Add (gunId-1, playerGun);
 		if (m_playerEquipGun [2] == null)
 		{
@@ -461,7 +464,12 @@ public partial class JFPlayerData {
 		if (level >= GunDataManage.GunMaxLevel)
 		{
 			addPlayerTotal(34,1);
-			checkMaxLevelGun(playerGun);
+			// Types other than 1 ignore Thermal for the full-level check, so capping it never
+			// makes a new full-level gun.
+			if (playerGun.GunType == 1 || gunAttribute != EnumUpdateAttribute.Thermal)
+			{
+				checkMaxLevelGun(playerGun);
+			}
 			checkAchievement();
 		}
 	}
@@ -594,6 +602,7 @@ public partial class JFPlayerData {
 		int gunNums = 0;
 		// Type slots run from 0 to Gun_Max-2, because array index = gun type - 1. The gun count in
 		// the guns tag is the number of gun lines written below it.
+		lock (m_lockThread)
 		for (int i=0; i<(int)enGunInfoType.Gun_Max - 1; i++)
 		{
 			Dictionary<int, PlayerGunStruct> gunStructs = m_playerGuns[i];
@@ -676,7 +685,7 @@ public partial class JFPlayerData {
 				m_saveCount ++;
 			}else
 			{
-				if (m_thread == null)
+				if (m_thread.ThreadState != System.Threading.ThreadState.Unstarted)
 				{
 					m_thread = new Thread(new ThreadStart(savePlayerData));
 				}
