@@ -246,7 +246,7 @@ public partial class JFPlayerData
 					}else{
 						index = - 1;
 					}
-					if(index != -1){
+					if(index != -1 && UISwitchInputControl.getInstance != null){
 						UISwitchInputControl.getInstance.SetLiBaoXinShouItem(index-1,true);
 					}
 				}
