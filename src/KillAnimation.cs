@@ -26,8 +26,11 @@ public class KillAnimation : MonoBehaviour
     {
         if (_isRunAction)
         {
-            // Frames 0 to 20 only count; the text stays still until frame 21.
-            if (m_nFont < 100 && m_nFont > 20)
+            if (m_nFont <= 20)
+            {
+                // Frames 0 to 20 only count; the text stays still until frame 21.
+            }
+            else if (m_nFont < 100 && m_nFont > 20)
             {
                 UnityEngine.Color color = GetComponent<TextMesh>().color;
                 if (color.a == 0f)
