@@ -60,7 +60,7 @@ public class LevelUpManage : MonoBehaviour
     }
 
     /// <summary>
-    /// isShow makes the close run only once in this component's lifetime.
+    /// isShow makes the close run only once per showInfo.
     /// </summary>
     void On_TouchDown(Gesture gesture)
     {
@@ -144,6 +144,9 @@ public class LevelUpManage : MonoBehaviour
         // The sound plays only when the audioMusic setting is 0.
         if(UnityEngine.PlayerPrefs.GetInt("audioMusic")==0)
         	m_sound.Play();
+        isShow = false;
+        m_isAnimationed = false;
+        m_isAnimation4ed = false;
         m_animationIsShow = 0;
 
         string umengId = "erzhan_levelUp";
@@ -185,8 +188,8 @@ public class LevelUpManage : MonoBehaviour
     }
 
     /// <summary>
-    /// m_isAnimationed and m_isAnimation4ed let the sequence run only once per component, so a
-    /// later showInfo does not replay it.
+    /// m_isAnimationed and m_isAnimation4ed let the sequence run only once per showInfo; showInfo
+    /// clears them so a later level-up replays it.
     /// </summary>
     private IEnumerator stratAnimation()
     {
