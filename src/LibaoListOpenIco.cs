@@ -115,17 +115,20 @@ public class LibaoListOpenIco : MonoBehaviour {
 		}
 
 		// _tmpShowNum keeps the previous section's value when no gift status is shown. The
-		// decrement after the call takes this icon back out of the overall badge, so at 0 it can
-		// go negative.
+		// decrement after the call takes this icon back out of the overall badge.
 		if ( m_LibaoIcon.gameObject.activeSelf )
 		{
-			if ( JFPlayerData.Instance.isShowLiBaoStatus() )
+			bool bLiBaoStatus = JFPlayerData.Instance.isShowLiBaoStatus();
+			if ( bLiBaoStatus )
 			{
 				m_showNum ++;
 				_tmpShowNum = m_showNum - m_showEffectNow;
 			}
 			m_LibaoIcon.showEffect( _tmpShowNum, bShowEffect(m_showNum) );
-			m_showNum --;
+			if ( bLiBaoStatus )
+			{
+				m_showNum --;
+			}
 		}
 
 		if ( m_listManage.m_list[4].gameObject.activeSelf )
