@@ -7,7 +7,7 @@ public class OutlineGlowRendererSort : IComparer<OutlineGlowRenderer>
 {
 
 	/// <summary>
-	/// Farther renderers sort first, and equal distances still return 1. If Camera.current cannot
+	/// Farther renderers sort first, and equal distances return 0. If Camera.current cannot
 	/// be read, every pair compares as equal.
 	/// </summary>
 	public int Compare(OutlineGlowRenderer x, OutlineGlowRenderer y)
@@ -31,9 +31,10 @@ public class OutlineGlowRendererSort : IComparer<OutlineGlowRenderer>
 		{
 			return -1;
 		}
-		else
+		else if(disFromCameraX < disFromCameraY)
 		{
 			return 1;
 		}
+		return 0;
 	}
 }
