@@ -826,13 +826,19 @@ public class Player : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Clears the slow and spotter flags without restoring timeScale or destroying markers. Their
-	/// sub-updates then stop running and leave that state as it is.
+	/// Ends the slow and spotter power-ups at once through their normal end branches, which restore
+	/// timeScale and destroy the spotter markers.
 	/// </summary>
 	public void BulletCameraRun(){
 		isPauseSnooper=true;
-		_isSlow=false;
-		_isSpotter=false;
+		if(_isSlow){
+			m_Prop_Slow_Time=Mathf.Epsilon;
+			SlowUpdate();
+		}
+		if(_isSpotter){
+			m_Prop_Spotter_Time=Mathf.Epsilon;
+			SpotterUpdate();
+		}
 	}
 	
 	/// <summary>
