@@ -56,8 +56,7 @@ public class PlayerGunStruct {
     private int[] m_attrbuteOffset = new int[7];
     private int[] m_attrbuteFake = new int[7];
     /// <summary>
-    /// Guards m_attrbuteLevel and m_attrbuteOffset for reads; writes of the offset happen outside
-    /// the lock.
+    /// Guards m_attrbuteLevel and m_attrbuteOffset for reads and writes.
     /// </summary>
     private System.Object m_attrLevelObj = new System.Object();
 
@@ -122,11 +121,11 @@ public class PlayerGunStruct {
                 int index = (int)attr;
                 //设置伪数据
                 m_attrbuteFake[index] = level;
-                //设置偏移量
-                m_attrbuteOffset[index] = m_rand.Next(-1000, 1000);
                 //设置真正数据
                 lock (m_attrLevelObj)
                 {
+                    //设置偏移量
+                    m_attrbuteOffset[index] = m_rand.Next(-1000, 1000);
                     m_attrbuteLevel[index] = m_attrbuteFake[index] + m_attrbuteOffset[index];
                 }
             }
@@ -197,10 +196,10 @@ public class PlayerGunStruct {
                 //1.设置伪真实值
                 m_damageFake = value;
                 //2.设置偏移量
-                m_damageOffset = m_rand.Next(-1000, 1000);
                 //3.设置真正值
                 lock (m_damageObj)
                 {
+                    m_damageOffset = m_rand.Next(-1000, 1000);
                     m_damage = m_damageFake + m_damageOffset;
                 }
             }
@@ -224,10 +223,10 @@ public class PlayerGunStruct {
                 //1.设置伪真实值
                 m_accuracyFake = value;
                 //2.设置偏移量
-                m_accuracyOffset = m_rand.Next(-1000, 1000);
                 //3.设置真正值
                 lock (m_accuracyObj)
                 {
+                    m_accuracyOffset = m_rand.Next(-1000, 1000);
                     m_accuracy = m_accuracyFake + m_accuracyOffset;
                 }
             }
@@ -251,10 +250,10 @@ public class PlayerGunStruct {
                 //1.设置伪真实值
                 m_zoomFake = value;
                 //2.设置偏移量
-                m_zoomOffset = m_rand.Next(-1000, 1000);
                 //3.设置真正值
                 lock (m_zoomObj)
                 {
+                    m_zoomOffset = m_rand.Next(-1000, 1000);
                     m_zoom = m_zoomFake + m_zoomOffset;
                 }
             }
@@ -278,10 +277,10 @@ public class PlayerGunStruct {
                 //1.设置伪真实值
                 m_clipFake = value;
                 //2.设置偏移量
-                m_clipOffset = m_rand.Next(-1000, 1000);
                 //3.设置真正值
                 lock (m_clipObj)
                 {
+                    m_clipOffset = m_rand.Next(-1000, 1000);
                     m_clip = m_clipFake + m_clipOffset;
                 }
             }
@@ -305,10 +304,10 @@ public class PlayerGunStruct {
                 //1.设置伪真实值
                 m_thermalFake = value;
                 //2.设置偏移量
-                m_thermalOffset = m_rand.Next(-1000, 1000);
                 //3.设置真正值
                 lock (m_thermalObj)
                 {
+                    m_thermalOffset = m_rand.Next(-1000, 1000);
                     m_thermal = m_thermalFake + m_thermalOffset;
                 }
             }
@@ -332,10 +331,10 @@ public class PlayerGunStruct {
                 //1.设置伪真实值
                 m_updateAllCoinFake = value;
                 //2.设置偏移量
-                m_updateAllCoinOffset = m_rand.Next(-1000, 1000);
                 //3.设置真正值
                 lock (m_updateAllCoinObj)
                 {
+                    m_updateAllCoinOffset = m_rand.Next(-1000, 1000);
                     m_updateAllCoin = m_updateAllCoinFake + m_updateAllCoinOffset;
                 }
             }
