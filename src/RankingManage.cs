@@ -485,7 +485,8 @@ public class RankingManage : MonoBehaviour {
 		ChangeNameClose_Item();
 	}
 	public void ChangeNameEnd() {
-		string strName = RankingList.getSelfRankData((int)_selectType,(int)_selectPlace,(int)_selectTime).PlayerName;
+		RankingData selfData = RankingList.getSelfRankData((int)_selectType,(int)_selectPlace,(int)_selectTime);
+		string strName = selfData != null ? selfData.PlayerName : null;
 		if (!string.IsNullOrEmpty(strName)) {
 			m_selfName.text = strName;
 		}
