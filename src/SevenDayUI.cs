@@ -34,10 +34,28 @@ public class SevenDayUI : MonoBehaviour {
 			}
 		}
 		
-		// The reward count picks the layout. A count of 1 leaves the icons as they were, and any
-		// count other than 1, 2 or 3 changes nothing.
+		// The reward count picks the layout. Any count other than 1, 2 or 3 changes nothing.
 		switch(TSingleton<SevenDayManage>.Instance.m_sevenDay[clickDay - 1].m_count) {
 		case 1:
+			if(ispassChongzhi) {
+				m_Secrettex[0].SetActive(true);
+				m_Secrettex[1].SetActive(true);
+				m_Secrettex[2].SetActive(true);
+				
+				m_tex[0].gameObject.SetActive(false);
+				m_tex[1].gameObject.SetActive(false);
+				m_tex[2].gameObject.SetActive(false);
+			}else {
+				m_Secrettex[0].SetActive(false);
+				m_Secrettex[1].SetActive(false);
+				m_Secrettex[2].SetActive(false);
+				
+				m_tex[0].gameObject.SetActive(true);
+				m_tex[0].mainTexture = GoodsList.getInstance.m_goodList[TSingleton<SevenDayManage>.Instance.m_sevenDay[clickDay - 1].m_goods[0].getGoodsId() - 1];
+				m_tex[0].gameObject.GetComponentInChildren<UILabel>().text = "X" + TSingleton<SevenDayManage>.Instance.m_sevenDay[clickDay - 1].m_goods[0].getGoodsNum();
+				m_tex[1].gameObject.SetActive(false);
+				m_tex[2].gameObject.SetActive(false);
+			}
 			break;
 		case 2:
 			if(ispassChongzhi) {
