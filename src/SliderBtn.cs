@@ -69,7 +69,7 @@ public class SliderBtn : MonoBehaviour {
         {
             // The angle is measured from +y toward -x, from 0 to pi/2. Example: (-1, 1) gives
             // pi/4, fill 0.125, value 0.5.
-            float angle = Mathf.Atan(Mathf.Abs(localPos.x) / Mathf.Abs(localPos.y));
+            float angle = Mathf.Atan2(Mathf.Abs(localPos.x), Mathf.Abs(localPos.y));
             if (mSprite != null) mSprite.fillAmount = Mathf.Lerp(0f, 0.25f, angle / 1.570796f);
 
             if (m_SelectSprite != null)
