@@ -122,9 +122,9 @@ public class SnipeShoot : MonoBehaviour {
 				pointer.GetComponent<Renderer>().enabled = false;
 			}
 			float length = 500.0f;
-			// With no hit, the end point is a direction times 500, not added to the position, so
-			// it is only right for an object near the origin.
-			lRenderer.SetPosition(1, m_selfTransform.forward  * length);
+			// With no hit, the end point is placed 500 units ahead of the laser start along the
+			// forward direction.
+			lRenderer.SetPosition(1, m_selfTransform.position + Vector3.up*1.5f + m_selfTransform.forward  * length);
 			Debug.Log("lRenderer 2: " + (m_selfTransform.forward  * length) );
 			GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f*length, GetComponent<Renderer>().material.mainTextureScale.y);
 			GetComponent<Renderer>().material.SetTextureScale("_NoiseTex", new Vector2(0.1f*length*noiseSize, noiseSize));			
