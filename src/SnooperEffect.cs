@@ -236,12 +236,16 @@ public class SnooperEffect : MonoBehaviour {
             enemy.SetColor("_Color", materialColor4);
             enemy.SetColor("_Color2", materialColor5);
             m_EnemyMaterial.shader = enemy.shader;
+            m_EnemyMaterial.SetColor("_Color", materialColor4);
+            m_EnemyMaterial.SetColor("_Color2", materialColor5);
 
             Material enemyBoss = new Material(Shader.Find("erpaoshou/snooper_person"));
             enemyBoss.SetTexture("_MainTex", m_EnemyBossTexutre);
             enemyBoss.SetColor("_Color", materialColor4);
             enemyBoss.SetColor("_Color2", materialColor5);
             m_EnemyBossMaterial.shader = enemyBoss.shader;
+            m_EnemyBossMaterial.SetColor("_Color", materialColor4);
+            m_EnemyBossMaterial.SetColor("_Color2", materialColor5);
 
             // In this look, the weapon and heavy-enemy parts use plain Mobile/Diffuse, and their
             // _Color is left as it was.
@@ -258,18 +262,24 @@ public class SnooperEffect : MonoBehaviour {
             enemyBoss2.SetColor("_Color", materialColor4);
             enemyBoss2.SetColor("_Color2", materialColor5);
             m_EnemyHeavyBodyMaterial.shader = enemyBoss2.shader;
+            m_EnemyHeavyBodyMaterial.SetColor("_Color", materialColor4);
+            m_EnemyHeavyBodyMaterial.SetColor("_Color2", materialColor5);
 
             Material person1 = new Material(Shader.Find("erpaoshou/snooper_person"));
             person1.SetTexture("_MainTex", m_PersonTextrue);
             person1.SetColor("_Color", materialColor4);
             person1.SetColor("_Color2", materialColor5);
             m_PersonMaterial.shader = person1.shader;
+            m_PersonMaterial.SetColor("_Color", materialColor4);
+            m_PersonMaterial.SetColor("_Color2", materialColor5);
 
             Material person2 = new Material(Shader.Find("erpaoshou/snooper_person"));
             person2.SetTexture("_MainTex", m_PersonTextrue2);
             person2.SetColor("_Color", materialColor4);
             person2.SetColor("_Color2", materialColor5);
             m_PersonMaterial2.shader = person2.shader;
+            m_PersonMaterial2.SetColor("_Color", materialColor4);
+            m_PersonMaterial2.SetColor("_Color2", materialColor5);
 
             if (m_Terrain != null)
             {
