@@ -165,6 +165,7 @@ public class UIInputControl : MonoBehaviour
 	private Vector2 m_TouchAddSpeed = Vector2.zero;
 
 	private int _GetMoveTouchNum = -1;
+	private int _GetMoveFingerId = -1;
 
 	private bool _isCleanAll = false;
 	#endregion
@@ -432,9 +433,9 @@ public class UIInputControl : MonoBehaviour
 
 				if (!m_isAxis)
 				{
-					// The look touch is remembered as an Input.GetTouch index, not an EasyTouch
-					// finger index. It is the first touch that just began and is not over a
-					// UIInput button.
+					// The look touch is remembered by its Input.GetTouch index and finger id, not
+					// an EasyTouch finger index. It is the first touch that just began and is not
+					// over a UIInput button.
 					for (int i = 0; i < Input.touchCount; i++)
 					{
 						Ray ray = UICamera.ScreenPointToRay(Input.GetTouch(i).position);
@@ -444,6 +445,7 @@ public class UIInputControl : MonoBehaviour
 							if (Input.GetTouch(i).phase == TouchPhase.Began)
 							{
 								_GetMoveTouchNum = i;
+								_GetMoveFingerId = Input.GetTouch(i).fingerId;
 								break;
 							}
 						}
@@ -504,7 +506,7 @@ public class UIInputControl : MonoBehaviour
 				if (tmpTouchArray[gesture.fingerIndex])
 				{
 					// The start position comes from the touch index saved in On_TouchDown, not
-					// from the gesture. TouchUpdate keeps reading that same index every frame.
+					// from the gesture. TouchUpdate follows that touch's finger every frame.
 					_LastPosition = Input.GetTouch(_GetMoveTouchNum).position;        // 记录第一个触摸点
 					Swipe_fingerIndex = gesture.fingerIndex;
 					m_isAxis = true;
@@ -620,7 +622,12 @@ public class UIInputControl : MonoBehaviour
 			}
 			else if (m_isAxis)
 			{
-				Touch touch = Input.GetTouch(_GetMoveTouchNum);
+				int moveTouch = findMoveTouch();
+				if (moveTouch < 0)
+				{
+					return;
+				}
+				Touch touch = Input.GetTouch(moveTouch);
 				// _LastPosition is updated every frame, so only the change since the last frame is
 				// applied and the turn never snaps back.
 				_tmpDisVector = touch.position - _LastPosition;
@@ -712,6 +719,18 @@ public class UIInputControl : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	private int findMoveTouch()
+	{
+		for (int i = 0; i < Input.touchCount; i++)
+		{
+			if (Input.GetTouch(i).fingerId == _GetMoveFingerId)
+			{
+				return i;
+			}
+		}
+		return -1;
 	}
 
 	public void reSetPlayerRos(Vector3 vec)
