@@ -229,14 +229,17 @@ public class UISceneTableAnima : MonoBehaviour
 	{
 		int tmpPress = (int)_Press;
 		float kongxian = _Press - tmpPress;
-		// After a drag of at least half a row from where it started, it moves to the next row only
-		// if more than 0.4 of it is showing; otherwise it snaps back by truncation.
+		// After a drag of at least half a row from where it started, it moves on a row only
+		// if more than 0.4 of that row is showing; otherwise it snaps back.
 		if ((_Press - _StartPress) >= 0.5f) {
 			if (kongxian > 0.4f)
 				tmpPress++;
 		} else if ((_Press - _StartPress) < -0.5f) {
-			if (kongxian < -0.4f)
-				tmpPress--;
+			if (kongxian >= 0.6f)
+				tmpPress++;
+		} else if ((_Press - _StartPress) < 0f) {
+			if (kongxian > 0f)
+				tmpPress++;
 		}
 		tmpPress = tmpPress > m_TableCells.Count - 1 ? m_TableCells.Count - 1 : tmpPress;
 		tmpPress = tmpPress < 0 ? 0 : tmpPress;
