@@ -362,9 +362,8 @@ public class EnemyShoot : MonoBehaviour
                 shootPoint.GetComponent<Renderer>().enabled = false;
             }
             float maxHitDis = 200f;
-            // With no hit, the endpoint is the aim offset vector scaled by 200, taken as an
-            // absolute world position.
-            lRenderer.SetPosition(1, (m_playerTransform.position + new Vector3(0, 1, 0) - m_selfTransform.position - new Vector3(0, 1.5f, 0) + m_vector) * maxHitDis);
+            // With no hit, the endpoint is 200 units from the hand along the aim the ray took.
+            lRenderer.SetPosition(1, handTransform.position + lookPoint * maxHitDis);
 			GetComponent<Renderer>().material.mainTextureScale = new Vector2(0.1f*maxHitDis,GetComponent<Renderer>().material.mainTextureScale.y);
 			GetComponent<Renderer>().material.SetTextureScale("_NoiseTex", new Vector2(0.1f*maxHitDis * noiseSize,noiseSize));
         }
