@@ -65,6 +65,13 @@ public class DataTests
 		Start(user);
 		Assert.Equal((12345UL, 67UL, 3, 5, 7), (P.Money, P.Coin, P.Level, P.MapPrimary, P.EnergyNum));
 		Assert.NotNull(P.getPlayerGunStruct(1, 1));
+		// Past 48 backups a start deletes only the oldest backups, never the save itself.
+		HostRun.SavesWritten();
+		string backup = Directory.GetFiles(user, "User_*")[0];
+		for (int i = 0; i < 49; i++) File.Copy(backup, backup + "_" + i);
+		Start(user);
+		Assert.True(File.Exists(Path.Combine(user, "User.bytes")));
+		Assert.Equal(48, Directory.GetFiles(user, "User_*").Length);
 	}
 
 	// The save is keyed by the device id: another device gets the default player; this one, whose save the other
