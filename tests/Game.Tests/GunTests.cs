@@ -85,6 +85,12 @@ public class GunTests
 		Assert.Contains("m_TopGoldLabel: 98\n", s[4]);
 		Assert.Contains(StringManage.str_alert_maxAttrGun, s[5]);
 		Assert.Contains("m_damageValue: 150.0\n", s[5]);
+		// Thermal is no part of a type 2 gun's full level, so raising it last counts the gun once.
+		InProcessHub(HostRun.NewUserFolder());
+		P.addCoin(1000);
+		P.giveGun(enGunInfoType.Gun_Type_2, 1);
+		Assert.Equal(1, P.fastUpdateGunAllLevel(enGunInfoType.Gun_Type_2, 1));
+		Assert.Equal(1, P.getPlayerTotal(36));
 	}
 
 	[Fact]
