@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: pick and start a mission, play a level to its end, pause/restart/quit, props in battle. Issue 18: each level's
+// Pick and start a mission, play a level to its end, pause/restart/quit, props in battle. Each level's
 // layout (the host's) puts the enemies its goal counts, one at a time, on the gun camera's first line of sight.
 public class BattleTests
 {

@@ -5,7 +5,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-// Issue 12: free ad rewards, energy, seven-day sign-in, daily tasks, daily gun, kill-task awards, achievements,
+// Free ad rewards, energy, seven-day sign-in, daily tasks, daily gun, kill-task awards, achievements,
 // cross-promotion, asset bundles. The hub clears Global.ShowAds in its Start, so there the ad-gated rewards stay off;
 // a day passing or a battle's tallies are written into the game's own save, as they would be.
 public class DailyTests

@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: the data files, their load at the start, the save (keyed by the device id) and its fall-backs.
+// The data files, their load at the start, the save (keyed by the device id) and its fall-backs.
 public class DataTests
 {
 	static JFPlayerData P => JFPlayerData.Instance;

@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: buy, upgrade and equip guns; the tutorial. A new player has no silver or gold: the buying players' saves are
+// Buy, upgrade and equip guns; the tutorial. A new player has no silver or gold: the buying players' saves are
 // written by the game itself after its own JFPlayerData.addMoney/addCoin (never a payment).
 public class GunTests
 {

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 13: the jobs against the game's server stand-in (started in this process on a free loopback port, the host
+// The jobs against the game's server stand-in (started in this process on a free loopback port, the host
 // pointed at it through GAME_SERVER_URL). A reply lands by the frame after its request; W runs the frames that take it.
 public class ServerTests : IDisposable
 {
@@ -72,7 +72,7 @@ public class ServerTests : IDisposable
 		Assert.Contains("\"m_gunLevel\": \"0,0,0,0,0,0,0\"", store);
 	}
 
-	// Issue 17: the server's licence judgement always refuses; its forbid value is kept in the save, which without the
+	// The server's licence judgement always refuses; its forbid value is kept in the save, which without the
 	// server still shows the message, while a fresh save does not.
 	[Fact]
 	public void ServerForbidIsShownAndKeptInTheSave()
@@ -180,7 +180,7 @@ public class ServerTests : IDisposable
 		Assert.Contains("\"backdata\": \"0\"", File.ReadAllText(m_store));
 	}
 
-	// Issue 19: the hub's share button asks the server for the share settings and, on its answer, opens the share gift.
+	// The hub's share button asks the server for the share settings and, on its answer, opens the share gift.
 	[Fact]
 	public void ShareButtonAsksTheServerAndItsShareGivesTheRewardOnce()
 	{
@@ -208,7 +208,7 @@ public class ServerTests : IDisposable
 		Assert.Equal("网络链接错误,请稍后再次尝试！", Label(s[4], "m_label"));
 	}
 
-	// Issue 19: no screen calls GetSurprise; the host's click reaches JFPlayerData through its static Instance.
+	// No screen calls GetSurprise; the host's click reaches JFPlayerData through its static Instance.
 	[Fact]
 	public void GiftCodeFromTheServerDataIsTakenOnce()
 	{

@@ -5,7 +5,7 @@ using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
-// Issue 11: currency shop, monthly card, gift packs, real-name check, lost orders. Billing answers unpaid; only a
+// Currency shop, monthly card, gift packs, real-name check, lost orders. Billing answers unpaid; only a
 // test's own GameDataManage.androidBuySuccess call (or the server's admin/setPaid) reports a payment.
 public class ShopTests
 {

@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the start (boot scene, StartScene, logo, film, LoadingScene, hub), settings, the back key, remote switches.
+// The start (boot scene, StartScene, logo, film, LoadingScene, hub), settings, the back key, remote switches.
 public class StartTests
 {
 	static string[] Screens(string output) => output.Split("scene: ").Skip(1).ToArray();
