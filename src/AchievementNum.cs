@@ -28,7 +28,7 @@ public class AchievementNum : MonoBehaviour
 	public int AchievementNumUpdate()
 	{
 		int achievementNum = 0;
-		for (int i = 0; i < 50; i++)
+		for (int i = 0; i < (int)EnumAchievement.Achievement_enMax; i++)
 		{
 			if (JFPlayerData.Instance.getAchievementType(i) == 1)
 			{

@@ -298,13 +298,13 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				float Barrel = 0;
 				// Part levels of 5 or more mean no further step, so that part adds 0.
 				int a = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Barrel);
-				if (a >= 5)
+				if (a >= GunDataManage.GunMaxLevel)
 					Barrel = 0;
 				else
 					Barrel = good.m_gunAttribute[1, a].getDamage();
 				float MuteZhao = 0;
 				int b = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Muzzle);
-				if (b >= 5)
+				if (b >= GunDataManage.GunMaxLevel)
 					MuteZhao = 0;
 				else
 					MuteZhao = good.m_gunAttribute[2, b].getDamage();
@@ -345,7 +345,7 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				//计算弹夹属性加成
 				float Clip = 0;
 				int d = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Ammo);
-				if (d >= 5)
+				if (d >= GunDataManage.GunMaxLevel)
 					Clip = 0;
 				else
 					Clip = good.m_gunAttribute[0, d].getDamage();
@@ -435,13 +435,13 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				float temp = 0;
 				float Barrel = 0;
 				int a = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Barrel);
-				if (a >= 5)
+				if (a >= GunDataManage.GunMaxLevel)
 					Barrel = 0;
 				else
 					Barrel = good.m_gunAttribute[1, a].getAccuracy();
 				float MuteZhao = 0;
 				int b = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Muzzle);
-				if (b >= 5)
+				if (b >= GunDataManage.GunMaxLevel)
 					MuteZhao = 0;
 				else
 					MuteZhao = good.m_gunAttribute[2, b].getAccuracy();
@@ -478,7 +478,7 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				//用精度加成
 				float Stock = 0;
 				int e = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Stock);
-				if (e >= 5)
+				if (e >= GunDataManage.GunMaxLevel)
 					Stock = 0;
 				else
 					Stock = good.m_gunAttribute[3, e].getAccuracy();

@@ -776,7 +776,7 @@ public class GameDataControl : MonoBehaviour
 
 	private void dayTask() {
 		int nGun = JFPlayerData.Instance.getDailyGun().m_gunType;
-		if(nGun == 3 ) {
+		if(nGun == GunType.FuYi ) {
 			setTaskInfo_Type2(600, 1, EnemyTypeEnum.JunGuan, 1, 1);
 		}
 		else {

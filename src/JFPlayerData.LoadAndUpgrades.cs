@@ -738,7 +738,7 @@ public partial class JFPlayerData
         int nCurLevel = pgs.getAttrButeLevel(gunAttribute);
         //特殊处理-放在这里、升级弹夹是按照数量扣钱
         if(gunId >= 4 && gunType == enGunInfoType.Gun_Type_3
-           && nCurLevel >= 5 && gunAttribute == EnumUpdateAttribute.Clip)
+           && nCurLevel >= GunDataManage.GunMaxLevel && gunAttribute == EnumUpdateAttribute.Clip)
         {
             if(Coin < (ulong)nCurLevel)
             {

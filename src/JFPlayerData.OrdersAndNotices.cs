@@ -675,9 +675,9 @@ public partial class JFPlayerData
             Debug.Log(j + "goods==" + strID[j]);
         }
 		
-		if(nLenth == 1 && strID[0] == 9){
+		if(nLenth == 1 && strID[0] == (int)EnumDayaWards.DayaWards_LiBao){
 			UISwitchInputControl.getInstance.showGetGoods(strID,nNum,1);
-		}else if(nLenth == 1 && strID[0] == 10 && strTmp != null){
+		}else if(nLenth == 1 && strID[0] == (int)EnumDayaWards.DayaWards_Gun && strTmp != null){
 			char[] strtmpC2 = new char[1] { ',' };
 			string[] strtmpStr= strTmp.Split(strtmpC2);
 			int[] strIDNub = new int[2];
@@ -694,7 +694,7 @@ public partial class JFPlayerData
 			int[] fGoodsID1 = new int[strID.Length -1];
 			int index = 0;
 			for(int t = 0; t < strID.Length; t++){
-				if(strID[t] != 10){
+				if(strID[t] != (int)EnumDayaWards.DayaWards_Gun){
 					fGoodsID1[index] = strID[t];
 					index ++;
 				}

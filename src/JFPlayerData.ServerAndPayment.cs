@@ -131,7 +131,7 @@ public partial class JFPlayerData
     {
         GunStruct gun = getDailyGun();
         float fMax = gun.getAccuracy();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GunDataManage.GunMaxLevel; i++)
         {
             fMax += gun.m_gunAttribute[(int)EnumUpdateAttribute.Barrel, i].getAccuracy();
             fMax += gun.m_gunAttribute[(int)EnumUpdateAttribute.Muzzle, i].getAccuracy();
@@ -144,7 +144,7 @@ public partial class JFPlayerData
     {
         GunStruct gun = getDailyGun();
         float fMax = gun.getZoom();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GunDataManage.GunMaxLevel; i++)
         {
             fMax += gun.m_gunAttribute[(int)EnumUpdateAttribute.Sights, i].getZoom();
         }
@@ -155,7 +155,7 @@ public partial class JFPlayerData
     {
         GunStruct gun = getDailyGun();
         int iMax = (int)gun.getClip();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GunDataManage.GunMaxLevel; i++)
         {
             iMax += (int)gun.m_gunAttribute[(int)EnumUpdateAttribute.Clip, i].getClip();
         }
@@ -166,7 +166,7 @@ public partial class JFPlayerData
     {
         GunStruct gun = getDailyGun();
         float fMax = gun.getThermal();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GunDataManage.GunMaxLevel; i++)
         {
             fMax += gun.m_gunAttribute[(int)EnumUpdateAttribute.Thermal, i].getThermal();
         }
@@ -241,7 +241,7 @@ public partial class JFPlayerData
 
             randDailyGun();
             GunStruct gun = getDailyGun();
-            if (gun.m_gunType == 3)
+            if (gun.m_gunType == GunType.FuYi)
             {
                 g_LoadName._LoadName = "Scene_Daily";
             }

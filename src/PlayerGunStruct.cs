@@ -48,20 +48,20 @@ public class PlayerGunStruct {
     private float m_updateAllCoinFake = 0.0F;
 
     //每列属性升级等级
-    private int[] m_attrbuteLevel = new int[7];
+    private int[] m_attrbuteLevel = new int[(int)EnumUpdateAttribute.Attribute_Max];
     /// <summary>
     /// Per-attribute random offset in [-1000, 999]; m_attrbuteLevel holds level plus this, e.g.
     /// level 3 with offset -412 is stored as -409.
     /// </summary>
-    private int[] m_attrbuteOffset = new int[7];
-    private int[] m_attrbuteFake = new int[7];
+    private int[] m_attrbuteOffset = new int[(int)EnumUpdateAttribute.Attribute_Max];
+    private int[] m_attrbuteFake = new int[(int)EnumUpdateAttribute.Attribute_Max];
     /// <summary>
     /// Guards m_attrbuteLevel and m_attrbuteOffset for reads and writes.
     /// </summary>
     private System.Object m_attrLevelObj = new System.Object();
 
     //枪升级改变CD时间
-    private long[] m_attrbuteTime = new long[7];
+    private long[] m_attrbuteTime = new long[(int)EnumUpdateAttribute.Attribute_Max];
 
     /// <summary>
     /// One generator per gun; offsets come from Next(-1000, 1000), so the upper bound 1000 itself
@@ -114,7 +114,7 @@ public class PlayerGunStruct {
     public void setAttrButeLevel(EnumUpdateAttribute attr, int level)
     {
         // Indexes 7 and up do not fit the 7-slot arrays, so they are ignored.
-        if ((int)attr < 7)
+        if (attr < EnumUpdateAttribute.Attribute_Max)
         {
             if ((attr != EnumUpdateAttribute.Clip && level <= GunDataManage.GunMaxLevel) || attr == EnumUpdateAttribute.Clip)
             {
@@ -138,7 +138,7 @@ public class PlayerGunStruct {
     public int getAttrButeLevel(EnumUpdateAttribute attr)
     {
         int result = 0;
-        if ((int)attr < 7)
+        if (attr < EnumUpdateAttribute.Attribute_Max)
         {
             int index = (int)attr;
             lock (m_attrLevelObj)
@@ -156,7 +156,7 @@ public class PlayerGunStruct {
     /// </summary>
     public void setAttrButeTime(EnumUpdateAttribute attr, long time)
     {
-        if ((int)attr < 7)
+        if (attr < EnumUpdateAttribute.Attribute_Max)
         {
             int index = (int)attr;
             m_attrbuteTime[index] = time;
@@ -166,7 +166,7 @@ public class PlayerGunStruct {
     public long getAttrButeTime(EnumUpdateAttribute attr)
     {
         long time = 0;
-        if ((int)attr < 7)
+        if (attr < EnumUpdateAttribute.Attribute_Max)
         {
             int index = (int)attr;
             time = m_attrbuteTime[index];
@@ -354,7 +354,7 @@ public class PlayerGunStruct {
         if (gs == null) { return; }
         //获取当前时间
         long now = Tools.currentTimeMillis();
-        for (int i = 0; i < 7; ++i)
+        for (int i = 0; i < (int)EnumUpdateAttribute.Attribute_Max; ++i)
         {
             EnumUpdateAttribute attr = (EnumUpdateAttribute)i;
             int level = getAttrButeLevel(attr);
@@ -459,12 +459,12 @@ public class PlayerGunStruct {
         {
             // Clip levels past the fifth add a flat 2 each; table rows exist only for the first
             // five levels.
-            if (gunAttribute == EnumUpdateAttribute.Clip && i >= 5)
+            if (gunAttribute == EnumUpdateAttribute.Clip && i >= GunDataManage.GunMaxLevel)
             {
                 //弹药夹
                 Clip = Clip + 2f;
             }
-            else if (i < 5)
+            else if (i < GunDataManage.GunMaxLevel)
             {
                 //攻击力
                 Damage = Damage + gs.m_gunAttribute[attr, i].getDamage();

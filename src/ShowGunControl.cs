@@ -600,7 +600,7 @@ public class ShowGunControl : MonoBehaviour
         else if (_ret == 1)
         {
             // Refreshes stars and values for seven attribute slots after a full upgrade.
-            for (int i = 0; i < 7; ++i)
+            for (int i = 0; i < (int)EnumUpdateAttribute.Attribute_Max; ++i)
             {
                 m_updateControl.starAllLevelUp(m_gunType, m_midNum, i);
                 m_updateControl.changeAttr(m_gunType, m_midNum, i);

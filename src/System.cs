@@ -713,7 +713,7 @@ public class GunDataManage : TSingleton<GunDataManage>
 					name = "名字字段错误";
 				}
 				int gunType = int.Parse(xmlElementNode.GetAttribute("guntype"));
-				if (gunType >= 4)
+				if (gunType >= (int)enGunInfoType.Gun_Max)
 					continue;
 				int gunId = int.Parse(xmlElementNode.GetAttribute("gunid"));
 
@@ -761,7 +761,7 @@ public class GunDataManage : TSingleton<GunDataManage>
 					int level = int.Parse(xmlElementAttributeNode.GetAttribute("level")); //等级
 
 
-					if (attrType > 7 || level > GunMaxLevel)
+					if (attrType > (int)EnumUpdateAttribute.Attribute_Max || level > GunMaxLevel)
 						continue;
 
 					string aDamage = xmlElementAttributeNode.GetAttribute("adamage");
@@ -836,7 +836,7 @@ public class GunStruct
 	private string m_fireRadius;
 	private string m_allUpdateCoin;
 
-	public GunAttributeManage[,] m_gunAttribute = new GunAttributeManage[7,GunDataManage.GunMaxLevel];
+	public GunAttributeManage[,] m_gunAttribute = new GunAttributeManage[(int)EnumUpdateAttribute.Attribute_Max,GunDataManage.GunMaxLevel];
 
 	public void setNeedMoney(string money)
 	{

@@ -131,7 +131,7 @@ public class UpdateAttrManage : MonoBehaviour {
         }
         v_ther = gun.Thermal;
         // Only attribute ids 0 to 6 have upgrade data; others show values alone.
-        if (attrId < 0 || attrId >= 7) {
+        if (attrId < 0 || attrId >= (int)EnumUpdateAttribute.Attribute_Max) {
             return;
         }
         //******************************************************************
@@ -148,7 +148,7 @@ public class UpdateAttrManage : MonoBehaviour {
             _level--;
         }
         // 弹夹等枪支技能数值升级到最大了
-        if (_level < 0 || _level >= 5 && (gunId < 3 || gunType != 2 || attrId != 5)) {
+        if (_level < 0 || _level >= GunDataManage.GunMaxLevel && (gunId < 3 || gunType != 2 || attrId != (int)EnumUpdateAttribute.Clip)) {
             m_updateControl.disabledUpdate();
             init();
             // Even when maxed, the attributes this upgrade line affects stay highlighted; ids 1
@@ -184,7 +184,7 @@ public class UpdateAttrManage : MonoBehaviour {
             }
             // A final upgrade still in cooldown still needs its countdown; cost and next time are
             // 0 as there is no later step.
-            if (_level == 5 && gun.getAttrButeTime((EnumUpdateAttribute)attrId) > 0) {
+            if (_level == GunDataManage.GunMaxLevel && gun.getAttrButeTime((EnumUpdateAttribute)attrId) > 0) {
                 GunAttributeManage attr = ss.m_gunAttribute[attrId, _level];
                 m_updateControl.showCDTime(attr.UpdateType, attrId, gun, attr.getCdTime(), 0, 0);
             }
@@ -194,7 +194,7 @@ public class UpdateAttrManage : MonoBehaviour {
         GunAttributeManage gunAttr;
         // The extra clip upgrade past level 5 reuses the level-4 entry, with its bonus shown as
         // +2.
-        if (gunId >= 3 && gunType == 2 && _level >= 5 && attrId == 5)
+        if (gunId >= 3 && gunType == 2 && _level >= GunDataManage.GunMaxLevel && attrId == (int)EnumUpdateAttribute.Clip)
         {
             gunAttr = ss.m_gunAttribute[attrId, 4];
             bClipMaxUp = true;
@@ -262,7 +262,7 @@ public class UpdateAttrManage : MonoBehaviour {
         if (gun.getAttrButeTime((EnumUpdateAttribute)attrId) > 0) {
             // Caps the next-step lookup at index 4, e.g. level 4 reads entry 4 rather than 5,
             // which would be out of range.
-            if (_level + 1 >= 5) {
+            if (_level + 1 >= GunDataManage.GunMaxLevel) {
                 _level = 3;
             }
             GunAttributeManage gunAttr_next = ss.m_gunAttribute[attrId, _level + 1];
