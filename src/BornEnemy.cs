@@ -446,7 +446,7 @@ public class BornEnemy : MonoBehaviour {
 			{
 				if(m && m.m_bornId==m_takeMotoBornId)
 				{
-					moto = (Enemy)m;
+					moto = m;
 					break;
 				}
 			}

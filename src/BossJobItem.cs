@@ -25,7 +25,7 @@ public class BossJobItem : MonoBehaviour, JobItemInterface {
 			// 设置金钱 耐力 & 属性
 			SmallMapStruct map = TSingleton<MapManage>.Instance.m_map[regionID].m_snipJob[snippreID];
             m_castNum.text = "-" + TSingleton<MapManage>.Instance.m_map[regionID].getSnipCast();
-			int num = (int)map.getBaseMoney();
+			int num = map.getBaseMoney();
 			for (int i = 0; i < m_moneyNum.Length; i++) {
 				m_moneyNum[i].gameObject.SetActive(false);
 			}

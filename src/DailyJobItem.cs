@@ -17,7 +17,7 @@ public class DailyJobItem : MonoBehaviour, JobItemInterface {
 		SmallMapStruct pArg = TSingleton<MapManage>.Instance.m_map[JFPlayerData.Instance.MapRegion - 1].m_dailyJob[JFPlayerData.Instance.MapDailyChallenge - 1];
 
 		//设置金钱 耐力 & 属性
-		int num = (int)pArg.getBaseMoney();
+		int num = pArg.getBaseMoney();
 		for (int i = 0; i < m_moneyNum.Length; i++) {
 			m_moneyNum[i].gameObject.SetActive(false);
 		}

@@ -156,7 +156,7 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 			m_items[i].SetActive(false);
 			m_items[i].GetComponent<UpdateAttrItem>().m_fullState = true;
 			if (smallMap != null)
-				m_items[i].GetComponent<UpdateAttrItem>().m_shouldGunType = (int)smallMap.getGunType() - 1;
+				m_items[i].GetComponent<UpdateAttrItem>().m_shouldGunType = smallMap.getGunType() - 1;
 		}
 
 		if (smallMap == null) {
@@ -168,13 +168,13 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 		int fullState = 0;
 		int gun_judId = 0;
 		// When both guns match, the vice gun wins here, but the scoring below picks the final one.
-		if (gunMain != null && gunMain.GunType == (int)smallMap.getGunType()) {
+		if (gunMain != null && gunMain.GunType == smallMap.getGunType()) {
 			fullState++;
 			gun_judId = 1;
 			gunJud = gunMain;
 		}
 
-		if (gunVice != null && gunVice.GunType == (int)smallMap.getGunType()) {
+		if (gunVice != null && gunVice.GunType == smallMap.getGunType()) {
 			fullState++;
 			gun_judId = 2;
 			gunJud = gunVice;
@@ -182,7 +182,7 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 		if (fullState == 0) {
 			m_items[count].SetActive(true);
 			m_items[count].GetComponent<UpdateAttrItem>().setInfo(
-				m_goodList.m_gunType[(int)smallMap.getGunType() - 1],
+				m_goodList.m_gunType[smallMap.getGunType() - 1],
 				m_mapType == MapType.SnipMap ? m_goodList.m_state[2] : m_goodList.m_state[1]);
 			m_items[count].GetComponent<UpdateAttrItem>().m_id = 0;
 			m_items[count].GetComponent<UpdateAttrItem>().m_fullState = false;
@@ -190,7 +190,7 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 		} else {
 			m_items[count].SetActive(true);
 			m_items[count].GetComponent<UpdateAttrItem>().setInfo(
-				m_goodList.m_gunType[(int)smallMap.getGunType() - 1],
+				m_goodList.m_gunType[smallMap.getGunType() - 1],
 				m_goodList.m_state[0]
 				);
 			m_items[count].GetComponent<UpdateAttrItem>().m_id = 0;

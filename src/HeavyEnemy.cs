@@ -180,7 +180,7 @@ public class HeavyEnemy : Enemy
         }
         // m_states values: 0 born, 1 yawn, 2 patrol, 3 turn, 4 alerted, 5 look around, 6 sit, 7
         // run to bunker, 8 at bunker, 9 sit in bunker, 10 run to end, 11 kill hostages.
-        switch ((int)m_states)
+        switch (m_states)
         {
             case 0:
                 doBornStay();

@@ -643,7 +643,7 @@ public partial class JFPlayerData {
 		achieve = new StringBuilder();
 		for (int i=0; i< m_playerTotal.Length; i++)
 		{
-			achieve.Append(" total_"+(i+1)+"= \""+getPlayerTotal((int)i)+"\" "); 
+			achieve.Append(" total_"+(i+1)+"= \""+getPlayerTotal(i)+"\" "); 
 		}
 		sb.AppendLine ("<totalNum"+achieve.ToString()+"/>");
 		sb.AppendLine ("</user>");

@@ -403,7 +403,7 @@ public partial class JFPlayerData {
 		
 		// The achievement's type is 1-based, while player totals are indexed from 0, hence the
 		// minus one.
-		int types = (int)TSingleton<AchievementManage>.Instance.m_achievement[id].type-1;
+		int types = TSingleton<AchievementManage>.Instance.m_achievement[id].type-1;
 		int max = getAchievementMaxValue(id);
 		
 		int total = this.getPlayerTotal(types);

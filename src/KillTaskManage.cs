@@ -32,7 +32,7 @@ public class KillTaskManage : MonoBehaviour
 	{
 		// m_tableSize is the scroll span between the first and last cards, 248 units apart each.
 		m_bgSize = 1120f;
-		m_tableSize = offset * (float)(m_gameObjs.Length - 1);
+		m_tableSize = offset * (m_gameObjs.Length - 1);
 	}
 
 	private void Update()

@@ -56,7 +56,7 @@ public class RideBikeEnemy : Enemy
         // elsewhere is guarded for null.
         if (!m_isOnTheTrain)
         {
-            m_agent = GetComponent<UnityEngine.NavMeshAgent>() as UnityEngine.NavMeshAgent;
+            m_agent = GetComponent<UnityEngine.NavMeshAgent>();
             m_navMove = GetComponent<SWS.navMove>();
             m_mes = m_navMove.messages;
             addToNavMove();

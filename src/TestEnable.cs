@@ -9,7 +9,7 @@ public class TestEnable : MonoBehaviour {
 	
 	void Start () {
 		// Needs an object tagged Scene and an assigned camera; both are hidden at start.
-		m_obj = (GameObject)GameObject.FindGameObjectWithTag("Scene");
+		m_obj = GameObject.FindGameObjectWithTag("Scene");
 		m_obj.SetActive(false);
 		
 		m_camera.SetActive(false);

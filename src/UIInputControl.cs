@@ -473,8 +473,8 @@ public class UIInputControl : MonoBehaviour
 		{
 			// Maps screen pixels into a 1136x640 UI space centred on the screen. On a 1920-wide
 			// screen, x = 1920 gives (1920 - 960) / 1920 * 1136 = 568.
-			touchTexVec.x = ((float)gesture.position.x - m_ScreenVec.x * 0.5f) / m_ScreenVec.x * 1136f;
-			touchTexVec.y = ((float)gesture.position.y - m_ScreenVec.y * 0.5f) / m_ScreenVec.y * 640f;
+			touchTexVec.x = (gesture.position.x - m_ScreenVec.x * 0.5f) / m_ScreenVec.x * 1136f;
+			touchTexVec.y = (gesture.position.y - m_ScreenVec.y * 0.5f) / m_ScreenVec.y * 640f;
 
 			m_TouchTex.localPosition = touchTexVec;
 
@@ -517,8 +517,8 @@ public class UIInputControl : MonoBehaviour
 						m_TouchTex.gameObject.SetActive(true);
 					}
 
-					touchTexVec.x = ((float)gesture.position.x - m_ScreenVec.x * 0.5f) / m_ScreenVec.x * 1136f;
-					touchTexVec.y = ((float)gesture.position.y - m_ScreenVec.y * 0.5f) / m_ScreenVec.y * 640f;
+					touchTexVec.x = (gesture.position.x - m_ScreenVec.x * 0.5f) / m_ScreenVec.x * 1136f;
+					touchTexVec.y = (gesture.position.y - m_ScreenVec.y * 0.5f) / m_ScreenVec.y * 640f;
 
 					m_TouchTex.localPosition = touchTexVec;
 

@@ -235,7 +235,7 @@ public class UISceneTableCellAnimation : MonoBehaviour
     {
         get    
         { 
-            return (float)m_TableCellWidget.height; 
+            return m_TableCellWidget.height; 
         }   
         // Same layout as setPanel but with a 6-unit margin and the inner panel fully transparent.
         set    

@@ -1453,7 +1453,7 @@ public class UISwitchInputControl : MonoBehaviour {
 
             // Main missions 1-1 to 1-5 load the kill map scene. Other main, money and snip
             // missions load "Scene_" plus the unit number.
-            if ((int)_type == (int)MapType.MainMap && nUnit == 1 && nLev < 6)
+            if (_type == MapType.MainMap && nUnit == 1 && nLev < 6)
             {
                 g_LoadName._LoadName = "Scene_KillMap";
             }
@@ -2327,7 +2327,7 @@ public class UISwitchInputControl : MonoBehaviour {
         for (int i = 0; i < list.Count; i++)
         {
             goods[i] = (int)list[i].goodsType;
-            nums[i] = (int)list[i].goodsNum;
+            nums[i] = list[i].goodsNum;
             JFPlayerData.Instance.getGoods(goods[i] + 1, nums[i], string.Empty);
         }
     }
