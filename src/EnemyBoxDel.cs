@@ -11,8 +11,7 @@ public class EnemyBoxDel : MonoBehaviour
 	/// </summary>
 	public void BoxDel()
 	{
-		BoxCollider[] array = selfBoxs;
-		foreach (BoxCollider boxCollider in array)
+		foreach (BoxCollider boxCollider in selfBoxs)
 		{
 			boxCollider.enabled = false;
 		}

@@ -472,9 +472,7 @@ public class Gun : MonoBehaviour
 		
 		// The ".#" format drops a leading zero, so 0.5 shows as ".5". A miss shows the fixed
 		// "2000+ m" text.
-		string tmpStr = tmpAimDistance > 0 ? tmpAimDistance.ToString( ".#" ) + " m" : "2000+ m";
-		
-		return tmpStr;
+		return tmpAimDistance > 0 ? tmpAimDistance.ToString( ".#" ) + " m" : "2000+ m";
 	}
 	
 	public Color getShootNameColor()

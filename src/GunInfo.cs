@@ -771,8 +771,7 @@ public class GunInfo : GunBasic
             }
             else
             {
-                float time = Time.time;
-                _NowMagazinesTime = time + m_GunInfo_MagazinesTime;
+                _NowMagazinesTime = Time.time + m_GunInfo_MagazinesTime;
                 UIInputControl.getInstance.setLoadTime(m_GunInfo_MagazinesTime);
                 if (m_GunInfo_Type == enGunInfoType.Gun_Type_3)
                 {

@@ -621,8 +621,7 @@ public partial class JFPlayerData
                     EnergyTime = currentTime;
                 }else{
                     EnergyNum = curNum;
-                    long curtime = time + addNum*(getEnergyNumAddTime() * 1000);
-                    EnergyTime = curtime;
+                    EnergyTime = time + addNum*(getEnergyNumAddTime() * 1000);
                 }
             }
         }
@@ -672,8 +671,7 @@ public partial class JFPlayerData
         // was at the cap.
         if(EnergyNum >= EnergyMaxNum)
         {
-            long currentTime = Tools.currentTimeMillis();
-            EnergyTime = currentTime;
+            EnergyTime = Tools.currentTimeMillis();
         }
         EnergyNum -= castNum;
         if(EnergyNum < 0)EnergyNum = 0;
@@ -882,10 +880,8 @@ public partial class JFPlayerData
             {
                 UserData.UserGunInfo gunInfo = user.m_GunList[i];
                 int gunType = int.Parse(gunInfo.m_gunType);
-                UserData.UserGunInfo gunInfo1 = user.m_GunList[i];
-                int gunId = int.Parse(gunInfo1.m_gunId);
-                UserData.UserGunInfo gunInfo2 = user.m_GunList[i];
-                string gunLevels = gunInfo2.m_gunLevel;
+                int gunId = int.Parse(gunInfo.m_gunId);
+                string gunLevels = gunInfo.m_gunLevel;
                 // Granting the gun first makes sure the entry exists before it is indexed. The
                 // listed levels are then applied to attributes in order, with position 0 first.
                 giveGun((enGunInfoType)gunType, gunId);

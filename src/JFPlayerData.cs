@@ -480,16 +480,13 @@ public partial class JFPlayerData {
 		
 		iGuideMin  &= ~(1 << (id - 1));
 		
-		iGuideMin = iGuideMin;
-		
 		setSmallGuide((iGuideMin)+"");
 	}
 	
 	public int getSmallGuideByIndex(int id)
 	{
 		int iGuideMin = getSmallGuide();
-		int iRetByIndex = (iGuideMin >> (id - 1)) & 0x01;
-		return iRetByIndex;
+		return (iGuideMin >> (id - 1)) & 0x01;
 	}
 	
 	public void setSmallGuideByIndex(int id)
@@ -497,8 +494,6 @@ public partial class JFPlayerData {
 		int iGuideMin = getSmallGuide();
 		
 		iGuideMin  |= (1 << (id - 1));
-		
-		iGuideMin = iGuideMin;
 		
 		setSmallGuide((iGuideMin)+"");
 	}
@@ -550,8 +545,7 @@ public partial class JFPlayerData {
 	public int getGuideByIndex(int id)
 	{
 		int iGuideMin = getGuide();
-		int iRetByIndex = (iGuideMin >> (id - 1)) & 0x01;
-		return iRetByIndex;
+		return (iGuideMin >> (id - 1)) & 0x01;
 	}
 	
 	public void setGuideByIndex(int id)
@@ -559,8 +553,6 @@ public partial class JFPlayerData {
 		int iGuideMin = getGuide();
 		
 		iGuideMin  |= (1 << (id - 1));
-		
-		iGuideMin = iGuideMin;
 		
 		setGuide((iGuideMin)+"");
 		
@@ -576,8 +568,6 @@ public partial class JFPlayerData {
 		int iGuideMin = getGuide();
 		
 		iGuideMin  &= ~(1 << (id - 1));
-		
-		iGuideMin = iGuideMin;
 		
 		setGuide((iGuideMin)+"");
 		

@@ -74,8 +74,7 @@ public class MapTalkDataManage : TSingleton<MapTalkDataManage>
                         {
                             // Lines come from attributes talk1, talk2 and onward; a missing one
                             // comes back as an empty string, not an error.
-                            string tempStr = objE2.GetAttribute("talk" + (i + 1));
-                            TD.m_talk[i] = tempStr;
+                            TD.m_talk[i] = objE2.GetAttribute("talk" + (i + 1));
                         }
                     }
 
@@ -117,8 +116,7 @@ public class MapTalkDataManage : TSingleton<MapTalkDataManage>
 
                         for (int i = 0; i < talkNum; i++)
                         {
-                            string tempStr = objE2.GetAttribute("talk" + (i + 1));
-                            TD.m_talk[i] = tempStr;
+                            TD.m_talk[i] = objE2.GetAttribute("talk" + (i + 1));
                         }
                     }
 

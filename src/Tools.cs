@@ -142,12 +142,10 @@ public class Tools
     /// </summary>
     public static DateTime millisToDateTime(long millisTime)
     {
-        long lTime = millisTime;//long类型时间
         DateTime dt1 = new DateTime(1970, 1, 1, 0, 0, 0);
         long lTime1 = dt1.Ticks;
-        long lTime2 = lTime1 + lTime * 10000;
-        DateTime date = new DateTime(lTime2).AddHours(8);//直接得到的是unix时间需要转化为CST时间
-        return date;
+        long lTime2 = lTime1 + millisTime * 10000;
+        return new DateTime(lTime2).AddHours(8);//直接得到的是unix时间需要转化为CST时间
     }
 
     /// <summary>

@@ -782,8 +782,7 @@ public class UIInputControl : MonoBehaviour
 
 				m_ShootNameLabel.text = str;
 
-				Color _color = m_Player.getShootNameColor();
-				m_ShootNameLabel.color = _color;
+				m_ShootNameLabel.color = m_Player.getShootNameColor();
 
 				float percent = m_Player.getShootNamePercent();
 				// -1 and 1 both hide the progress slider. Only values strictly between show it.

@@ -53,8 +53,7 @@ public class UISceneTableEffect : MonoBehaviour
             }
             else
             {
-                Vector3 t_temScale = Vector3.Lerp(m_ScaleStartVec,m_ScaleVec,_ScaleNum);
-                m_selfTransform.localScale = t_temScale;
+                m_selfTransform.localScale = Vector3.Lerp(m_ScaleStartVec,m_ScaleVec,_ScaleNum);
             }
         }
         
@@ -68,8 +67,7 @@ public class UISceneTableEffect : MonoBehaviour
             }
             else
             {
-                Vector3 t_temScale = Vector3.Lerp(m_ScaleVec,m_ScaleStartVec,_ScaleNum);
-                m_selfTransform.localScale = t_temScale;
+                m_selfTransform.localScale = Vector3.Lerp(m_ScaleVec,m_ScaleStartVec,_ScaleNum);
             }
         }
         
