@@ -93,16 +93,16 @@ public class EnergyTishiManage : MonoBehaviour {
         // buyEnergy returns 1 or more on success. -1 is bad data, -2 is full energy, -3 is not
         // enough money. The shooting, pause and aim scenes use message switch 1, and other scenes
         // use 2.
-        int nEl = JFPlayerData.Instance.buyEnergy(m_castCoin);
-        if (nEl >= 1) {
+        int result = JFPlayerData.Instance.buyEnergy(m_castCoin);
+        if (result >= 1) {
             if (PlayerPrefs.GetInt("audioMusic") == 0) {
                 AudioSource.PlayClipAtPoint(m_getEnergySound, this.transform.position);
             }
-        } else if (nEl == -1) {
+        } else if (result == -1) {
             showMessage(1, StringManage.str_alert_errData, 0);
-        } else if (nEl == -2) {
+        } else if (result == -2) {
             showMessage(1, StringManage.str_alert_fullEnergy, 0);
-        } else if (nEl == -3) {
+        } else if (result == -3) {
             if (JFPlayerData.Instance.m_playerInScene == GameScene.GameShootScene
                 || JFPlayerData.Instance.m_playerInScene == GameScene.GamePauseScene
                 || JFPlayerData.Instance.m_playerInScene == GameScene.GameAimScene) {
@@ -116,8 +116,8 @@ public class EnergyTishiManage : MonoBehaviour {
     }
 
     public void useEnergyMedic() {
-        int nEl = JFPlayerData.Instance.useEnergyMedic();
-        if (nEl >= 1) {
+        int result = JFPlayerData.Instance.useEnergyMedic();
+        if (result >= 1) {
             if (PlayerPrefs.GetInt("audioMusic") == 0) {
                 AudioSource.PlayClipAtPoint(m_getEnergySound, this.transform.position);
             }
@@ -125,13 +125,13 @@ public class EnergyTishiManage : MonoBehaviour {
             if (JFPlayerData.Instance.EnergyNum >= JFPlayerData.Instance.EnergyMaxNum) {
                 waitEnergy();
             }
-        } else if (nEl == -1) {
+        } else if (result == -1) {
             showMessage(1, StringManage.str_alert_medicNotEnough, 0);
             waitEnergy();
-        } else if (nEl == -2) {
+        } else if (result == -2) {
             showMessage(1, StringManage.str_alert_fullEnergy, 0);
             waitEnergy();
-        } else if (nEl == -3) {
+        } else if (result == -3) {
             showMessage(1, StringManage.str_alert_errData, 0);
             waitEnergy();
         }

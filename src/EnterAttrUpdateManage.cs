@@ -297,22 +297,22 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				float temp = 0;
 				float Barrel = 0;
 				// Part levels of 5 or more mean no further step, so that part adds 0.
-				int a = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Barrel);
-				if (a >= GunDataManage.GunMaxLevel)
+				int barrelLevel = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Barrel);
+				if (barrelLevel >= GunDataManage.GunMaxLevel)
 					Barrel = 0;
 				else
-					Barrel = good.m_gunAttribute[1, a].getDamage();
+					Barrel = good.m_gunAttribute[1, barrelLevel].getDamage();
 				float MuteZhao = 0;
-				int b = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Muzzle);
-				if (b >= GunDataManage.GunMaxLevel)
+				int muzzleLevel = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Muzzle);
+				if (muzzleLevel >= GunDataManage.GunMaxLevel)
 					MuteZhao = 0;
 				else
-					MuteZhao = good.m_gunAttribute[2, b].getDamage();
+					MuteZhao = good.m_gunAttribute[2, muzzleLevel].getDamage();
 				float dif = 0;
 				float dif1 = 0;
-				float damge = m_judGun.Damage;
-				dif = damge + Barrel - map.getDam();
-				dif1 = damge + MuteZhao - map.getDam();
+				float damage = m_judGun.Damage;
+				dif = damage + Barrel - map.getDam();
+				dif1 = damage + MuteZhao - map.getDam();
 				// Picks the part whose next step gets closest to the requirement. Among parts that
 				// reach it, the smallest overshoot wins; if none reaches it, the smallest
 				// shortfall wins. Example: need 50, damage 45, barrel +6, muzzle +8: dif 1 and
@@ -343,13 +343,13 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				///
 
 				//计算弹夹属性加成
-				float Clip = 0;
-				int d = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Ammo);
-				if (d >= GunDataManage.GunMaxLevel)
-					Clip = 0;
+				float ammoBonus = 0;
+				int ammoLevel = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Ammo);
+				if (ammoLevel >= GunDataManage.GunMaxLevel)
+					ammoBonus = 0;
 				else
-					Clip = good.m_gunAttribute[0, d].getDamage();
-				float dif2 = damge + Clip - map.getDam();
+					ammoBonus = good.m_gunAttribute[0, ammoLevel].getDamage();
+				float dif2 = damage + ammoBonus - map.getDam();
 				if (dif2 >= 0 && temp >= 0) {
 					if (dif2 <= temp) {
 						flag = 3;
@@ -375,17 +375,17 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				// While any of barrel, muzzle or ammo is below level 2, the suggestion is
 				// overridden with the least upgraded of them: barrel wins a tie with muzzle, and
 				// ammo wins a tie with the lower one.
-				if (a < 2 || b < 2 || d < 2) {
-					int bb = a;
-					int cc = 1;
-					if (a > b) {
-						bb = b;
-						cc = 2;
+				if (barrelLevel < 2 || muzzleLevel < 2 || ammoLevel < 2) {
+					int lowestLevel = barrelLevel;
+					int lowestPart = 1;
+					if (barrelLevel > muzzleLevel) {
+						lowestLevel = muzzleLevel;
+						lowestPart = 2;
 					}
-					if (bb >= d) {
-						cc = 3;
+					if (lowestLevel >= ammoLevel) {
+						lowestPart = 3;
 					}
-					flag = cc;
+					flag = lowestPart;
 				}
 
 				// Flag to upgrade-target index: barrel gives 1, muzzle gives 2, ammo gives 0; this
@@ -434,22 +434,22 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 				int flag = 0;
 				float temp = 0;
 				float Barrel = 0;
-				int a = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Barrel);
-				if (a >= GunDataManage.GunMaxLevel)
+				int barrelLevel = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Barrel);
+				if (barrelLevel >= GunDataManage.GunMaxLevel)
 					Barrel = 0;
 				else
-					Barrel = good.m_gunAttribute[1, a].getAccuracy();
+					Barrel = good.m_gunAttribute[1, barrelLevel].getAccuracy();
 				float MuteZhao = 0;
-				int b = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Muzzle);
-				if (b >= GunDataManage.GunMaxLevel)
+				int muzzleLevel = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Muzzle);
+				if (muzzleLevel >= GunDataManage.GunMaxLevel)
 					MuteZhao = 0;
 				else
-					MuteZhao = good.m_gunAttribute[2, b].getAccuracy();
+					MuteZhao = good.m_gunAttribute[2, muzzleLevel].getAccuracy();
 				float dif = 0;
 				float dif1 = 0;
-				float damge = m_judGun.Accuracy;
-				dif = damge + Barrel - map.getAcc();
-				dif1 = damge + MuteZhao - map.getAcc();
+				float accuracy = m_judGun.Accuracy;
+				dif = accuracy + Barrel - map.getAcc();
+				dif1 = accuracy + MuteZhao - map.getAcc();
 				if (dif >= 0 && dif1 >= 0) {
 					if (dif <= dif1) {
 						flag = 1;
@@ -477,12 +477,12 @@ public class EnterAttrUpdateManage : MonoBehaviour {
 
 				//用精度加成
 				float Stock = 0;
-				int e = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Stock);
-				if (e >= GunDataManage.GunMaxLevel)
+				int stockLevel = m_judGun.getAttrButeLevel(EnumUpdateAttribute.Stock);
+				if (stockLevel >= GunDataManage.GunMaxLevel)
 					Stock = 0;
 				else
-					Stock = good.m_gunAttribute[3, e].getAccuracy();
-				float dif3 = damge + Stock - map.getAcc();
+					Stock = good.m_gunAttribute[3, stockLevel].getAccuracy();
+				float dif3 = accuracy + Stock - map.getAcc();
 				if (dif3 >= 0 && temp >= 0) {
 					if (dif3 <= temp) {
 						flag = 3;

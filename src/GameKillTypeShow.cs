@@ -31,8 +31,8 @@ public class GameKillTypeShow : MonoBehaviour {
         }
 
         obj.transform.parent = transform;
-        GameKillType kilZp = obj.GetComponent<GameKillType>();
+        GameKillType killType = obj.GetComponent<GameKillType>();
 
-        kilZp.Show(m_img[id]);
+        killType.Show(m_img[id]);
     }
 }

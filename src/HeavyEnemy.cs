@@ -266,8 +266,8 @@ public class HeavyEnemy : Enemy
                 backTime = Time.time;
                 // Range(1, 100) gives 1..99, so yawning has a 29/99 chance each time the timer
                 // runs out.
-                int m_ran = Random.Range(1, 100);
-                if (m_ran < 30)
+                int roll = Random.Range(1, 100);
+                if (roll < 30)
                 {
                     m_animator.SetInteger("states", 2);
                     if (m_navMove != null) m_navMove.Pause();
@@ -570,25 +570,25 @@ public class HeavyEnemy : Enemy
             Dictionary<string, Enemy> t_enemies = EnemyController.getInstance.Enemies;
             foreach (KeyValuePair<string,Enemy> t_item in t_enemies)
             {
-                Enemy m_temp = t_item.Value;
-                if (m_temp.m_enemyType == EnemyTypeEnum.Person && m_temp.m_enemyHealth.Blood > 0)
+                Enemy enemy = t_item.Value;
+                if (enemy.m_enemyType == EnemyTypeEnum.Person && enemy.m_enemyHealth.Blood > 0)
                 {
                     // When m_HeavyEnemyCount is set, only the hostage with that m_count is hit
                     // first; after that it becomes -1 and any living hostage qualifies.
                     if (m_HeavyEnemyCount != -1)
                     {
-                        if (m_temp.m_count != m_HeavyEnemyCount)
+                        if (enemy.m_count != m_HeavyEnemyCount)
                         {
                             continue;
                         }
                     }
 
                     // Deals the hostage's full remaining blood.
-                    m_temp.m_enemyHealth.CastBlood(m_temp.m_enemyHealth.Blood, EnumDeath.CastBlood, 100f);
-                    GameObject bloodObj = Instantiate(Gun.getInstance.m_Bullet_Blood_Hit, m_temp.transform.position+new Vector3(0,1,0),
-                                           m_temp.transform.rotation) as GameObject;
-                    bloodObj.transform.parent = m_temp.transform;
-                    UIInputControl.getInstance.SetStopPlayPos(m_temp.transform.position, true);
+                    enemy.m_enemyHealth.CastBlood(enemy.m_enemyHealth.Blood, EnumDeath.CastBlood, 100f);
+                    GameObject bloodObj = Instantiate(Gun.getInstance.m_Bullet_Blood_Hit, enemy.transform.position+new Vector3(0,1,0),
+                                           enemy.transform.rotation) as GameObject;
+                    bloodObj.transform.parent = enemy.transform;
+                    UIInputControl.getInstance.SetStopPlayPos(enemy.transform.position, true);
                     m_HeavyEnemyCount = -1;
                     break;
                 }

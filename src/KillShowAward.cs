@@ -40,7 +40,7 @@ public class KillShowAward : MonoBehaviour
     {
         GoodsVecInit();
 
-        bool b21 = false;
+        bool hasClaimable = false;
 
         for (int i = 0; i < 20; ++i)
         {
@@ -52,11 +52,11 @@ public class KillShowAward : MonoBehaviour
             }
             else if (nState == 1)
             {
-                b21 = true;
+                hasClaimable = true;
             }
         }
 
-        if (b21)
+        if (hasClaimable)
         {
             m_firstId -= 1;
         }
@@ -148,7 +148,7 @@ public class KillShowAward : MonoBehaviour
     /// </summary>
     public void init()
     {
-        bool b21 = false;
+        bool hasClaimable = false;
         for (int i = 0; i < 20; ++i)
         {
             int nState = JFPlayerData.Instance.getKillAwardStateById(i);
@@ -159,11 +159,11 @@ public class KillShowAward : MonoBehaviour
             }
             else if (nState == 1)
             {
-                b21 = true;
+                hasClaimable = true;
             }
         }
 
-        if (b21)
+        if (hasClaimable)
         {
             if (m_num.gameObject.activeSelf)
             {
@@ -189,11 +189,11 @@ public class KillShowAward : MonoBehaviour
             }
         }
 
-        if (b21 && !m_effect.activeSelf)
+        if (hasClaimable && !m_effect.activeSelf)
         {
             m_effect.SetActive(true);
         }
-        else if (!b21)
+        else if (!hasClaimable)
         {
             m_effect.SetActive(false);
         }

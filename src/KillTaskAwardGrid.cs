@@ -42,18 +42,18 @@ public class KillTaskAwardGrid : MonoBehaviour
         t_count = TSingleton<KillTaskAwardManage>.Instance.m_killAward.Length;
         m_itemNum = new int[t_count];
 
-        int m_fir = 0;
+        int claimableCount = 0;
         for (int i = 0; i < m_itemNum.Length; ++i)
         {
             int state = JFPlayerData.Instance.getKillAwardStateById(i);
             if (state == 1)
             {
-                for (int j = i; j > m_fir; --j)
+                for (int j = i; j > claimableCount; --j)
                 {
                     m_itemNum[j] = m_itemNum[j - 1];
                 }
-                m_itemNum[m_fir] = i;
-                m_fir++;
+                m_itemNum[claimableCount] = i;
+                claimableCount++;
             }
             else
             {

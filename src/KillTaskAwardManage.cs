@@ -46,11 +46,11 @@ public class KillTaskAwardManage : TSingleton<KillTaskAwardManage> {
 			int leftType = int.Parse(elem.GetAttribute("leftType"));
 			string goodsNum = elem.GetAttribute("goodsNum");//项的个数
 			
-			KillTaskAwardStruct ketp = new KillTaskAwardStruct();
-			ketp.m_id = int.Parse(id);
-			ketp.m_leftType = leftType;
-			ketp.setLimitNum(num);
-			ketp.setGoodsNum(goodsNum);
+			KillTaskAwardStruct award = new KillTaskAwardStruct();
+			award.m_id = int.Parse(id);
+			award.m_leftType = leftType;
+			award.setLimitNum(num);
+			award.setGoodsNum(goodsNum);
 			
 			for(int i=0;i<int.Parse(goodsNum);i++){
 				
@@ -61,11 +61,11 @@ public class KillTaskAwardManage : TSingleton<KillTaskAwardManage> {
 				kvs.setMapType(goodsType);
 				kvs.setMapValue(goodsTypeNum);
 				
-				ketp.m_award[i] = kvs;
+				award.m_award[i] = kvs;
 			}
 			
 			
-			m_killAward[index++] = ketp;
+			m_killAward[index++] = award;
 		}
 	}
 	

@@ -9,8 +9,8 @@ public class OilBombSet : MonoBehaviour {
 
     void Start () {
         string levelStr = PlayerPrefs.GetString("_level");
-        int typeStr = PlayerPrefs.GetInt ("_type");
-        int unitStr = PlayerPrefs.GetInt ("_unit");
+        int mapType = PlayerPrefs.GetInt ("_type");
+        int unit = PlayerPrefs.GetInt ("_unit");
         GameObject bombPre = null;
         // Daily maps pick one of two fixed layouts by the daily gun; other maps build the layout
         // name from unit, type and level, e.g. unit 2, type 1, level "3" gives "BombPoints_2_1_3".
@@ -25,7 +25,7 @@ public class OilBombSet : MonoBehaviour {
             }
         }
         else{
-            bombPre = Resources.Load ("BombPoints_" + unitStr + "_" + typeStr + "_" + levelStr) as GameObject;
+            bombPre = Resources.Load ("BombPoints_" + unit + "_" + mapType + "_" + levelStr) as GameObject;
         }
 
         if (bombPre != null) {

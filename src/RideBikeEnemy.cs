@@ -270,8 +270,8 @@ public class RideBikeEnemy : Enemy
         if (m_enemyType != EnemyTypeEnum.RideBikeEnemy && (Time.time - backTime) >= m_yawnStartTime && m_isYawn == true)
         {
             backTime = Time.time;
-            int tempffair = Random.Range(1, 100);                         //run时是否yawn
-            if (tempffair < 30)
+            int roll = Random.Range(1, 100);                              //run时是否yawn
+            if (roll < 30)
             {
                 m_animator.SetInteger("states", 2);
                 if (m_navMove != null)
@@ -420,8 +420,8 @@ public class RideBikeEnemy : Enemy
           if(m_enemyType!=EnemyTypeEnum.RideBikeEnemy && (Time.time - backTime) >= m_fallDownTime)
           {
               backTime = Time.time;
-              int tempffair = Random.Range(1, 100);                         //是否摔倒
-              if (tempffair < 30)
+              int roll = Random.Range(1, 100);                              //是否摔倒
+              if (roll < 30)
               {
                   m_animator.SetInteger("states", 16);
                   if (m_navMove != null)

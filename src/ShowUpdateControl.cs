@@ -22,28 +22,28 @@ public class ShowUpdateControl : MonoBehaviour {
 		for(int i = 0;i < m_updateInfo.Length;i++) {
 			if(i == id - 1) {
 				m_updateInfo [i].gameObject.SetActive(true);
-				UpdateInfo m_usef = m_updateInfo [i].GetComponentInChildren<UpdateInfo> ();
+				UpdateInfo updateInfo = m_updateInfo [i].GetComponentInChildren<UpdateInfo> ();
 				// With ads on and a video upgrade available, the video hint replaces the price and
 				// cooldown text entirely.
 				if (Global.ShowAds) {
 					if (Global.isVideoUp) {
-						m_usef.setVideoTishi ();
+						updateInfo.setVideoTishi ();
 					} else {
-						m_usef.setValue (money);
+						updateInfo.setValue (money);
 						// A time of -1 means no cooldown, so the coin hint is shown instead of a
 						// countdown.
 						if (time == -1) {
-							m_usef.setCoinTishi ();
+							updateInfo.setCoinTishi ();
 						} else {
-							m_usef.setTishi (time);
+							updateInfo.setTishi (time);
 						}
 					}
 				} else {
-					m_usef.setValue (money);
+					updateInfo.setValue (money);
 					if (time == -1) {
-						m_usef.setCoinTishi ();
+						updateInfo.setCoinTishi ();
 					} else {
-						m_usef.setTishi (time);
+						updateInfo.setTishi (time);
 					}
 				}
 				_nUpdateId = i;
@@ -73,8 +73,8 @@ public class ShowUpdateControl : MonoBehaviour {
 		for(int i = 0;i < m_updateInfo.Length;i++) {
 			if(i == id - 1) {
 				m_updateInfo[i].gameObject.SetActive(true);
-				UpdateInfo m_usef = m_updateInfo[i].GetComponentInChildren<UpdateInfo>();
-				m_usef.showLeftTime(attr , gun , CDTime , nextime , nexvalue);
+				UpdateInfo updateInfo = m_updateInfo[i].GetComponentInChildren<UpdateInfo>();
+				updateInfo.showLeftTime(attr , gun , CDTime , nextime , nexvalue);
 				_nUpdateId = i;
 				_nUpdateSetBtn = 0;
 			}else {

@@ -131,9 +131,9 @@ public class Tools
     public static long todayTimeToMillisToDay()
     {
         DateTime utcNow = DateTime.UtcNow;
-        double ddd = (new DateTime(utcNow.Year, utcNow.Month, utcNow.Day,
+        double daysSinceEpoch = (new DateTime(utcNow.Year, utcNow.Month, utcNow.Day,
             0, 0, 0, DateTimeKind.Utc) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 3600 / 24 / 1000;
-        return (long)(ddd - 1);
+        return (long)(daysSinceEpoch - 1);
     }
 
     /// <summary>

@@ -706,16 +706,16 @@ public class UISwitchInputControl : MonoBehaviour {
             // animate this first draw.
             if (m_TopBloods.Count > 0)
             {
-                int jjj = 0;
+                int slotIndex = 0;
                 foreach (GameObject zGo in m_TopBloods)
                 {
-                    if (jjj < JFPlayerData.Instance.EnergyNum)
+                    if (slotIndex < JFPlayerData.Instance.EnergyNum)
                     {
                         zGo.GetComponent<UITexture>().mainTexture = m_goodsList.m_energy[0];
                         zGo.GetComponent<UITexture>().color = new Color(1f, 1f, 1f);
                         zGo.SetActive(true);
                     }
-                    else if (jjj < JFPlayerData.Instance.EnergyMaxNum)
+                    else if (slotIndex < JFPlayerData.Instance.EnergyMaxNum)
                     {
                         zGo.GetComponent<UITexture>().mainTexture = m_goodsList.m_energy[0];
                         zGo.GetComponent<UITexture>().color = new Color(0.27f, 0.486f, 0.31f);
@@ -727,7 +727,7 @@ public class UISwitchInputControl : MonoBehaviour {
                         zGo.GetComponent<UITexture>().color = new Color(1f, 1f, 1f);
                         zGo.SetActive(true);
                     }
-                    jjj++;
+                    slotIndex++;
                 }
             }
             m_oldEnergy = JFPlayerData.Instance.EnergyNum;
