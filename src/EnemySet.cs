@@ -308,12 +308,12 @@ public class EnemySet : MonoBehaviour {
 				}
 			}
 			
+			// Kill-task gear can override the type's texture and animator.
+			KillTaskSet(m_Enemy.m_KillMapEnemyArmored);
+			
 			// Runs after all texture changes so the snooper material is built from the final
 			// EnemyTexture.
 			setSnooper(Player.getInstance.isSnooper);
-			
-			// Kill-task gear is applied last and can override the type's texture and animator.
-			KillTaskSet(m_Enemy.m_KillMapEnemyArmored);
 		}
 	}
 	
@@ -405,7 +405,6 @@ public class EnemySet : MonoBehaviour {
 			m_BodyObj.GetComponent<Renderer>().material.shader = RideBikeShader.shader;
 			m_BodyObj.GetComponent<Renderer>().material.mainTexture = m_bikeEnemyTexture;
 			EnemyTexture = m_bikeEnemyTexture;
-			// This controller is overwritten by the normal controller after the switch.
 			m_selfAnimatior.runtimeAnimatorController = m_BikeEnemyController;
 
 			GameObject BikeObj = Instantiate(m_bike) as GameObject;
@@ -438,8 +437,11 @@ public class EnemySet : MonoBehaviour {
 		default:
 			break;
 		}
-		// Every kill-task variant ends on the normal controller, whatever its case set above.
-		m_selfAnimatior.runtimeAnimatorController = m_NomalEnemyController;
+		// The bike and motorbike riders keep the controller their case set; every other variant
+		// ends on the normal controller.
+		if(nKillMapEnemyArmored != 6 && nKillMapEnemyArmored != 7){
+			m_selfAnimatior.runtimeAnimatorController = m_NomalEnemyController;
+		}
 	}
 	/// <summary>
 	/// Called on death: stops sniper effects, hides the carried bomb, stops heavy gun fire, then

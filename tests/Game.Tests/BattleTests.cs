@@ -232,6 +232,16 @@ public class BattleTests
 		InProcess(null, StartMain.Concat(new[] { "click UIInputControl.Start_Item", "wait 1", "click UIInputControl.snooper_Item" }).ToArray());
 		// The thermal scope lasts the gun's thermal time.
 		Assert.True(Player.getInstance.isSnooper);
+		// A kill-task bike rider born under the thermal scope keeps its rider's controller and the scope's look.
+		var rider = new GameObject("rider");
+		rider.AddComponent<Animator>();
+		rider.AddComponent<RideBikeEnemy>().m_KillMapEnemyArmored = 6;
+		EnemySet gear = rider.AddComponent<EnemySet>();
+		gear.m_BodyObj.transform.parent = rider.transform;
+		gear.setEquip();
+		rider.SetActive(false);
+		Assert.Same(gear.m_BikeEnemyController, rider.GetComponent<Animator>().runtimeAnimatorController);
+		Assert.Equal("erpaoshou/snooper_person", gear.m_BodyObj.GetComponent<Renderer>().material.shader.name);
 		Run("wait " + (P.getMainGun().Thermal + 1));
 		Assert.False(Player.getInstance.isSnooper);
 		Run("click UIInputControl.piercing_Item", "wait 1");
