@@ -33,8 +33,8 @@ public class KillShowAward : MonoBehaviour
     }
 
     /// <summary>
-    /// Finds the first award in state 0. If a state-1 award came before it, the start moves back
-    /// one so the claimable award stays in view.
+    /// Finds the first award in state 0, or takes the 20th when none of the first 20 is. If a
+    /// state-1 award came before it, the start moves back one so the claimable award stays in view.
     /// </summary>
     void Start()
     {
@@ -42,6 +42,7 @@ public class KillShowAward : MonoBehaviour
 
         bool hasClaimable = false;
 
+        m_firstId = 19;
         for (int i = 0; i < 20; ++i)
         {
             int nState = JFPlayerData.Instance.getKillAwardStateById(i);

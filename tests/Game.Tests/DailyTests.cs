@@ -158,6 +158,9 @@ public class DailyTests
 			"click UISwitchInputControl.UIS_KillTaskAwardItem", "wait 1", "click KillTaskAward.getGood", "wait 1", "click KillTaskAward.getGood", "wait 1");
 		Assert.StartsWith("22", Save(dir, "zhongjiJob").GetAttribute("awardGet"));
 		Assert.Equal(("2", "1", "2"), (Save(dir, "slowTime").InnerText, Save(dir, "bombNum").InnerText, Save(dir, "specialBullet").InnerText));
+		// With none of the first 20 awards still locked, the hub's kill bar shows the 20th.
+		Edit(dir, "zhongjiJob", "totalNum", "1000");
+		Assert.Contains("m_GoodsLabel: 1000\n", Run(dir, "show")[0]);
 	}
 
 	[Fact]
