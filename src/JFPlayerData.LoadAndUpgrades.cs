@@ -8,8 +8,8 @@ public partial class JFPlayerData
     /// <summary>
     /// Rebuilds the whole profile from the local user XML file. Each section is read only when
     /// exactly one matching tag exists, otherwise a default is applied. The whole body sits in one
-    /// try block, so the first parse failure stops the load and leaves every later field as it was
-    /// before the call.
+    /// try block, so the first parse failure stops the load, leaves every later field as it was
+    /// before the call and marks the load failed, so no save overwrites the stored file.
     /// </summary>
     public void loadData()
     {
@@ -512,6 +512,7 @@ public partial class JFPlayerData
             m_alertSevenDay = canGetSevenDay();
         }catch(Exception e){
             UnityEngine.Debug.Log(e.ToString());
+            m_loadDataSuc = false;
         }
     }
     public void LoginUserData(){

@@ -74,6 +74,21 @@ public class DataTests
 		Assert.Equal(48, Directory.GetFiles(user, "User_*").Length);
 	}
 
+	// A save with a field that doesn't parse marks the load failed, so no later save overwrites it.
+	[Fact]
+	public void SaveThatFailsToLoadIsNotOverwritten()
+	{
+		string user = Saved(HostRun.NewUserFolder());
+		HostRun.SavesWritten();
+		DailyTests.Edit(user, "energy", "maxNum", "x");
+		string stored = File.ReadAllText(Path.Combine(user, "User.bytes"));
+		Start(user);
+		Assert.False(P.m_loadDataSuc);
+		P.addMoney(1);
+		HostRun.SavesWritten();
+		Assert.Equal(stored, File.ReadAllText(Path.Combine(user, "User.bytes")));
+	}
+
 	// The save is keyed by the device id: another device gets the default player; this one, whose save the other
 	// overwrote, falls back to its backup.
 	[Fact]
