@@ -121,11 +121,10 @@ public class DataTests
 		Assert.True(P.m_loadDataSuc);
 	}
 
+	// Cuts the file in half, as a write that stopped midway; a file cut twice stays damaged.
 	static void Damage(string file)
 	{
-		char[] text = File.ReadAllText(file).ToCharArray();
-		int i = text.Length / 2;
-		text[i] = text[i] == 'A' ? 'B' : 'A';
-		File.WriteAllText(file, new string(text));
+		string text = File.ReadAllText(file);
+		File.WriteAllText(file, text.Substring(0, text.Length / 2));
 	}
 }

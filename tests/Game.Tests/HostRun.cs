@@ -25,14 +25,21 @@ public static class HostRun
 	}
 
 	// Waits until the save the game's own thread is writing (JFPlayerData.SaveDataThread, and the one it folds the requests
-	// made meanwhile into) is on disk.
+	// made meanwhile into) is on disk. m_thread is read under the game's lock: the fold clears it and starts the next
+	// save inside that lock.
 	public static void SavesWritten()
 	{
 		const System.Reflection.BindingFlags Own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
 		object player = typeof(JFPlayerData).GetField("m_instance", Own).GetValue(null);
+		if (player == null) return;
 		var thread = typeof(JFPlayerData).GetField("m_thread", Own);
+		object gate = typeof(JFPlayerData).GetField("m_lockThread", Own).GetValue(player);
 		var clock = Stopwatch.StartNew();
-		while (player != null && thread.GetValue(player) != null && clock.ElapsedMilliseconds < 10000) System.Threading.Thread.Sleep(10);
+		while (clock.ElapsedMilliseconds < 10000)
+		{
+			lock (gate) if (thread.GetValue(player) == null) return;
+			System.Threading.Thread.Sleep(10);
+		}
 	}
 
 	public static string Run(string userFolder, params string[] commands) => Run((IDictionary<string, string>)null, userFolder, commands);
